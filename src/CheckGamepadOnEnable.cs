@@ -1,0 +1,38 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows gamepad or keyboard prompts depending on whether a joystick is listed when this object is
+/// enabled.
+/// </summary>
+public class CheckGamepadOnEnable : MonoBehaviour 
+{
+	///<summary>
+	///Base OBjs
+	///<summary>
+	public GameObject gamepad;
+	public GameObject keyboard;
+
+	void OnEnable()
+	{
+		// Unity can keep empty names for disconnected pads, so the array can be non-empty with no
+		// pad attached.
+		if (Input.GetJoystickNames().Length > 0)
+		{
+			gamepad.SetActive(true);
+			keyboard.SetActive(false);
+		}
+
+		else
+		{
+			gamepad.SetActive(false);
+			keyboard.SetActive(true);
+		}
+	}
+
+	void OnDisable()
+	{
+		// Both prompts are hidden when this object is turned off.
+		gamepad.SetActive(false);
+		keyboard.SetActive(false);
+	}
+}

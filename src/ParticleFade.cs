@@ -1,0 +1,53 @@
+using DG.Tweening;
+using UnityEngine;
+
+public class ParticleFade : MonoBehaviour
+{
+	public ParticleSystem particle;
+
+	private float alphaVal = 1f;
+
+	private bool fade;
+
+	private Color col;
+
+	private float startAlpha;
+
+	private void Start()
+	{
+		col = particle.startColor;
+		startAlpha = col.a;
+	}
+
+	private void Update()
+	{
+		if (Input.GetKeyUp(KeyCode.L))
+		{
+			// L fades from the current alpha, so a fade that is interrupted continues from where
+			// it stopped.
+			ParticleColorFade(col.a, 0f);
+		}
+		if (Input.GetKeyUp(KeyCode.K))
+		{
+			ParticleColorFade(0f, startAlpha);
+		}
+		// The tween changes only the cached col, so startColor has to be written every frame while
+		// the fade runs.
+		if (fade)
+		{
+			particle.startColor = col;
+		}
+	}
+
+	public void ParticleColorFade(float startColor, float endColor = 0f)
+	{
+		fade = true;
+		DOTween.To(delegate(float x)
+		{
+			col.a = x;
+		}, startColor, endColor, 0.15f).OnComplete(delegate
+		{
+			fade = false;
+		});
+	}
+}

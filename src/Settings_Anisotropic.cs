@@ -1,0 +1,87 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Anisotropic filtering row: confirm toggles it and the label reports the quality setting.
+/// </summary>
+public class Settings_Anisotropic : MonoBehaviour {
+
+	public SettingsMenuExplorer menuExplorer;
+	public MainMenuExplorer menuExplorerMain;
+
+	public AnisotropicManager anisoMngr;
+	public Text anisoText;
+	[HideInInspector]
+	public bool selected;
+
+	//Private
+	SettingButtonEnabler enabler;
+	
+	void Start () {
+
+		if(enabler == null)
+		{
+			enabler = GetComponent<SettingButtonEnabler>();
+		}
+		
+		UpdateText();
+	}
+
+	void OnEnable () {
+
+		if(enabler == null)
+		{
+			enabler = GetComponent<SettingButtonEnabler>();
+		}
+
+		UpdateText();
+	}
+
+	public void UpdateText(){
+
+		// Only Disable and ForceEnable get a label; the Enable mode leaves the previous text.
+		if(QualitySettings.anisotropicFiltering == AnisotropicFiltering.Disable)
+		{
+			anisoText.text = "DISABLED";
+		}
+		
+		if(QualitySettings.anisotropicFiltering == AnisotropicFiltering.ForceEnable)
+		{
+			anisoText.text = "ENABLED";
+		}
+
+	}
+
+	void Update () {
+		
+		if(enabler.enabled)
+		{
+
+			if(Input.GetAxisRaw("Horizontal") == 0 && Input.GetAxisRaw("Vertical")== 0)
+			{
+				
+				if(Input.GetKeyUp(KeyCode.Return) || Input.GetKeyUp(GameManager.static_jumpButton_Pad))
+				{
+					// The toggle comes before UpdateText, so the label shows the new state.
+					anisoMngr.ToggleAniso();
+					
+					//play audio if explorer is not null
+					if(menuExplorer != null)
+					{
+						menuExplorer.PlayMoveTwo();
+					}
+					
+					//play audio if explorer is not null - For main menu.
+					if(menuExplorerMain != null)
+					{
+						menuExplorerMain.PlayMoveTwo();
+					}
+					
+					UpdateText();
+				}
+			}
+		}
+
+
+	}
+}

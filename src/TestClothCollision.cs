@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class TestClothCollision : MonoBehaviour
+{
+	public AudioClip[] clothCollClip;
+
+	private void Start()
+	{
+	}
+
+	private void Update()
+	{
+	}
+
+	private void OnTriggerEnter(Collider col)
+	{
+		if ((bool)col.gameObject.GetComponent<Cloth>() && (bool)col.gameObject.GetComponent<AudioSource>())
+		{
+			AudioSource component = col.gameObject.GetComponent<AudioSource>();
+			// Random.Range with ints excludes the upper bound, so every clip can play. An empty
+			// array throws here.
+			component.PlayOneShot(clothCollClip[Random.Range(0, clothCollClip.Length)]);
+		}
+	}
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+#pragma warning disable 649
+
+public class W00_ToggleTips : MonoBehaviour {
+    public TipsShowScript gamepad_tip;
+    public TipsShowScript keyboard_tip;
+
+    void Start () {
+
+    }
+
+    void Update () {
+
+    }
+
+    /// <summary>
+    /// Any connected joystick name picks the gamepad tip, even an empty entry left by a
+    /// disconnected pad.
+    /// </summary>
+    public void PlayTip () {
+        if ( Input.GetJoystickNames ().Length > 0 ) {
+            gamepad_tip.ShowTips ();
+        } else {
+            keyboard_tip.ShowTips ();
+        }
+    }
+}
