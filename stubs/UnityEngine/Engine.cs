@@ -120,6 +120,10 @@ namespace UnityEngine
             Time.time = Time.unscaledTime = Time.fixedTime = 0; Time.deltaTime = Time.unscaledDeltaTime = 0;
             Time.timeScale = 1f; Time.frameCount = 0; s_FixedAccumulator = 0; s_LevelLoadTime = 0;
             s_Building = 0;
+            Input.ResetAll(); Screen.ResetAll(); QualitySettings.ResetAll(); RenderSettings.ResetAll();
+            Physics.ResetAll(); SceneManagement.SceneManager.ResetAll(); PlayerPrefs.Reload();
+            Application.platform = RuntimePlatform.WindowsPlayer; Application.quitRequested = false;
+            Debug.messages.Clear(); Cursor.lockState = CursorLockMode.None; Cursor.visible = true;
             OnReset?.Invoke();
         }
 

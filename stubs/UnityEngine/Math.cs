@@ -427,3 +427,14 @@ namespace UnityEngine
         public static Quaternion rotation => Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f));
     }
 }
+
+namespace UnityEngine
+{
+    public partial struct RangeInt
+    {
+        public int start;
+        public int length;
+        public RangeInt(int start, int length) { this.start = start; this.length = length; }
+        public int end => start + length;
+    }
+}

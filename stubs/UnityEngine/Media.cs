@@ -33,6 +33,8 @@ namespace UnityEngine
         public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
         public float spatialBlend { get; set; }
+        public float minDistance { get; set; } = 1f;
+        public float maxDistance { get; set; } = 500f;
         public int priority { get; set; } = 128;
         public bool ignoreListenerPause { get; set; }
         public bool isPlaying { get; private set; }
@@ -138,6 +140,7 @@ namespace UnityEngine
         public void CrossFade(string animation, float fadeLength) => Play(animation);
         public void CrossFade(string animation, float fadeLength, PlayMode mode) => Play(animation, mode);
         public void Blend(string animation, float targetWeight = 1f, float fadeLength = 0.3f) { var s = StateOf(animation); if (s != null) { s.enabled = true; s.weight = targetWeight; } }
+        public AnimationState CrossFadeQueued(string animation, float fadeLength = 0.3f, QueueMode queue = QueueMode.CompleteOthers) => PlayQueued(animation, queue);
         public AnimationState PlayQueued(string animation, QueueMode queue = QueueMode.CompleteOthers) { Play(animation); return this[animation]; }
         public void Stop() { foreach (var s in m_States) { s.enabled = false; s.time = 0f; } }
         public void Stop(string name) { var s = this[name]; if (s != null) { s.enabled = false; s.time = 0f; } }
