@@ -18,7 +18,6 @@ public abstract class Play : IDisposable
     {
         Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", PrefsFile);
         EngineHost.Reset();
-        DG.Tweening.DOTween.KillAll();
     }
 
     public void Dispose()
