@@ -21,7 +21,7 @@ public class J01_LanguageTests : Play
         Assert.Equal("01_MainMenu_LOCKED", ActiveScene);
         Assert.Equal(FPH_LanguageManager.LanguagesEnum.Spanish, FPH_LanguageManager.gameLanguage);
 
-        EngineHost.Reset();
+        NewStart();
         StartGame();
         Assert.Equal("01_MainMenu_LOCKED", ActiveScene);
         Assert.Equal(FPH_LanguageManager.LanguagesEnum.Spanish, FPH_LanguageManager.gameLanguage);

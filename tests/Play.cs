@@ -3,6 +3,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -14,10 +15,24 @@ public abstract class Play : IDisposable
 {
     protected readonly string PrefsFile = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
 
+    /// <summary>The game's static fields as a new start of the program has them.</summary>
+    static readonly (FieldInfo field, object value)[] s_Statics = typeof(GameManager).Assembly.GetTypes()
+        .Where(t => !t.ContainsGenericParameters)
+        .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+        .Where(f => !f.IsLiteral && !f.IsInitOnly)
+        .Select(f => (f, f.GetValue(null))).ToArray();
+
     protected Play()
     {
         Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", PrefsFile);
+        NewStart();
+    }
+
+    /// <summary>The program ends and starts again: a new world, the saved PlayerPrefs file kept.</summary>
+    protected static void NewStart()
+    {
         EngineHost.Reset();
+        foreach (var (field, value) in s_Statics) field.SetValue(null, value);
     }
 
     public void Dispose()
