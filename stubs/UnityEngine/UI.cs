@@ -70,7 +70,10 @@ namespace UnityEngine.UI
     {
         public virtual Color color { get; set; } = Color.white;
         public bool raycastTarget { get; set; } = true;
-        public Material material { get; set; }
+        static Material s_DefaultMaterial;
+        Material m_Material;
+        /// <summary>The material set, else the UI's shared default material, as in Unity.</summary>
+        public Material material { get => m_Material != null ? m_Material : (s_DefaultMaterial ??= new Material((Shader)null) { name = "Default UI Material" }); set => m_Material = value; }
         public RectTransform rectTransform => transform as RectTransform;
         public CanvasRenderer canvasRenderer => GetComponent<CanvasRenderer>() ?? gameObject.AddComponent<CanvasRenderer>();
         /// <summary>Sets the alpha at once (no cross-fade is drawn here).</summary>
