@@ -53,10 +53,13 @@ namespace UnityEngine
         public static void SetJoystickNames(params string[] names) => s_Joysticks = names;
         public static void SetTouches(params Touch[] touches) => s_Touches = touches.ToList();
         public static void SetMousePosition(Vector3 p) => mousePosition = p;
+        /// <summary>Whether the device has a touch screen; without a call, mobile platforms have one.</summary>
+        public static void SetTouchSupported(bool supported) => s_TouchSupported = supported;
+        static bool? s_TouchSupported;
         internal static void ResetAll()
         {
             s_Pending.Clear(); s_Now.Clear(); s_Before.Clear(); s_Axes.Clear(); s_Buttons.Clear();
-            s_Joysticks = new string[0]; s_Touches.Clear(); mousePosition = Vector3.zero;
+            s_Joysticks = new string[0]; s_Touches.Clear(); mousePosition = Vector3.zero; s_TouchSupported = null;
         }
         internal static void BeginFrame()
         {
@@ -127,7 +130,7 @@ namespace UnityEngine
         public static int touchCount => s_Touches.Count;
         public static Touch GetTouch(int index) => s_Touches[index];
         public static Touch[] touches => s_Touches.ToArray();
-        public static bool touchSupported => Application.isMobilePlatform;
+        public static bool touchSupported => s_TouchSupported ?? Application.isMobilePlatform;
         public static bool multiTouchEnabled { get; set; } = true;
     }
 
