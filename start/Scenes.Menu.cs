@@ -148,17 +148,53 @@ public static partial class Scenes
         return new[] { SettButton("ControllerBack", m, "BACK", SettMain_MainMenu.ButtonType.BackSett, newGame) };
     }
 
-    /// <summary>The extras screen, beside the main menu; Extra_Back returns to it.</summary>
+    /// <summary>The extras screen, beside the main menu; Extra_Back returns to it. Three rows of
+    /// DreaMini cells (4, 4 and 3), each locked unless its "keyDreaMiniN" is saved; Extra_Selector
+    /// moves over them and a confirmed unlocked cell opens its item.</summary>
     static GameObject ExtraScreen(Menu m)
     {
-        var extra = Obj("Extra", null, false);
-        var back = Obj("ExtraBack", extra.transform).AddComponent<Extra_Back>();
+        var extra = Obj("ExtraScreen", null, false);
+        extra.AddComponent<Canvas>();
+        Label("ExtraTitle", extra.transform, "EXTRA");
+        var back = extra.AddComponent<Extra_Back>();
         back.mainMenu = m.root;
         back.backIconPC = Obj("BackIconPC", extra.transform);
         back.backIconXbox = Obj("BackIconXbox", extra.transform);
         back.backIconPS4 = Obj("BackIconPS4", extra.transform);
         back.backIconSwitch = Obj("BackIconSwitch", extra.transform);
+
+        extra.AddComponent<AudioSource>();
+        var selector = extra.AddComponent<Extra_Selector>();
+        selector.moveMenu01 = Clip("MoveMenu01", 0.2f);
+        selector.moveMenu02 = Clip("MoveMenu02", 0.2f);
+        var locked = Sprite.Create(new Texture2D(64, 64), new Rect(0, 0, 64, 64), new Vector2(0.5f, 0.5f));
+        locked.name = "DreaMiniLocked";
+        selector.line01 = ExtraRow(extra.transform, 0, 4, locked);
+        selector.line02 = ExtraRow(extra.transform, 4, 4, locked);
+        selector.line03 = ExtraRow(extra.transform, 8, 3, locked);
         return extra;
+    }
+
+    /// <summary>One row of DreaMini cells; the very first cell starts selected.</summary>
+    static GameObject[] ExtraRow(Transform extra, int first, int count, Sprite locked)
+    {
+        var row = new GameObject[count];
+        for (int i = 0; i < count; i++)
+        {
+            int n = first + i;
+            var cell = Picture("DreaMini" + n, extra, Color.white);
+            cell.sprite = Sprite.Create(new Texture2D(64, 64), new Rect(0, 0, 64, 64), new Vector2(0.5f, 0.5f));
+            cell.sprite.name = "DreaMini" + n;
+            cell.gameObject.AddComponent<SettingButtonEnabler>().enabled = n == 0;
+            var item = cell.gameObject.AddComponent<Extra_SelectDreaMini>();
+            item.first = n == 0;
+            item.lockedSprite = locked;
+            item.varName = "keyDreaMini" + n;
+            item.currentDreaMini = Obj("DreaMiniItem" + n, extra, false);
+            Label("DreaMiniName" + n, item.currentDreaMini.transform, "DREAMINI " + (n + 1));
+            row[i] = cell.gameObject;
+        }
+        return row;
     }
 
     /// <summary>What the menu scenes hold beside the menus (the store, in the locked one).</summary>
