@@ -1,32 +1,33 @@
 using UnityEngine;
-using DG.Tweening;
 
 /// <summary>
-/// Full-screen fade drawn in OnGUI. FadeOut takes alpha from 0 to 1 (covered), FadeIn from 1 to 0;
-/// callers wait for alpha to reach exactly 1 or 0. A scene opens covered and fades in at Start.
+/// Full-screen fade drawn in OnGUI. Each frame alpha moves fadeSpeed per second in the current
+/// direction and is clamped, so callers can wait for exactly 1 (covered) or 0 (clear). FadeOut turns
+/// the direction to covered, FadeIn to clear. A scene opens covered and fades in; a caller may set
+/// alpha itself (0 keeps the view clear until FadeOut).
 /// </summary>
 public class FPH_FadeCamera : MonoBehaviour {
 
 	public Texture2D fadeText;
-	public float fadeSpeed = 0.5f;
+	public float fadeSpeed = 2.0f;
 
 	public float alpha = 1.0f;
 
-	void Start()
+	private int fadeDir = -1;
+
+	void Update()
 	{
-		FadeIn();
+		alpha = Mathf.Clamp01(alpha + fadeDir * fadeSpeed * Time.deltaTime);
 	}
 
 	public void FadeIn()
 	{
-		DOTween.Kill(this);
-		DOTween.To(x => alpha = x, alpha, 0, fadeSpeed).SetTarget(this);
+		fadeDir = -1;
 	}
 
 	public void FadeOut()
 	{
-		DOTween.Kill(this);
-		DOTween.To(x => alpha = x, alpha, 1, fadeSpeed).SetTarget(this);
+		fadeDir = 1;
 	}
 
 	void OnGUI()
