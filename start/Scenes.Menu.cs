@@ -161,6 +161,15 @@ public static partial class Scenes
         return extra;
     }
 
-    /// <summary>What the menu scenes hold beside the menus (the store, in the locked one).</summary>
-    static void MenuExtras(Menu m, bool locked) { }
+    /// <summary>What the menu scenes hold beside the menus: in the locked one, the store and the
+    /// unlock entry, last on the main screen.</summary>
+    static void MenuExtras(Menu m, bool locked)
+    {
+        if (!locked) return;
+        Obj("IAPHandler").AddComponent<IAPHandler>();
+        var unlock = Entry<UnlockGameButton>("UnlockGame", m.canvas, "UNLOCK FULL GAME");
+        unlock.fadeBlack = m.fadeBlack; unlock.loadingSprite = m.loadingSprite;
+        var main = new List<GameObject>(m.explorer.consoleMainMenuObj) { unlock.gameObject };
+        m.explorer.consoleMainMenuObj = main.ToArray();
+    }
 }
