@@ -102,6 +102,12 @@ public static partial class Scenes
         extra.extra = ExtraScreen(m);
         credits.credits = Obj("Credits", null, false);
         Label("CreditsText", credits.credits.transform, "CREDITS");
+        var creditsBack = credits.credits.AddComponent<Extra_Back>();
+        creditsBack.mainMenu = m.root;
+        creditsBack.backIconPC = Obj("BackIconPC", credits.credits.transform);
+        creditsBack.backIconXbox = Obj("BackIconXbox", credits.credits.transform);
+        creditsBack.backIconPS4 = Obj("BackIconPS4", credits.credits.transform);
+        creditsBack.backIconSwitch = Obj("BackIconSwitch", credits.credits.transform);
 
         // The camera: the screen fade and the menu's reveal
         var cam = Obj("Main Camera");
