@@ -50,7 +50,7 @@ public class J02_MainMenuTests : Play
     }
 
     [Fact]
-    public void CursorMovesOneStepPerPushAndStopsAtTheEnds()
+    public void CursorMovesOneStepPerPushStopsAtTheEndsAndQuitYesQuits()
     {
         Menu();
         Press(KeyCode.UpArrow);
