@@ -102,6 +102,12 @@ public static partial class Scenes
         extra.extra = ExtraScreen(m);
         credits.credits = Obj("Credits", null, false);
         Label("CreditsText", credits.credits.transform, "CREDITS");
+        var creditsBack = credits.credits.AddComponent<Extra_Back>();
+        creditsBack.mainMenu = m.root;
+        creditsBack.backIconPC = Obj("BackIconPC", credits.credits.transform);
+        creditsBack.backIconXbox = Obj("BackIconXbox", credits.credits.transform);
+        creditsBack.backIconPS4 = Obj("BackIconPS4", credits.credits.transform);
+        creditsBack.backIconSwitch = Obj("BackIconSwitch", credits.credits.transform);
 
         // The camera: the screen fade and the menu's reveal
         var cam = Obj("Main Camera");
@@ -197,6 +203,15 @@ public static partial class Scenes
         return row;
     }
 
-    /// <summary>What the menu scenes hold beside the menus (the store, in the locked one).</summary>
-    static void MenuExtras(Menu m, bool locked) { }
+    /// <summary>What the menu scenes hold beside the menus: in the locked one, the store and the
+    /// unlock entry, last on the main screen.</summary>
+    static void MenuExtras(Menu m, bool locked)
+    {
+        if (!locked) return;
+        Obj("IAPHandler").AddComponent<IAPHandler>();
+        var unlock = Entry<UnlockGameButton>("UnlockGame", m.canvas, "UNLOCK FULL GAME");
+        unlock.fadeBlack = m.fadeBlack; unlock.loadingSprite = m.loadingSprite;
+        var main = new List<GameObject>(m.explorer.consoleMainMenuObj) { unlock.gameObject };
+        m.explorer.consoleMainMenuObj = main.ToArray();
+    }
 }
