@@ -537,6 +537,7 @@ namespace UnityEngine
             ForEachEnabledScript("LateUpdate");
             ForEachEnabledScript("OnGUI");
             RunCoroutines(true);
+            Screen.EndOfFrame();
 
             foreach (var d in s_Destroys.ToList())
                 if (Time.time >= d.at) { s_Destroys.Remove(d); DestroyNow(d.obj); }

@@ -262,14 +262,18 @@ namespace UnityEngine
         public static Resolution currentResolution => new Resolution { width = width, height = height, refreshRate = 60 };
         public static int width { get; private set; } = 1920;
         public static int height { get; private set; } = 1080;
-        public static bool fullScreen { get; set; } = true;
+        /// <summary>As in Unity, a switch asked for in a frame takes effect when that frame is finished.</summary>
+        public static bool fullScreen { get => s_FullScreen; set => s_Next = (s_Next.w, s_Next.h, value); }
+        static bool s_FullScreen = true;
+        static (int w, int h, bool full) s_Next = (1920, 1080, true);
         public static FullScreenMode fullScreenMode { get => fullScreen ? FullScreenMode.FullScreenWindow : FullScreenMode.Windowed; set => fullScreen = value != FullScreenMode.Windowed; }
         public static int sleepTimeout { get; set; } = -2;
         public static float dpi => 96f;
-        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
+        public static void SetResolution(int w, int h, bool full) { s_Next = (w, h, full); }
         public static void SetResolution(int w, int h, bool full, int preferredRefreshRate) => SetResolution(w, h, full);
         public static void SetResolution(int w, int h, FullScreenMode mode) => SetResolution(w, h, mode != FullScreenMode.Windowed);
-        internal static void ResetAll() { width = 1920; height = 1080; fullScreen = true; sleepTimeout = -2; }
+        internal static void EndOfFrame() { width = s_Next.w; height = s_Next.h; s_FullScreen = s_Next.full; }
+        internal static void ResetAll() { s_Next = (1920, 1080, true); EndOfFrame(); sleepTimeout = -2; }
     }
 
     public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
