@@ -36,7 +36,7 @@ public class Settings_Resolutions : MonoBehaviour
                 if (ResolutionsManger.resList[i].width == Screen.width)
                 {
                     resText.text = ResolutionsManger.resList[i].width.ToString() + "x" + ResolutionsManger.resList[i].height;
-                    listPos = i+1;
+                    listPos = i;
                     break;
                 }
             }
@@ -57,7 +57,7 @@ public class Settings_Resolutions : MonoBehaviour
                 if (ResolutionsManger.resList[i].width == Screen.width)
                 {
                     resText.text = ResolutionsManger.resList[i].width.ToString() + "x" + ResolutionsManger.resList[i].height;
-                    listPos = i + 1;
+                    listPos = i;
                     break;
                 }
             }
