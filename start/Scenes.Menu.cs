@@ -108,6 +108,7 @@ public static partial class Scenes
         cam.tag = "MainCamera";
         cam.AddComponent<Camera>();
         cam.AddComponent<FPH_FadeCamera>();
+        CameraEffects(cam);
         var reveal = cam.AddComponent<MainMenu_MoveUI>();
         reveal.this_AudioSource = explorerGo.GetComponent<AudioSource>();
         reveal.menuShow = Clip("MenuShow");
@@ -139,13 +140,148 @@ public static partial class Scenes
     /// <summary>The video settings rows, then BACK to the settings screen.</summary>
     static GameObject[] VideoScreen(Menu m, MainMenu_NewGame newGame)
     {
-        return new[] { SettButton("VideoBack", m, "BACK", SettMain_MainMenu.ButtonType.BackSett, newGame) };
+        var s = SettingsManagers();
+        var res = Row<Settings_Resolutions>("Resolution", m, "RESOLUTION", out var resText);
+        res.menuExplorerMain = m.explorer; res.resMngr = s.GetComponent<ResolutionsManger>(); res.fullScreenMngr = s.GetComponent<FullScreenManger>(); res.resText = resText;
+        var full = Row<Settings_FullScreen>("FullScreen", m, "FULLSCREEN", out var fullText);
+        full.menuExplorerMain = m.explorer; full.fullScreenMngr = s.GetComponent<FullScreenManger>(); full.fullScreenText = fullText;
+        Checker(fullText);
+        var vsync = Row<Settings_Vsync>("Vsync", m, "VSYNC", out var vsyncText);
+        vsync.menuExplorerMain = m.explorer; vsync.vsyncMngr = s.GetComponent<VsyncManager>(); vsync.vsyncMngrText = vsyncText;
+        Checker(vsyncText);
+        var texture = Row<Settings_Texture>("Textures", m, "TEXTURE QUALITY", out var textureText);
+        texture.menuExplorerMain = m.explorer; texture.textureMngr = s.GetComponent<TextureQualityManager>(); texture.textureText = textureText;
+        Lever<UILever4>(textureText, "EIGHTH", "QUARTER", "HALF", "FULL");
+        var shadow = Row<Settings_Shadow>("Shadows", m, "SHADOWS", out var shadowText);
+        shadow.menuExplorerMain = m.explorer; shadow.shadowMngr = s.GetComponent<ShadowsManager>(); shadow.shadowMngrText = shadowText;
+        Lever<UILever4>(shadowText, "LOW", "MEDIUM", "HIGH", "VERY HIGH");
+        var aniso = Row<Settings_Anisotropic>("Anisotropic", m, "ANISOTROPIC FILTERING", out var anisoText);
+        aniso.menuExplorerMain = m.explorer; aniso.anisoMngr = s.GetComponent<AnisotropicManager>(); aniso.anisoText = anisoText;
+        Checker(anisoText);
+        var aa = Row<Settings_Antialiasing>("Antialiasing", m, "ANTIALIASING", out var aaText);
+        aa.menuExplorerMain = m.explorer; aa.antiaMngr = s.GetComponent<AntialiasingManager>(); aa.antiaMngrText = aaText;
+        Lever<UILever6>(aaText, "DISABLED", "EXTREME PERFORMANCE", "PERFORMANCE", "DEFAULT", "QUALITY", "EXTREME QUALITY");
+        var ao = Row<Settings_Ssao>("AmbientOcclusion", m, "AMBIENT OCCLUSION", out var aoText);
+        ao.menuExplorerMain = m.explorer; ao.aoMngr = s.GetComponent<AmbientOcclusionManger>(); ao.ssaoSettText = aoText;
+        Lever<UILever5>(aoText, "DISABLED", "LOWEST", "LOW", "MEDIUM", "HIGH");
+        var ssr = Row<Settings_SSR>("Reflections", m, "SCREEN SPACE REFLECTIONS", out var ssrText);
+        ssr.menuExplorerMain = m.explorer; ssr.ssrMngr = s.GetComponent<SsrManager>(); ssr.ssrSettText = ssrText;
+        Lever<UILever3>(ssrText, "DISABLED", "LOW", "HIGH");
+        var blur = Row<Settings_MotionBlur>("MotionBlur", m, "MOTION BLUR", out var blurText);
+        blur.menuExplorerMain = m.explorer; blur.blurMngr = s.GetComponent<MotionBloorManager>(); blur.motionBlurSettText = blurText;
+        Checker(blurText);
+        var gamma = Row<Settings_Gamma>("Gamma", m, "GAMMA", out var gammaText);
+        gamma.menuExplorerMain = m.explorer; gamma.gammaCorrMod = s.GetComponent<GammaCorrectionModifier>(); gamma.gammaCorrText = gammaText;
+        var reset = Entry<Reset_Video>("VideoReset", m.canvas, "RESET", false);
+        reset._saveManager = s; reset.settGamma = gamma; reset.settAA = aa; reset.settAO = ao; reset.settBlur = blur; reset.settSSR = ssr;
+        reset.settFull = full; reset.settSync = vsync; reset.settShad = shadow; reset.settAniso = aniso; reset.settText = texture;
+        return new[]
+        {
+            res.gameObject, full.gameObject, vsync.gameObject, texture.gameObject, shadow.gameObject, aniso.gameObject, aa.gameObject,
+            ao.gameObject, ssr.gameObject, blur.gameObject, gamma.gameObject, reset.gameObject,
+            SettButton("VideoBack", m, "BACK", SettMain_MainMenu.ButtonType.BackSett, newGame),
+        };
     }
 
     /// <summary>The controller settings rows, then BACK to the settings screen.</summary>
     static GameObject[] ControllerScreen(Menu m, MainMenu_NewGame newGame)
     {
-        return new[] { SettButton("ControllerBack", m, "BACK", SettMain_MainMenu.ButtonType.BackSett, newGame) };
+        var s = SettingsManagers();
+        var mouse = Row<Settings_SensMouse>("MouseSensitivity", m, "MOUSE SENSITIVITY", out var mouseText);
+        mouse.menuExplorerMain = m.explorer; mouse.sensMod = s.GetComponent<SensitivityModifier>(); mouse.mouseSensitivityText = mouseText;
+        var pad = Row<Settings_SensPad>("PadSensitivity", m, "GAMEPAD SENSITIVITY", out var padText);
+        pad.menuExplorerMain = m.explorer; pad.sensMod = s.GetComponent<SensitivityModifier>(); pad.gamepadSensitivityText = padText;
+        var invX = Row<Settings_AxisInvertX>("InvertX", m, "INVERT X AXIS", out var invXText);
+        invX.menuExplorerMain = m.explorer; invX.axisManager = s.GetComponent<AxisInvertManager>(); invX.axisText = invXText;
+        Checker(invXText);
+        var invY = Row<Settings_AxisInvertY>("InvertY", m, "INVERT Y AXIS", out var invYText);
+        invY.menuExplorerMain = m.explorer; invY.axisManager = s.GetComponent<AxisInvertManager>(); invY.axisText = invYText;
+        Checker(invYText);
+        var reset = Entry<Reset_Controller>("ControllerReset", m.canvas, "RESET", false);
+        reset._saveManager = s; reset.sensMouse = mouse; reset.sensPad = pad; reset.axisInvX = invX; reset.axisInvY = invY;
+        return new[]
+        {
+            mouse.gameObject, pad.gameObject, invX.gameObject, invY.gameObject, reset.gameObject,
+            SettButton("ControllerBack", m, "BACK", SettMain_MainMenu.ButtonType.BackSett, newGame),
+        };
+    }
+
+    /// <summary>The menu's SaveManager (levelInt -1: the menu never creates the first save) with the
+    /// settings managers on its object; made by the first screen that needs it.</summary>
+    static SaveManager SettingsManagers()
+    {
+        var found = Object.FindObjectOfType<SaveManager>();
+        if (found != null) return found;
+        var go = Obj("SaveManager");
+        go.AddComponent<TextureQualityManager>();
+        go.AddComponent<AnisotropicManager>();
+        go.AddComponent<ShadowsManager>();
+        go.AddComponent<VsyncManager>();
+        go.AddComponent<AntialiasingManager>();
+        go.AddComponent<AmbientOcclusionManger>();
+        go.AddComponent<MotionBloorManager>();
+        go.AddComponent<SsrManager>();
+        go.AddComponent<FullScreenManger>();
+        go.AddComponent<ResolutionsManger>();
+        go.AddComponent<GammaCorrectionModifier>();
+        go.AddComponent<SensitivityModifier>();
+        go.AddComponent<AxisInvertManager>();
+        var save = go.AddComponent<SaveManager>();
+        save.levelInt = -1;
+        return save;
+    }
+
+    /// <summary>The camera's effects: the post-processing profile PostProcessingManger pushes the
+    /// video settings into, the image effects Settings_SetPostProc sets, and the gamma correction.</summary>
+    static void CameraEffects(GameObject cam)
+    {
+        var s = SettingsManagers();
+        var profile = new UnityEngine.PostProcessing.PostProcessingProfile { name = "MenuProfile" };
+        profile.antialiasing.enabled = profile.ambientOcclusion.enabled = profile.screenSpaceReflection.enabled = profile.motionBlur.enabled = true;
+        cam.AddComponent<UnityEngine.PostProcessing.PostProcessingBehaviour>().profile = profile;
+        cam.AddComponent<PostProcessingManger>().gameManager = s.gameObject;
+        cam.AddComponent<UnityStandardAssets.ImageEffects.Bloom>();
+        cam.AddComponent<UnityStandardAssets.ImageEffects.CameraMotionBlur>();
+        cam.AddComponent<UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration>();
+        var post = cam.AddComponent<Settings_PostProc>();
+        post.playerCamera = cam.GetComponent<Camera>();
+        cam.AddComponent<Settings_SetPostProc>().settPostProc = post;
+        cam.AddComponent<GammaCorrection>().curShader = Shader.Find("Hidden/GammaCorrection");
+        cam.AddComponent<XboxOnePostProc>();
+    }
+
+    /// <summary>A settings row: its name entry with the value label beside it.</summary>
+    static T Row<T>(string name, Menu m, string text, out Text value) where T : MonoBehaviour
+    {
+        var row = Entry<T>(name, m.canvas, text, false);
+        value = Label(name + "Value", row.transform, "");
+        return row;
+    }
+
+    /// <summary>The check icon beside an ENABLED/DISABLED value.</summary>
+    static void Checker(Text value)
+    {
+        var c = Obj("Icon", value.transform).AddComponent<Image>().gameObject.AddComponent<UIChecker>();
+        c._text = value; c.checkYes = Icon("CheckYes"); c.checkNo = Icon("CheckNo");
+    }
+
+    /// <summary>The lever icon beside a stepped value: one sprite per level, the level strings as in the Inspector.</summary>
+    static void Lever<T>(Text value, params string[] levels) where T : MonoBehaviour
+    {
+        var lever = Obj("Icon", value.transform).AddComponent<Image>().gameObject.AddComponent<T>();
+        typeof(T).GetField("_text").SetValue(lever, value);
+        for (int i = 0; i < levels.Length; i++)
+        {
+            typeof(T).GetField("level" + i).SetValue(lever, Icon("Lever" + i));
+            typeof(T).GetField("level" + i + "String").SetValue(lever, levels[i]);
+        }
+    }
+
+    static Sprite Icon(string name)
+    {
+        var sprite = Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), Vector2.zero);
+        sprite.name = name;
+        return sprite;
     }
 
     /// <summary>The extras screen, beside the main menu; Extra_Back returns to it.</summary>
