@@ -93,7 +93,8 @@ public class J04_VideoTests : Play
     public void ManagersMapTheirLevelsOntoQualitySettingsAndTheProfile()
     {
         GameObject managers = null;
-        PostProcessingProfile authored = new PostProcessingProfile();
+        var authored = new PostProcessingProfile();
+        authored.antialiasing.enabled = authored.motionBlur.enabled = true;
         EngineHost.Build(() =>
         {
             managers = new GameObject("Managers");
@@ -129,7 +130,7 @@ public class J04_VideoTests : Play
         managers.GetComponent<SsrManager>().ssrInt = 2;
         Frames(1);
         var profile = Object.FindObjectOfType<PostProcessingBehaviour>().profile;
-        Assert.NotSame(authored, profile);
+        Assert.True(profile != authored && authored.antialiasing.enabled);
         Assert.False(profile.antialiasing.enabled || profile.motionBlur.enabled);
         Assert.True(profile.ambientOcclusion.enabled && profile.screenSpaceReflection.enabled);
         Assert.Equal(AmbientOcclusionModel.SampleCount.Lowest, profile.ambientOcclusion.settings.sampleCount);
