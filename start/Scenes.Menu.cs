@@ -239,7 +239,9 @@ public static partial class Scenes
         var profile = new UnityEngine.PostProcessing.PostProcessingProfile { name = "MenuProfile" };
         profile.antialiasing.enabled = profile.ambientOcclusion.enabled = profile.screenSpaceReflection.enabled = profile.motionBlur.enabled = true;
         cam.AddComponent<UnityEngine.PostProcessing.PostProcessingBehaviour>().profile = profile;
-        cam.AddComponent<PostProcessingManger>().gameManager = s.gameObject;
+        var manager = cam.AddComponent<PostProcessingManger>();
+        manager.gameManager = s.gameObject;
+        manager.xboxOneProfile = new UnityEngine.PostProcessing.PostProcessingProfile { name = "XboxOneProfile" };
         cam.AddComponent<UnityStandardAssets.ImageEffects.Bloom>();
         cam.AddComponent<UnityStandardAssets.ImageEffects.CameraMotionBlur>();
         cam.AddComponent<UnityStandardAssets.ImageEffects.VignetteAndChromaticAberration>();
