@@ -60,9 +60,10 @@ public class J18_MobileTests : Play
         Assert.Equal(1, PlayerPrefs.GetInt("keyQuality"));
         Assert.Equal(2, PlayerPrefs.GetInt("keyResolution"));
 
-        EngineHost.Reset();
+        NewStart();
         Application.platform = RuntimePlatform.Android;
         EngineHost.Build(() => SettingsScreen());
+        Frames(1);
         Assert.Equal(4, QualitySettings.GetQualityLevel());
         Assert.Equal((853, 480), (Screen.width, Screen.height));
     }
