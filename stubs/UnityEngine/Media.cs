@@ -383,7 +383,8 @@ namespace UnityEngine.AI
             to.y = 0f;
             float left = to.magnitude - stoppingDistance;
             if (left <= 0f) { velocity = Vector3.zero; return; }
-            Vector3 step = to.normalized * Mathf.Min(speed * dt, left);
+            // As Unity's agent, it stops once inside the stopping distance, not exactly on its edge.
+            Vector3 step = to.normalized * Mathf.Min(speed * dt, to.magnitude);
             velocity = dt > 0 ? step / dt : Vector3.zero;
             if (updatePosition) transform.position = pos + step;
             if (updateRotation && step.sqrMagnitude > 0f) transform.rotation = Quaternion.LookRotation(step);
