@@ -5,8 +5,15 @@ using UnityEngine.AI;
 using UnityEngine.UI;
 using Xunit;
 
-public class J13_EnemiesTests : Play
+public class J13_EnemiesTests : Play, System.IDisposable
 {
+    void System.IDisposable.Dispose()
+    {
+        GameManager.focusing = GameManager.flashing = false;
+        GameManager.equippedActuator = "none";
+        Dispose();
+    }
+
     static GameObject Inactive(string name)
     {
         var go = new GameObject(name);
@@ -276,6 +283,148 @@ public class J13_EnemiesTests : Play
         Assert.False(monster.cutscene.activeSelf);
         Seconds(1.2f);
         Assert.True(monster.cutscene.activeSelf);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    static GameObject Arm(string side, int marker, float x)
+    {
+        var arm = new GameObject("Arm_" + side + "_Collider");
+        arm.transform.position = new Vector3(x, 0, 10);
+        arm.AddComponent<BoxCollider>().isTrigger = true;
+        arm.AddComponent<Rigidbody>().isKinematic = true;
+        arm.AddComponent<Generic_DeathTrigger>();
+        arm.AddComponent<W03P05_BossEverDead>();
+        var lockPos = new GameObject("Arm_" + side + "_LockPos" + marker);
+        lockPos.transform.SetParent(arm.transform, false);
+        lockPos.AddComponent<BoxCollider>().isTrigger = true;
+        return arm;
+    }
+
+    [Fact]
+    public void BossArmsLockByMarkerOneAtATimeAndThreeFocusHitsKillItOnce()
+    {
+        W03P05_BossAI boss = null;
+        W03P05_Trap trap = null;
+        GameObject left = null, right = null;
+        AudioSource stomps = null;
+        EngineHost.Build(() =>
+        {
+            boss = new GameObject("Boss").AddComponent<W03P05_BossAI>();
+            boss.bodyAnim = new GameObject("Body").AddComponent<Animation>();
+            boss.leftArmAnim = new GameObject("LeftArm").AddComponent<Animation>();
+            boss.rightArmAnim = new GameObject("RightArm").AddComponent<Animation>();
+            boss.doorAnim = new GameObject("Door").AddComponent<Animation>();
+            foreach (var f in typeof(W03P05_BossAI).GetFields().Where(f => f.FieldType == typeof(AnimationClip)))
+            {
+                var anim = f.Name.StartsWith("left") ? boss.leftArmAnim : f.Name.StartsWith("right") ? boss.rightArmAnim
+                    : f.Name.StartsWith("door") ? boss.doorAnim : boss.bodyAnim;
+                var clip = new AnimationClip { name = f.Name, length = 1f };
+                anim.AddClip(clip, f.Name);
+                f.SetValue(boss, clip);
+            }
+            boss.voiceSource = boss.gameObject.AddComponent<AudioSource>();
+            boss.pain01Clip = Scenes.Clip("Pain01");
+            boss.deathClip = Scenes.Clip("BossDeath");
+            boss.leftColliderObj = left = Arm("Left", 2, -5);
+            boss.rightColliderObj = right = Arm("Right", 1, 5);
+            boss.deathParticle = Inactive("BossDeathParticle");
+            boss.achPC = Inactive("Achievement");
+            var death = Inactive("DeathInteraction").AddComponent<W03P05_DeathInt>();
+            boss.deathInt = death.gameObject;
+            death.bossAi = boss;
+            death.eyeRnd = new GameObject("Eye").AddComponent<MeshRenderer>();
+            death.eyeRnd.material = new Material(Shader.Find("Standard"));
+            death.hitParticle01 = Inactive("Hit01");
+            death.hitParticle02 = Inactive("Hit02");
+            death.hitParticle03 = Inactive("Hit03");
+
+            var go = new GameObject("Trap");
+            go.transform.position = new Vector3(0, 0, 10);
+            go.AddComponent<BoxCollider>().isTrigger = true;
+            trap = go.AddComponent<W03P05_Trap>();
+            trap.bossAi = boss;
+            trap.parentColl = new GameObject("TrapParent") { tag = "InteractObject_Move" };
+            trap.trapAnim = go.AddComponent<Animation>();
+            trap.trapClose = new AnimationClip { name = "TrapClose", length = 0.5f };
+            trap.trapCloseIdle = new AnimationClip { name = "TrapCloseIdle" };
+            trap.trapAnim.AddClip(trap.trapClose, "TrapClose");
+            trap.trapAnim.AddClip(trap.trapCloseIdle, "TrapCloseIdle");
+            trap.trapSource = stomps = go.AddComponent<AudioSource>();
+            trap.trapCloseClip = Scenes.Clip("TrapClose");
+            var stomp = go.AddComponent<W03P05_BossStomp>();
+            stomp.stompParticle = Inactive("Stomp");
+            stomp.stompSource = stomps;
+            stomp.stompClip = new[] { Scenes.Clip("Stomp") };
+        });
+        GameManager.moving = false;
+        boss.GoCanKill();
+        Frames(1);
+
+        left.transform.position = trap.transform.position;
+        Frames(3);
+        Assert.Equal(1, boss.lockedArm);
+        Assert.True(boss.leftDone);
+        Assert.True(boss.bodyAnim.IsPlaying("bodyHit01"));
+        Assert.True(boss.leftArmAnim.IsPlaying("leftArmLockPos2"));
+        Assert.False(left.GetComponent<Collider>().isTrigger);
+        Assert.Null(left.GetComponent<Generic_DeathTrigger>());
+
+        right.transform.position = trap.transform.position;
+        Seconds(1.5f);
+        Assert.Equal(1, boss.lockedArm);
+        Assert.False(boss.increasingLock);
+        right.transform.position = new Vector3(5, 0, 10);
+        Frames(2);
+        right.transform.position = trap.transform.position;
+        Frames(3);
+        Assert.Equal(2, boss.lockedArm);
+        Assert.True(boss.rightArmAnim.IsPlaying("rightArmLockPos1"));
+        Assert.Equal(3, stomps.oneShots.Count(c => c.name == "Stomp"));
+        Assert.False(boss.deathInt.activeSelf);
+        Seconds(1.2f);
+        Assert.True(boss.bodyAnim.IsPlaying("BodyHit02Idle"));
+        Assert.True(boss.deathInt.activeSelf);
+
+        var eye = boss.deathInt.GetComponent<W03P05_DeathInt>().eyeRnd;
+        foreach (float emission in new[] { 0.4f, 0.75f, 1f, 1f })
+        {
+            boss.deathInt.SendMessage("OnFocus");
+            Assert.Equal(emission, eye.materials[0].GetFloat("_EmissionStrenght"));
+        }
+        Assert.Equal(1, boss.voiceSource.oneShots.Count(c => c == boss.deathClip));
+        Assert.True(boss.leftArmAnim.IsPlaying("leftArmDeath2"));
+        Assert.True(boss.rightArmAnim.IsPlaying("rightArmDeath1"));
+        Assert.True(boss.doorAnim.IsPlaying("doorOpen"));
+        Assert.True(boss.achPC.activeSelf);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void DreamboyAndCharacterControlWalkTheirAgentsToTheirTargets()
+    {
+        W01_Dreamboy_AI boy = null;
+        AICharacterControl npc = null;
+        Transform goal = null;
+        EngineHost.Build(() =>
+        {
+            goal = Point("Goal", 6, 8);
+            boy = new GameObject("Dreamboy").AddComponent<W01_Dreamboy_AI>();
+            boy.gameObject.AddComponent<NavMeshAgent>();
+            boy.target = goal;
+            var go = new GameObject("Npc");
+            go.transform.position = new Vector3(-4, 0, 0);
+            go.AddComponent<NavMeshAgent>();
+            go.AddComponent<ThirdPersonCharacter>();
+            npc = go.AddComponent<AICharacterControl>();
+            npc.SetTarget(goal);
+        });
+        Seconds(1f);
+        Assert.Equal(goal.position, boy.agent.destination);
+        Assert.True(Vector3.Angle(boy.transform.forward, goal.position) < 15f);
+        Assert.True(Vector3.Angle(npc.transform.forward, goal.position - new Vector3(-4, 0, 0)) < 15f);
+        Seconds(3f);
+        Assert.True(Vector3.Distance(goal.position, boy.transform.position) < 0.01f);
+        Assert.True(Vector3.Distance(goal.position, npc.transform.position) < 0.01f);
         Assert.Empty(EngineHost.Exceptions);
     }
 }

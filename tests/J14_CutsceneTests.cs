@@ -5,8 +5,14 @@ using UnityEngine.UI;
 using WellFired;
 using Xunit;
 
-public class J14_CutsceneTests : Play
+public class J14_CutsceneTests : Play, System.IDisposable
 {
+    void System.IDisposable.Dispose()
+    {
+        AllActions(true);
+        Dispose();
+    }
+
     static USSequencer Sequence(string name, float duration)
     {
         var s = new GameObject(name).AddComponent<USSequencer>();
