@@ -5,11 +5,6 @@ using Xunit;
 
 public class J03_SavingTests : Play
 {
-    public J03_SavingTests()
-    {
-        GameManager.mouseSensitivity = GameManager.gamePadSensitivity = 1f;
-    }
-
     /// <summary>A level scene: its SaveManager with the level it marks and the hidden save icon.</summary>
     static GameObject Level(int levelInt)
     {

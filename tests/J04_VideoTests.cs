@@ -9,12 +9,6 @@ using Xunit;
 
 public class J04_VideoTests : Play
 {
-    public J04_VideoTests()
-    {
-        ResolutionsManger.resList.Clear();
-        GammaCorrection.global_brightnessAmount = 1f;
-    }
-
     /// <summary>A later start (language chosen) on the menu, then Settings and its first row, Video.</summary>
     static void OpenVideo()
     {

@@ -6,12 +6,6 @@ using Xunit;
 
 public class J05_ControlTests : Play
 {
-    public J05_ControlTests()
-    {
-        GameManager.mouseSensitivity = GameManager.gamePadSensitivity = 1f;
-        GameManager.horAxisMult = GameManager.verAxisMult = 1f;
-    }
-
     static void Move(KeyCode key, int times) { for (int i = 0; i < times; i++) Press(key); }
 
     [Fact]

@@ -7,14 +7,6 @@ using static J09_SwitchesTests;
 
 public class J10_World1PuzzlesTests : Play
 {
-    public J10_World1PuzzlesTests()
-    {
-        // The puzzles keep their counters in statics, which a new play session starts afresh.
-        World01_PillarSwitch_Manager.activatedPillars = 0;
-        World01_PillarSwitch_Manager.canUseActuator = true;
-        GameManager.isRunning = false;
-    }
-
     /// <summary>Turns the player's camera to the object and presses the interact key.</summary>
     static void Use(Transform cam, Component target, float wait)
     {

@@ -5,15 +5,8 @@ using UnityEngine.AI;
 using UnityEngine.UI;
 using Xunit;
 
-public class J13_EnemiesTests : Play, System.IDisposable
+public class J13_EnemiesTests : Play
 {
-    void System.IDisposable.Dispose()
-    {
-        GameManager.focusing = GameManager.flashing = false;
-        GameManager.equippedActuator = "none";
-        Dispose();
-    }
-
     static GameObject Inactive(string name)
     {
         var go = new GameObject(name);

@@ -5,14 +5,8 @@ using UnityEngine.UI;
 using WellFired;
 using Xunit;
 
-public class J14_CutsceneTests : Play, System.IDisposable
+public class J14_CutsceneTests : Play
 {
-    void System.IDisposable.Dispose()
-    {
-        AllActions(true);
-        Dispose();
-    }
-
     static USSequencer Sequence(string name, float duration)
     {
         var s = new GameObject(name).AddComponent<USSequencer>();

@@ -9,8 +9,6 @@ public class J18_MobileTests : Play
 {
     public J18_MobileTests()
     {
-        DetectAndroidTV.touchPressed = false;
-        DetectAndroidTV.buttonPressed = false;
         Application.platform = RuntimePlatform.Android;
     }
 

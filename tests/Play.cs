@@ -20,7 +20,11 @@ public abstract class Play : IDisposable
         .Where(t => !t.ContainsGenericParameters)
         .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
         .Where(f => !f.IsLiteral && !f.IsInitOnly)
-        .Select(f => (f, f.GetValue(null))).ToArray();
+        .Select(f => (f, Copy(f.GetValue(null)))).ToArray();
+
+    /// <summary>Collections are copied, so what a test adds to a static list is gone in the next.</summary>
+    static object Copy(object v) => v is Array a ? a.Clone()
+        : v is System.Collections.IList l && v.GetType().IsGenericType ? Activator.CreateInstance(v.GetType(), l) : v;
 
     protected Play()
     {
@@ -32,7 +36,7 @@ public abstract class Play : IDisposable
     protected static void NewStart()
     {
         EngineHost.Reset();
-        foreach (var (field, value) in s_Statics) field.SetValue(null, value);
+        foreach (var (field, value) in s_Statics) field.SetValue(null, Copy(value));
     }
 
     public void Dispose()
