@@ -1,6 +1,7 @@
 // Stand-in for Unity's physics: no solver. Colliders are boxes (spheres and capsules as their
-// boxes); Raycast hits the nearest enabled collider on the mask; each physics step moves
-// rigidbodies by their velocity and sends the trigger and collision messages of overlapping boxes.
+// boxes); Raycast hits the nearest enabled collider on the mask that it does not start inside;
+// each physics step moves rigidbodies by their velocity and sends the trigger and collision
+// messages of overlapping boxes.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -246,6 +247,8 @@ namespace UnityEngine
             {
                 if (((1 << c.gameObject.layer) & layerMask) == 0) continue;
                 if (c.isTrigger && !triggers) continue;
+                // As in Unity, a collider the ray starts inside is not hit (the player's own body).
+                if (c.bounds.Contains(ray.origin)) continue;
                 if (c.Raycast(ray, out var h, maxDistance)) hits.Add(h);
             }
             return hits.OrderBy(h => h.distance).ToArray();
