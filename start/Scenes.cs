@@ -13,6 +13,8 @@ public static partial class Scenes
         SceneManager.RegisterScene(First, BuildLanguagePicker);
         SceneManager.RegisterScene("01_MainMenu_LOCKED", () => BuildMainMenu(true));
         SceneManager.RegisterScene("01_MainMenu", () => BuildMainMenu(false));
+        SceneManager.RegisterScene("00_W00_LOCKED", () => BuildLevel("00_W00_LOCKED"));
+        SceneManager.RegisterScene("00_W00", () => BuildLevel("00_W00"));
     }
 
     // ---- helpers ----
