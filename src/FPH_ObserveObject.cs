@@ -3,8 +3,10 @@ using System.Collections;
 
 /// <summary>
 /// Observe shows this object's text in the current language on the observe text
-/// (FPH_LanguageManager.static_observeTextMesh), plays its dialog clip on the cutscene source, and
-/// clears the text after secToOserve seconds unless another text replaced it.
+/// (FPH_LanguageManager.static_observeTextMesh) for secToOserve seconds, and plays its dialog clip on
+/// the cutscene source. The player's ray empties the observe text on every frame it looks at nothing
+/// it handles, so the text is written again each frame until the time is up or another object
+/// observes.
 /// </summary>
 public class FPH_ObserveObject : MonoBehaviour {
 
@@ -21,28 +23,37 @@ public class FPH_ObserveObject : MonoBehaviour {
 	public AudioSource audioSource_Cutscene;
 	public AudioClip dialogAudioClip;
 
+	/// <summary>
+	/// The object whose text is showing; a later Observe takes the observe text over.
+	/// </summary>
+	static FPH_ObserveObject showing;
+
 	public void Observe()
 	{
 		string[] texts = { observe_English, observe_Spanish, observe_Italian, observe_German, observe_French, observe_Russian };
-		string text = texts[(int)FPH_LanguageManager.gameLanguage];
-
-		FPH_LanguageManager.static_observeTextMesh.text = text;
+		showing = this;
 
 		if (audioSource_Cutscene != null && dialogAudioClip != null)
 		{
 			audioSource_Cutscene.PlayOneShot(dialogAudioClip);
 		}
 
-		StopCoroutine("ClearText");
-		StartCoroutine("ClearText", text);
+		StopCoroutine("ShowText");
+		StartCoroutine("ShowText", texts[(int)FPH_LanguageManager.gameLanguage]);
 	}
 
-	IEnumerator ClearText(string text)
+	IEnumerator ShowText(string text)
 	{
-		yield return new WaitForSeconds(secToOserve);
-
-		if (FPH_LanguageManager.static_observeTextMesh.text == text)
+		float until = Time.time + secToOserve;
+		while (showing == this && Time.time < until)
 		{
+			FPH_LanguageManager.static_observeTextMesh.text = text;
+			yield return null;
+		}
+
+		if (showing == this)
+		{
+			showing = null;
 			FPH_LanguageManager.static_observeTextMesh.text = string.Empty;
 		}
 	}
