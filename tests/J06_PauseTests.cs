@@ -1,0 +1,100 @@
+// J06 Pause menu, reached from a new game.
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class J06_PauseTests : Play
+{
+    /// <summary>The first level, loaded as New Game loads it, with a pad connected.</summary>
+    static GameManager Level()
+    {
+        Scenes.Register();
+        Input.SetJoystickNames("Controller");
+        SceneManager.LoadScene("00_W00");
+        Frames(2);
+        return Object.FindObjectOfType<GameManager>();
+    }
+
+    [Fact]
+    public void J06_NewGamePausesWithEscapeAndRestartYesLoadsTheLevelAgain()
+    {
+        StartGame();
+        Press(KeyCode.Return);
+        Seconds(2f);
+        Press(KeyCode.Return);
+        Seconds(1f);
+        Assert.Equal("00_W00_LOCKED", ActiveScene);
+        Assert.Equal(CursorLockMode.Locked, Cursor.lockState);
+        Assert.False(Cursor.visible);
+        var gm = Object.FindObjectOfType<GameManager>();
+
+        Press(KeyCode.Escape);
+        Assert.True(gm.pauseScreen.activeInHierarchy);
+        Assert.False(GameManager.canBeControlled);
+        Assert.Contains(gm.pauseScreen_ShowMenu, gm.pauseScreen_AudioSource.oneShots);
+        Assert.Equal(new[] { "RESUME", "RESTART", "SETTINGS", "CONTROLS" }, ShownTexts());
+
+        Press(KeyCode.DownArrow);
+        Press(KeyCode.Return);
+        Assert.Contains("RESTART?", ShownTexts());
+        Press(KeyCode.Return);
+        Frames(1);
+
+        Assert.Equal("00_W00_LOCKED", ActiveScene);
+        Assert.True(gm == null);
+        Assert.False(Object.FindObjectOfType<GameManager>().pauseScreen.activeSelf);
+        Assert.False(GameManager.paused);
+        Assert.True(GameManager.canBeControlled);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void PauseKeyIsRefusedWhileASettingsSubmenuIsOpenAndItsBackReturns()
+    {
+        var gm = Level();
+        Press(KeyCode.Escape);
+        Press(KeyCode.DownArrow);
+        Press(KeyCode.DownArrow);
+        Press(KeyCode.Return);
+        Assert.Equal(new[] { "CONTROLLER" }, ShownTexts());
+        Press(KeyCode.Return);
+        var explorer = Object.FindObjectOfType<SettingsMenuExplorer>();
+        Assert.True(explorer.consoleControllerMenuObj[0].activeSelf);
+
+        // The pause key is refused; the submenu's BACK, which answers to it too, closes the submenu.
+        Press(KeyCode.Escape);
+        Assert.True(GameManager.paused);
+        Assert.False(explorer.consoleControllerMenuObj[0].activeSelf);
+        Assert.DoesNotContain(gm.pauseScreen_HideMenu, gm.pauseScreen_AudioSource.oneShots);
+
+        Press(KeyCode.Escape);
+        Assert.False(GameManager.paused);
+        Assert.True(GameManager.canBeControlled);
+        Assert.False(gm.pauseScreen.activeSelf);
+        Assert.Contains(gm.pauseScreen_HideMenu, gm.pauseScreen_AudioSource.oneShots);
+    }
+
+    [Fact]
+    public void RestartNoClosesTheConfirmationWhichHeldTheMenuAndResume()
+    {
+        var gm = Level();
+        Press(KeyCode.Escape);
+        Press(KeyCode.DownArrow);
+        Press(KeyCode.Return);
+
+        // While the confirmation shows, the pad's resume button and the menu's keys are refused.
+        Press(KeyCode.JoystickButton1);
+        Press(KeyCode.UpArrow);
+        Assert.True(GameManager.paused);
+
+        Press(KeyCode.RightArrow);
+        Press(KeyCode.Return);
+        Assert.DoesNotContain("RESTART?", ShownTexts());
+        Assert.True(gm != null);
+
+        Press(KeyCode.UpArrow);
+        Press(KeyCode.Return);
+        Assert.False(GameManager.paused);
+        Assert.False(gm.pauseScreen.activeSelf);
+    }
+}
