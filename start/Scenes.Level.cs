@@ -155,6 +155,7 @@ public static partial class Scenes
         var tool = Obj("W01_Actuator_WeaponTransform", hand.transform);
         tool.transform.localPosition = new Vector3(0.2f, act.hidePos, 0.4f);
         act._animation = tool.AddComponent<Animation>();
+        act._animation.playAutomatically = false;
         act.generic_Interaction = ToolClip(act._animation, "Generic_Interaction", 1f);
         act.focus_Idle = ToolClip(act._animation, "Focus_Idle", 2f);
         act.focus_Shoot = ToolClip(act._animation, "Focus_Shoot", 0.6f);
