@@ -97,4 +97,15 @@ public class J06_PauseTests : Play
         Assert.False(GameManager.paused);
         Assert.False(gm.pauseScreen.activeSelf);
     }
+
+    [Fact]
+    public void RegainedFocusLocksTheCursorAgainAndLetsTheMouseLook()
+    {
+        Level();
+        vp_Utility.LockCursor = false;
+        EngineHost.Focus(true);
+        Assert.Equal(CursorLockMode.Locked, Cursor.lockState);
+        Assert.False(Cursor.visible);
+        Assert.False(Object.FindObjectOfType<vp_FPInput>().MouseCursorBlocksMouseLook);
+    }
 }

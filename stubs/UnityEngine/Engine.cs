@@ -24,6 +24,8 @@ namespace UnityEngine
         public static void Build(Action builder) => Engine.Build(builder);
         /// <summary>Empties the world, time, input and scene registry (a fresh player).</summary>
         public static void Reset() => Engine.Reset();
+        /// <summary>The player's window gains or loses focus: OnApplicationFocus to the active scripts.</summary>
+        public static void Focus(bool focus) => Engine.Focus(focus);
         /// <summary>Exceptions the scripts threw (Unity logs them and goes on).</summary>
         public static List<Exception> Exceptions => Engine.s_Exceptions;
     }
@@ -491,6 +493,12 @@ namespace UnityEngine
             foreach (var c in ActiveComponents())
                 if (c is MonoBehaviour mb && mb.m_Started && mb.enabled && !mb.m_Destroyed && mb.m_GameObject.activeInHierarchy)
                     Call(mb, message);
+        }
+
+        internal static void Focus(bool focus)
+        {
+            foreach (var c in ActiveComponents())
+                if (c is MonoBehaviour mb && mb.enabled && !mb.m_Destroyed) Call(mb, "OnApplicationFocus", focus, true);
         }
 
         static void RunStarts()
