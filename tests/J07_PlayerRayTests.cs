@@ -118,6 +118,36 @@ public class J07_PlayerRayTests : Play
     }
 
     [Fact]
+    public void HeldObjectTurnsOnlyWhereItsRotationAllowsAndStopsWhenLetGo()
+    {
+        Level();
+        MoveObject_Rotation turn = null;
+        EngineHost.Build(() =>
+        {
+            var go = Ahead("Statue", "InteractObject_Move", 4f);
+            go.AddComponent<Rigidbody>().isKinematic = true;
+            turn = go.AddComponent<MoveObject_Rotation>();
+            turn.canRight = false;
+        });
+        Frames(1);
+        GameManager.equippedActuator = "move";
+        GameManager.rotating = true;
+
+        // Q turns it left at 60 degrees a second; E (right) is not allowed for this one.
+        Input.SetKey(KeyCode.Q, true);
+        Seconds(0.5f);
+        Input.SetKey(KeyCode.Q, false);
+        Input.SetKey(KeyCode.E, true);
+        Seconds(0.5f);
+        Input.SetKey(KeyCode.E, false);
+        Frames(2);
+        Assert.InRange(turn.transform.eulerAngles.y, 29f, 31f);
+        var body = turn.GetComponent<Rigidbody>();
+        Assert.True(body.isKinematic);
+        Assert.Equal(RigidbodyConstraints.FreezeRotation, body.constraints);
+    }
+
+    [Fact]
     public void ObserveTextShowsInTheChosenLanguageForItsSecondsThoughTheRayClearsIt()
     {
         PlayerPrefs.SetInt("keyLang", 1);
