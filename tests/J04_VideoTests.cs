@@ -197,17 +197,7 @@ public class J04_VideoTests : Play
         {
             main = new GameObject("PauseMain");
             screen = new GameObject("PauseSettings");
-            sel = (MonoBehaviour)screen.AddComponent(type);
-            foreach (var f in type.GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
-            {
-                if (f.FieldType == typeof(GameObject)) f.SetValue(sel, screen);
-                else if (f.FieldType == typeof(AudioSource)) f.SetValue(sel, screen.AddComponent<AudioSource>());
-                else if (f.FieldType == typeof(AudioClip)) f.SetValue(sel, Scenes.Clip("Move"));
-                else if (f.FieldType == typeof(Outline)) f.SetValue(sel, Scenes.Obj(f.Name, null, false).AddComponent<Outline>());
-                else f.SetValue(sel, Field<Outline>(sel, f.Name.Replace("_Script", "_Outline")).gameObject.AddComponent(f.FieldType));
-            }
-            var back = Field<SettingsScreen_Back>(sel, "buttonBack_Script");
-            back.PauseUI_Main = main; back.PauseUI_Settings = screen;
+            sel = SelectionScreen(type, main, screen);
             var reset = Field<SettingsScreen_Reset>(sel, "buttonReset_Script");
             reset.antiaMngr = new GameObject("AA").AddComponent<AntialiasingManager>();
             reset.gammaCorrText = gamma = reset.gameObject.AddComponent<Text>();
@@ -234,7 +224,24 @@ public class J04_VideoTests : Play
         Assert.False(screen.activeSelf);
     }
 
-    static T Field<T>(object o, string name) => (T)o.GetType().GetField(name).GetValue(o);
+    /// <summary>A pause-menu selection screen: each entry an outlined row with its script, Back returning to main.</summary>
+    internal static MonoBehaviour SelectionScreen(System.Type type, GameObject main, GameObject screen)
+    {
+        var sel = (MonoBehaviour)screen.AddComponent(type);
+        foreach (var f in type.GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+        {
+            if (f.FieldType == typeof(GameObject)) f.SetValue(sel, screen);
+            else if (f.FieldType == typeof(AudioSource)) f.SetValue(sel, screen.AddComponent<AudioSource>());
+            else if (f.FieldType == typeof(AudioClip)) f.SetValue(sel, Scenes.Clip("Move"));
+            else if (f.FieldType == typeof(Outline)) f.SetValue(sel, Scenes.Obj(f.Name, null, false).AddComponent<Outline>());
+            else f.SetValue(sel, Field<Outline>(sel, f.Name.Replace("_Script", "_Outline")).gameObject.AddComponent(f.FieldType));
+        }
+        var back = Field<SettingsScreen_Back>(sel, "buttonBack_Script");
+        back.PauseUI_Main = main; back.PauseUI_Settings = screen;
+        return sel;
+    }
+
+    internal static T Field<T>(object o, string name) => (T)o.GetType().GetField(name).GetValue(o);
 
     [Fact]
     public void ImageEffectsFollowTheChosenLevels()

@@ -3,6 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static J04_VideoTests;
 
 public class J05_ControlTests : Play
 {
@@ -59,17 +60,7 @@ public class J05_ControlTests : Play
         {
             main = new GameObject("PauseMain");
             screen = new GameObject("ControllerSettings");
-            sel = (MonoBehaviour)screen.AddComponent(type);
-            foreach (var f in type.GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
-            {
-                if (f.FieldType == typeof(GameObject)) f.SetValue(sel, screen);
-                else if (f.FieldType == typeof(AudioSource)) f.SetValue(sel, screen.AddComponent<AudioSource>());
-                else if (f.FieldType == typeof(AudioClip)) f.SetValue(sel, Scenes.Clip("Move"));
-                else if (f.FieldType == typeof(Outline)) f.SetValue(sel, Scenes.Obj(f.Name, null, false).AddComponent<Outline>());
-                else f.SetValue(sel, Field<Outline>(sel, f.Name.Replace("_Script", "_Outline")).gameObject.AddComponent(f.FieldType));
-            }
-            var back = Field<SettingsScreen_Back>(sel, "buttonBack_Script");
-            back.PauseUI_Main = main; back.PauseUI_Settings = screen;
+            sel = J04_VideoTests.SelectionScreen(type, main, screen);
         });
         main.SetActive(false);
         Color Outline(string button) => Field<Outline>(sel, button + "_Outline").effectColor;
@@ -93,6 +84,4 @@ public class J05_ControlTests : Play
         Assert.True(main.activeSelf);
         Assert.False(screen.activeSelf);
     }
-
-    static T Field<T>(object o, string name) => (T)o.GetType().GetField(name).GetValue(o);
 }
