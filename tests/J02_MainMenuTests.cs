@@ -7,12 +7,11 @@ using Xunit;
 
 public class J02_MainMenuTests : Play
 {
-    /// <summary>A menu scene as the start loads it, its reveal done.</summary>
-    static void Menu(string scene = "01_MainMenu")
+    /// <summary>The full game's menu (bought), or the locked one, as the start loads it, its reveal done.</summary>
+    static void Menu(bool full = true)
     {
-        Scenes.Register();
-        Input.SetJoystickNames("Controller");
-        SceneManager.LoadScene(scene);
+        if (full) StartFullGame();
+        else { StartGame(); Press(KeyCode.Return); }
         Seconds(1.5f);
     }
 
@@ -40,7 +39,7 @@ public class J02_MainMenuTests : Play
         Assert.Equal("00_W00", ActiveScene);
         Assert.Empty(EngineHost.Exceptions);
 
-        EngineHost.Reset();
+        NewStart();
         PlayerPrefs.SetInt("keyReachedLevel", 3);
         Menu();
         Press(KeyCode.Return);
@@ -134,7 +133,7 @@ public class J02_MainMenuTests : Play
     public void LockedMenuNewGameLoadsTheLockedFirstSceneDespiteProgress()
     {
         PlayerPrefs.SetInt("keyReachedLevel", 3);
-        Menu("01_MainMenu_LOCKED");
+        Menu(false);
         Press(KeyCode.Return);
         Seconds(1f);
         Assert.Equal("00_W00_LOCKED", ActiveScene);

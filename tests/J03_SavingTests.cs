@@ -54,7 +54,7 @@ public class J03_SavingTests : Play
         settings.GetComponent<ShadowsManager>().shadowQualityInt = 0;
         settings.GetComponent<ShadowsManager>().SetShadowQuality();
 
-        EngineHost.Reset();
+        NewStart();
         GameManager.mouseSensitivity = 1f;
         settings = Managers();
         Frames(1);

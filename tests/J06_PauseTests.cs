@@ -10,7 +10,7 @@ public class J06_PauseTests : Play
     {
         Scenes.Register();
         Input.SetJoystickNames("Controller");
-        SceneManager.LoadScene("00_W00");
+        SceneManager.LoadScene("00_W00_LOCKED");
         Frames(2);
         return Object.FindObjectOfType<GameManager>();
     }

@@ -10,7 +10,7 @@ public class J07_PlayerRayTests : Play
     static void Level()
     {
         Scenes.Register();
-        SceneManager.LoadScene("00_W00");
+        SceneManager.LoadScene("00_W00_LOCKED");
         Frames(1);
     }
 

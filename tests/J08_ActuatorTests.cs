@@ -10,7 +10,7 @@ public class J08_ActuatorTests : Play
     static W01_ActuatorManager Level()
     {
         Scenes.Register();
-        SceneManager.LoadScene("00_W00");
+        SceneManager.LoadScene("00_W00_LOCKED");
         Frames(1);
         return Object.FindObjectOfType<W01_ActuatorManager>();
     }

@@ -27,7 +27,7 @@ public class J17_ExtrasTests : Play
     {
         EngineHost.Build(() => new GameObject("DreaMiniPickup").AddComponent<DreaMini_SaveUnlock>().varName = "keyDreaMini1");
         Assert.Equal(1, PlayerPrefs.GetInt("keyDreaMini1"));
-        EngineHost.Reset();
+        NewStart();
 
         var extra = OpenExtras();
         Assert.NotNull(extra);

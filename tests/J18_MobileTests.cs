@@ -149,7 +149,7 @@ public class J18_MobileTests : Play
         EngineHost.Build(() => new GameObject("Detect").AddComponent<DetectAndroidTV>());
         Assert.Equal(DetectAndroidTV.AndroidMode.notAndroidTV, DetectAndroidTV._androidMode);
 
-        EngineHost.Reset();
+        NewStart();
         Application.platform = RuntimePlatform.Android;
         GameObject player = null;
         Trigger_WorldUIScaler prompts = null;

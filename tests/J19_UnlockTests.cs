@@ -27,7 +27,7 @@ public class J19_UnlockTests : Play
         Assert.Equal("01_MainMenu", ActiveScene);
         Assert.Empty(EngineHost.Exceptions);
 
-        EngineHost.Reset();
+        NewStart();
         StartGame();
         Seconds(0.5f);
         Assert.Equal("01_MainMenu", ActiveScene);

@@ -66,6 +66,21 @@ public abstract class Play : IDisposable
         Seconds(1f);
     }
 
+    /// <summary>
+    /// The full game as a player gets it: the locked menu's unlock entry bought (the store approves
+    /// only because this test tells it to), then a new start, which loads the full menu.
+    /// </summary>
+    protected static void StartFullGame()
+    {
+        StartGame();
+        if (ActiveScene == Scenes.First) { Press(KeyCode.Return); Seconds(1.5f); }
+        if (ActiveScene == "01_MainMenu") return;
+        UnityEngine.Purchasing.StoreStandIn.ApproveNextPurchase();
+        UnityEngine.Object.FindObjectOfType<UnlockGameButton>().DoButton();
+        NewStart();
+        StartGame();
+    }
+
     protected static string ActiveScene => SceneManager.GetActiveScene().name;
     protected static GameObject Find(string name) => GameObject.Find(name);
     protected static T Get<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
