@@ -27,8 +27,8 @@ public class J18_MobileTests : Play
         return label.gameObject.AddComponent<T>();
     }
 
-    [Fact]
-    public void J18_OnAndroidTheQualityAndResolutionRowsApplyAndAreSaved()
+    /// <summary>The settings screen with its quality and resolution rows; the resolution row steps with its pad button.</summary>
+    static (MobileSett_Quality, MobileSett_Res) QualityAndResolutionRows(bool qualityWithButton)
     {
         MobileSett_Quality quality = null;
         MobileSett_Res resolution = null;
@@ -37,11 +37,18 @@ public class J18_MobileTests : Play
             SettingsScreen();
             quality = Row<MobileSett_Quality>("Quality");
             quality.resText = quality.GetComponent<Text>();
-            quality.doWithButton = true;
+            quality.doWithButton = qualityWithButton;
             resolution = Row<MobileSett_Res>("Resolution");
             resolution.resText = resolution.GetComponent<Text>();
             resolution.doWithButton = true;
         });
+        return (quality, resolution);
+    }
+
+    [Fact]
+    public void J18_OnAndroidTheQualityAndResolutionRowsApplyAndAreSaved()
+    {
+        var (quality, resolution) = QualityAndResolutionRows(true);
         Frames(1);
         Assert.Equal(5, QualitySettings.GetQualityLevel());
         Assert.Equal((1280, 720), (Screen.width, Screen.height));
@@ -70,17 +77,7 @@ public class J18_MobileTests : Play
     public void RowsWrapAroundAndLabelInItalian()
     {
         PlayerPrefs.SetInt("keyLang", 2);
-        MobileSett_Quality quality = null;
-        MobileSett_Res resolution = null;
-        EngineHost.Build(() =>
-        {
-            SettingsScreen();
-            quality = Row<MobileSett_Quality>("Quality");
-            quality.resText = quality.GetComponent<Text>();
-            resolution = Row<MobileSett_Res>("Resolution");
-            resolution.resText = resolution.GetComponent<Text>();
-            resolution.doWithButton = true;
-        });
+        var (quality, resolution) = QualityAndResolutionRows(false);
         quality.GetComponent<SettingButtonEnabler>().enabled = true;
         Frames(1);
         for (int i = 0; i < 2; i++) Press(KeyCode.Return);
