@@ -11,6 +11,7 @@ public static partial class Scenes
     static void BuildLevel(string scene)
     {
         var gm = GameManagerObject(true);
+        gm.gameObject.AddComponent<FPH_FadeCamera>();
         gm.pauseScreen_ShowMenu = Clip("PauseShow");
         gm.pauseScreen_HideMenu = Clip("PauseHide");
         var canvas = Obj("Canvas").transform;
@@ -133,7 +134,7 @@ public static partial class Scenes
         cloth.height = 1.8f;
         cloth.radius = 0.35f;
 
-        var camObj = Obj("FPSCamera", player.transform);
+        var camObj = Obj("PlayerCamera", player.transform);
         camObj.tag = "MainCamera";
         camObj.transform.localPosition = new Vector3(0f, 1.7f, 0f);
         var cam = camObj.AddComponent<Camera>();
@@ -162,6 +163,10 @@ public static partial class Scenes
         act.focus_Flash = ToolClip(act._animation, "Focus_Flash", 1f);
         act.focus_flash = Obj("FocusFlash", tool.transform, false);
         act.focusProjectileParticle = Obj("FocusProjectileParticle", tool.transform, false);
+        var muzzle = act.focusProjectileParticle.AddComponent<ParticleSystem>().main;
+        muzzle.duration = 1f;
+        muzzle.loop = false;
+        muzzle.stopAction = ParticleSystemStopAction.Disable;
         act.focusProjectileTrans = Obj("Muzzle", tool.transform).transform;
         act.focusProjectileTrans.localPosition = new Vector3(0f, 0f, 0.3f);
         act.focusProjectileObj = FocusProjectile();

@@ -7,7 +7,7 @@ using Xunit;
 public class J08_ActuatorTests : Play
 {
     /// <summary>The first level, keyboard and mouse: the player stands at the origin looking along +z.</summary>
-    static W01_ActuatorManager Level()
+    internal static W01_ActuatorManager Level()
     {
         Scenes.Register();
         SceneManager.LoadScene("00_W00_LOCKED");
@@ -190,5 +190,19 @@ public class J08_ActuatorTests : Play
         Assert.True(pickup.sequenceToPlay.activeSelf);
         Assert.False(pickup.gameObject.activeSelf);
         Assert.Null(pickup.GetComponent<HighlightingSystem.Highlighter>());
+    }
+
+    [Fact]
+    public void TheMuzzleParticleEndsOnItsOwnSoASecondShotLeavesTheTool()
+    {
+        var act = Level();
+        Press(KeyCode.Alpha1);
+        Seconds(0.6f);
+        Press(KeyCode.Mouse0);
+        Seconds(1.5f);
+        Assert.False(act.focusProjectileParticle.activeSelf);
+        Press(KeyCode.Mouse0);
+        Assert.Equal(2, Object.FindObjectsOfType<Focus_Projectile>().Length);
+        Assert.Empty(EngineHost.Exceptions);
     }
 }

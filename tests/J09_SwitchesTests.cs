@@ -368,4 +368,23 @@ public class J09_SwitchesTests : Play
         Assert.Null(GameObject.Find("TimeSphere"));
         Assert.Empty(EngineHost.Exceptions);
     }
+
+    [Fact]
+    public void ASealInTheStartsLevelFindsThePlayersCameraAndActivatesOnTheToolsFlash()
+    {
+        J08_ActuatorTests.Level();
+        Focus_SigilloMulti seal = null;
+        EngineHost.Build(() =>
+        {
+            seal = MultiSeal("Seal", new Vector3(0, 1.7f, 3));
+            seal.groupSwitches = new Focus_SigilloMulti[0];
+        });
+        Press(KeyCode.Alpha1);
+        Seconds(0.6f);
+        Press(KeyCode.Mouse1);
+        Seconds(0.5f);
+        Assert.True(seal.switchAni.IsPlaying("Activate"));
+        Assert.True(seal.objs[0].activeSelf);
+        Assert.Empty(EngineHost.Exceptions);
+    }
 }

@@ -162,4 +162,24 @@ public class J15_DeathAndLevelChangeTests : Play
         Frames(1);
         Assert.Equal("Test_UFSteam_2", SceneManager.GetActiveScene().name);
     }
+
+    [Fact]
+    public void ADeathTriggerInTheStartsLevelFadesWithTheGameManagersFaderAndRespawns()
+    {
+        var player = J08_ActuatorTests.Level().gameObject;
+        EngineHost.Build(() =>
+        {
+            var death = Zone<DeathTrigger>("Pit", new Vector3(0, 0, 2));
+            death.playerObj = player;
+            death.newPos = new Vector3(0, 0, -3);
+            death.otherObjs = new GameObject[0];
+        });
+        Seconds(0.6f);
+        Walk(player, new Vector3(0, 0, 0.1f), 15);
+        Assert.False(GameManager.canBeControlled);
+        Seconds(0.6f);
+        Assert.Equal(new Vector3(0, 0, -3), player.transform.position);
+        Assert.True(GameManager.canBeControlled);
+        Assert.Empty(EngineHost.Exceptions);
+    }
 }

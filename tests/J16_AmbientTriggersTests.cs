@@ -180,4 +180,29 @@ public class J16_AmbientTriggersTests : Play
         Assert.False(theme.isPlaying);
         Assert.False(ost.gameObject.activeSelf);
     }
+
+    [Fact]
+    public void FadeAudioWithRestoreAtPositionResumesTheMusicThereWhenItFadesBack()
+    {
+        GameObject player = null;
+        AudioSource music = null;
+        EngineHost.Build(() =>
+        {
+            player = Player();
+            music = new GameObject("Music").AddComponent<AudioSource>();
+            music.clip = Scenes.Clip("Ambient", 60f);
+            var fader = Zone<Trigger_FadeAudio>("FadeMusic", Vector3.zero);
+            fader.targetAudioSource = music;
+            fader.restoreAtPosition = true;
+            fader.position = 12f;
+            fader.fadeBack = true;
+            fader.fadeBack_After = 3f;
+            fader.fadeBack_To = 1f;
+        });
+        Seconds(2f);
+        player.transform.position = Vector3.zero;
+        Seconds(3.5f);
+        Assert.True(music.isPlaying);
+        Assert.InRange(music.time, 12f, 13f);
+    }
 }

@@ -1,6 +1,7 @@
 // Stand-in for Unity's audio, legacy Animation, Animator, ParticleSystem, Cloth and NavMeshAgent:
 // they keep state and let time pass (a clip plays for its length, an animation state's time
-// moves, an agent walks straight to its destination at its speed); no sound or pose is made.
+// moves, a particle system whose stop action is Disable deactivates its object when it has played
+// through, an agent walks straight to its destination at its speed); no sound or pose is made.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -44,7 +45,7 @@ namespace UnityEngine
         public List<AudioClip> oneShots { get; } = new List<AudioClip>();
 
         internal override void EngineEnable() { if (playOnAwake && clip != null) Play(); }
-        internal override void EngineDisable() { isPlaying = false; }
+        internal override void EngineDisable() => Stop();
         internal override bool Ticks => true;
         internal override void EngineTick(float dt)
         {
@@ -56,7 +57,8 @@ namespace UnityEngine
                 else { isPlaying = false; time = 0f; }
             }
         }
-        public void Play() { if (!isActiveAndEnabled) return; isPlaying = clip != null; m_Paused = false; time = 0f; }
+        /// <summary>Restarts a playing source; a stopped or paused one starts at the time set meanwhile.</summary>
+        public void Play() { if (!isActiveAndEnabled) return; if (isPlaying) time = 0f; isPlaying = clip != null; m_Paused = false; }
         public void Play(ulong delay) => Play();
         public void PlayDelayed(float delay) => Play();
         public void PlayOneShot(AudioClip c) => PlayOneShot(c, 1f);
@@ -245,6 +247,8 @@ namespace UnityEngine
     }
     public partial class Avatar : Object { }
 
+    public enum ParticleSystemStopAction { None, Disable }
+
     public partial class ParticleSystem : Component
     {
         public partial struct MinMaxCurve
@@ -269,6 +273,7 @@ namespace UnityEngine
             public MinMaxCurve startLifetime { get => m_Owner.startLifetime; set => m_Owner.startLifetime = value.constant; }
             public MinMaxCurve startSpeed { get => m_Owner.startSpeed; set => m_Owner.startSpeed = value.constant; }
             public float simulationSpeed { get => m_Owner.playbackSpeed; set => m_Owner.playbackSpeed = value; }
+            public ParticleSystemStopAction stopAction { get => m_Owner.m_StopAction; set => m_Owner.m_StopAction = value; }
         }
         public partial struct EmissionModule
         {
@@ -279,6 +284,7 @@ namespace UnityEngine
 
         internal float m_Duration = 5f;
         internal bool m_Emission = true;
+        internal ParticleSystemStopAction m_StopAction;
         public bool loop { get; set; } = true;
         public bool playOnAwake { get; set; } = true;
         public Color startColor { get; set; } = Color.white;
@@ -319,7 +325,11 @@ namespace UnityEngine
         {
             if (!isPlaying) return;
             time += dt * playbackSpeed;
-            if (time >= m_Duration) { if (loop) time %= m_Duration; else { isPlaying = false; time = 0f; } }
+            if (time >= m_Duration)
+            {
+                if (loop) time %= m_Duration;
+                else { isPlaying = false; time = 0f; if (m_StopAction == ParticleSystemStopAction.Disable) gameObject.SetActive(false); }
+            }
         }
     }
 
