@@ -17,7 +17,7 @@ public class Extra_Back : MonoBehaviour {
     void Start()
     {
         // Exactly one icon ends up active per platform; a connected joystick on other platforms
-        // shows the Xbox icon, and with none all four stay hidden.
+        // shows the Xbox icon, and with none the PC icon.
         if (Application.platform == RuntimePlatform.XboxOne)
         {
             backIconXbox.SetActive(true);
@@ -48,7 +48,7 @@ public class Extra_Back : MonoBehaviour {
         }
         else
         {
-            backIconPC.SetActive(false);
+            backIconPC.SetActive(true);
             backIconXbox.SetActive(false);
             backIconPS4.SetActive(false);
             backIconSwitch.SetActive(false);

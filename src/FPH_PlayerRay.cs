@@ -264,6 +264,7 @@ public class FPH_PlayerRay : MonoBehaviour
 
 					}
 				}
+			}
                 if (Input.GetJoystickNames().Length > 0 || Application.platform == RuntimePlatform.Android)
                 {
 					// Clears the latch once both pad axes are centred, allowing the next step.
@@ -272,7 +273,6 @@ public class FPH_PlayerRay : MonoBehaviour
 						putFarNear = false;
 					}
 				}
-			}
 
 
 

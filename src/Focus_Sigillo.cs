@@ -235,7 +235,6 @@ public class Focus_Sigillo : MonoBehaviour {
 
 	/// <summary>
 	/// Guarded by doneRestore so repeated calls reset only once until the next charge or Show.
-	/// audioPlayed is not reset here, so the end audio plays only once over the switch's lifetime.
 	/// </summary>
 	public void Restore()
 	{
@@ -246,6 +245,7 @@ public class Focus_Sigillo : MonoBehaviour {
 			done = false;
 			aniPlayed = false;
 			messageSent = false;
+			audioPlayed = false;
 			col.enabled = true;
 			objSwitched = false;
 

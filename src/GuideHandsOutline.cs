@@ -22,8 +22,7 @@ public class GuideHandsOutline : MonoBehaviour {
         }
         else
         {
-            // The build always uses 0.005f, and the inGameValue field is not read.
-            GetComponent<Renderer>().materials[materialInt].SetFloat("_Outline", 0.005f);
+            GetComponent<Renderer>().materials[materialInt].SetFloat("_Outline", inGameValue);
         }
     }
 
@@ -38,7 +37,7 @@ public class GuideHandsOutline : MonoBehaviour {
         }
         else
         {
-            GetComponent<Renderer>().materials[materialInt].SetFloat("_Outline", 0.005f);
+            GetComponent<Renderer>().materials[materialInt].SetFloat("_Outline", inGameValue);
         }
     }
 }

@@ -328,7 +328,7 @@ public class W02_ActuatorManager : UnityEngine.MonoBehaviour
                     
                     
                     
-                    if (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.Alpha4))
+                    if (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.Mouse0))
                     {
                         if (_actuatorMode == ActuatorMode.Focus)
                         {

@@ -86,10 +86,10 @@ public class Wordl01_SocketMonster_AI : MonoBehaviour
                     }
                     else
                     {
-                        target = null;
                         // Any other target is a bulb; eating it picks the next target once it is
                         // finished.
                         EatLightbulb();
+                        target = null;
                     }
                 }
             }
@@ -199,11 +199,9 @@ public class Wordl01_SocketMonster_AI : MonoBehaviour
     }
     IEnumerator SetEatLightbulb()
     {
-        // Hides the bulb by drop order and not by the order it was eaten in, so the bulb hidden
-        // can be a different one than the bulb reached.
         if (numOfTargets < 3)
         {
-            lightBulbsList[numOfTargets].gameObject.SetActive(false);
+            target.gameObject.SetActive(false);
             lightToEat.SetActive(true);
         }
         animatorObj.SetBool("GoToCrouch", true);

@@ -10,7 +10,8 @@ public class World01_PillarSwitch_Manager : MonoBehaviour
 
     void Start()
     {
-
+        canUseActuator = true;
+        activatedPillars = 0;
     }
 
     void Update()

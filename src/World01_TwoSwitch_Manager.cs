@@ -19,15 +19,16 @@ public class World01_TwoSwitch_Manager : MonoBehaviour
     public Collider blockingWire_Coll;
 
     /// <summary>
-    /// Static, so the value outlives scene reloads and is shared by every instance; only the wire
-    /// switch code changes it.
+    /// Static, so the value is shared by every instance; Start resets it on each load of the level
+    /// and otherwise only the wire switch code changes it.
     /// </summary>
     public static int switchActivated;
     public static bool isDone;
 
     private void Start()
     {
-        
+        switchActivated = 0;
+        isDone = false;
     }
     private void Update()
     {

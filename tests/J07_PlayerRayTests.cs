@@ -72,14 +72,13 @@ public class J07_PlayerRayTests : Play
         Assert.Empty(lever._source.oneShots);
     }
 
-    [Fact]
-    public void GrabbedObjectIsHeldAndMovedFarAndNearWithTheWheel()
+    /// <summary>A crate the given distance ahead, grabbed with the move tool in use, as the later worlds' actuators set it.</summary>
+    static Rigidbody Grabbed(float distance)
     {
-        Level();
         Rigidbody crate = null;
         EngineHost.Build(() =>
         {
-            var go = Ahead("Crate", "InteractObject_Move", 6f);
+            var go = Ahead("Crate", "InteractObject_Move", distance);
             crate = go.AddComponent<Rigidbody>();
             crate.isKinematic = true;
             var move = go.AddComponent<MoveObject_Move>();
@@ -87,10 +86,17 @@ public class J07_PlayerRayTests : Play
             move.childParticle = new GameObject("CrateGlow").AddComponent<ParticleSystem>();
         });
         Frames(1);
-        // The move tool in use, as the later worlds' actuators set it.
         GameManager.equippedActuator = "move";
         GameManager.moving = true;
         Seconds(0.5f);
+        return crate;
+    }
+
+    [Fact]
+    public void GrabbedObjectIsHeldAndMovedFarAndNearWithTheWheel()
+    {
+        Level();
+        var crate = Grabbed(6f);
         Assert.False(crate.isKinematic);
         Assert.NotNull(GameObject.Find("MoveFollower"));
         float held = Reach();
@@ -207,5 +213,52 @@ public class J07_PlayerRayTests : Play
         Assert.True(GameManager.canMouseLook);
         Assert.False(GameManager.canBeMoved);
         Assert.Equal("Untagged", spot.tag);
+    }
+
+    [Fact]
+    public void OnAPadAnObjectPulledWithinReachCanBePushedAwayAgain()
+    {
+        Input.SetJoystickNames("Controller");
+        Level();
+        var crate = Grabbed(4f);
+
+        // Each press of the d-pad, held and centred again, is one step: down pulls, up pushes.
+        DPad(-1f);
+        Assert.InRange(Reach(), 2.8f, 3.2f);
+        DPad(1f);
+        Assert.InRange(Reach(), 3.8f, 4.2f);
+
+        float Reach() => crate.position.z - Camera.main.transform.position.z;
+        void DPad(float y)
+        {
+            Input.SetAxis("DPad_Y", y);
+            Seconds(0.3f);
+            Input.SetAxis("DPad_Y", 0f);
+            Seconds(0.5f);
+        }
+    }
+
+    [Fact]
+    public void GuideHandsInABuildTakeTheirInGameOutlineWidth()
+    {
+        GuideHandsOutline hands = null;
+        EngineHost.Build(() =>
+        {
+            var go = new GameObject("GuideHands");
+            go.AddComponent<MeshRenderer>().sharedMaterials = new[] { new Material((Shader)null), new Material((Shader)null) };
+            hands = go.AddComponent<GuideHandsOutline>();
+            hands.materialInt = 1;
+            hands.inGameValue = 0.02f;
+        });
+        Frames(1);
+        Assert.Equal(0.02f, Outline());
+
+        // Shown again, it sets the width once more.
+        hands.gameObject.SetActive(false);
+        hands.inGameValue = 0.01f;
+        hands.gameObject.SetActive(true);
+        Assert.Equal(0.01f, Outline());
+
+        float Outline() => hands.GetComponent<Renderer>().sharedMaterials[1].GetFloat("_Outline");
     }
 }

@@ -191,4 +191,46 @@ public class J08_ActuatorTests : Play
         Assert.False(pickup.gameObject.activeSelf);
         Assert.Null(pickup.GetComponent<HighlightingSystem.Highlighter>());
     }
+
+    /// <summary>The second world's manager with its tool under the hand camera, as its scene wires it.</summary>
+    static W02_ActuatorManager World02()
+    {
+        Scenes.GameManagerObject(false);
+        var tool = new GameObject("W02_Actuator_WeaponTransform");
+        tool.transform.SetParent(new GameObject("HandCamera").transform, false);
+        var act = new GameObject("Player").AddComponent<W02_ActuatorManager>();
+        act._animation = tool.AddComponent<Animation>();
+        act.focus_Idle = Clip(act._animation, "Focus_Idle", 2f);
+        act.focus_Shoot = Clip(act._animation, "Focus_Shoot", 0.5f);
+        act.focus_Flash = Clip(act._animation, "Focus_Flash", 1f);
+        act.move_Idle = Clip(act._animation, "Move_Idle", 2f);
+        act.move_Activate = Clip(act._animation, "Move_Activate", 0.3f);
+        act.move_Moving = Clip(act._animation, "Move_Moving", 2f);
+        act.moveParticle = new GameObject("MoveParticle");
+        act.actuatorLoopSource = tool.AddComponent<AudioSource>();
+        act.actuatorLoopMove = tool.AddComponent<AudioSource>();
+        act.actuatorSource = tool.AddComponent<AudioSource>();
+        act.moveStart = new[] { Scenes.Clip("MoveStart") };
+        return act;
+    }
+
+    [Fact]
+    public void World02MoveToolLetsGoWhenTheLeftMouseIsReleased()
+    {
+        W02_ActuatorManager act = null;
+        EngineHost.Build(() => act = World02());
+        Frames(1);
+        Press(KeyCode.Alpha2);
+        Seconds(0.6f);
+
+        Input.SetKey(KeyCode.Mouse0, true);
+        Seconds(0.5f);
+        Assert.True(GameManager.moving);
+        Assert.True(act.moveParticle.activeSelf);
+        Input.SetKey(KeyCode.Mouse0, false);
+        Frames(1);
+        Assert.False(GameManager.moving);
+        Assert.False(act.moveParticle.activeSelf);
+        Assert.True(act._animation.IsPlaying("Move_Idle"));
+    }
 }

@@ -232,6 +232,9 @@ public class J09_SwitchesTests : Play
         Focus_Sigillo s = null; GameObject door = null;
         EngineHost.Build(() => s = Seal(true, out door));
         s.deactivateOnEnd = false;
+        s.playAudio = true;
+        s._audioSource = s.gameObject.AddComponent<AudioSource>();
+        s.clipToPlay = Scenes.Clip("SealOpen");
         Frames(1);
         s.OnFocus();
         Seconds(1f);
@@ -255,6 +258,7 @@ public class J09_SwitchesTests : Play
         Seconds(2f);
         Assert.True(s.done);
         Assert.False(door.activeSelf);
+        Assert.Equal(new[] { s.clipToPlay, s.clipToPlay }, s._audioSource.oneShots);
     }
 
     static Focus_SigilloMulti MultiSeal(string name, Vector3 at)

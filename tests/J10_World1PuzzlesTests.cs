@@ -1,6 +1,7 @@
 // J10 World 1 puzzles.
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using WellFired;
 using Xunit;
 using static J09_SwitchesTests;
@@ -15,39 +16,44 @@ public class J10_World1PuzzlesTests : Play
         Seconds(wait);
     }
 
+    /// <summary>The four pillars around the player's ray, their shared actuator and their manager.</summary>
+    static World01_PillarSwitch[] Pillars(out Transform cam, out GameObject cutscene)
+    {
+        cam = PlayerRay();
+        var pillars = new World01_PillarSwitch[4];
+        var actuator = Scenes.Obj("Actuator");
+        var use = Take("ActuatorUse");
+        var particle = Scenes.Obj("ActuatorParticle", actuator.transform, false);
+        particle.AddComponent<ParticleSystem>();
+        Material on = new Material((Shader)null) { name = "PillarOn" }, off = new Material((Shader)null) { name = "PillarOff" };
+        var at = new[] { new Vector3(3, 1, 0), new Vector3(0, 1, 3), new Vector3(-3, 1, 0), new Vector3(0, 1, -3) };
+        for (int i = 0; i < 4; i++)
+        {
+            var p = pillars[i] = Box("Pillar0" + i, at[i], tag: "InteractObject").AddComponent<World01_PillarSwitch>();
+            p.neededActivatedPillar = i;
+            p.aniActuator = i == 0 ? Animated(actuator, use) : pillars[0].aniActuator;
+            p.actuatorClip = use;
+            p.actuatorParticle = particle;
+            p.actuatorAudioSource = i == 0 ? actuator.AddComponent<AudioSource>() : pillars[0].actuatorAudioSource;
+            p.material_On = on; p.material_Off = off;
+            p.thisPillarRnd = p.gameObject.AddComponent<MeshRenderer>();
+            p.thisPillarRnd.sharedMaterial = off;
+            p.thisPillarTrans = p.transform;
+            p.thisPillarAudioSource = p.gameObject.AddComponent<AudioSource>();
+        }
+        foreach (var p in pillars) p.otherPillars = pillars.Where(o => o != p).ToArray();
+        var manager = Scenes.Obj("PillarManager").AddComponent<World01_PillarSwitch_Manager>();
+        manager.cutsceneToPlayOnDone = cutscene = Scenes.Obj("PillarCutscene", active: false);
+        return pillars;
+    }
+
     [Fact]
     public void J10_PillarsUsedInOrderStartTheCutsceneAndAWrongOrderDoesNot()
     {
         Transform cam = null;
-        var pillars = new World01_PillarSwitch[4];
+        World01_PillarSwitch[] pillars = null;
         GameObject cutscene = null;
-        EngineHost.Build(() =>
-        {
-            cam = PlayerRay();
-            var actuator = Scenes.Obj("Actuator");
-            var use = Take("ActuatorUse");
-            var particle = Scenes.Obj("ActuatorParticle", actuator.transform, false);
-            particle.AddComponent<ParticleSystem>();
-            Material on = new Material((Shader)null) { name = "PillarOn" }, off = new Material((Shader)null) { name = "PillarOff" };
-            var at = new[] { new Vector3(3, 1, 0), new Vector3(0, 1, 3), new Vector3(-3, 1, 0), new Vector3(0, 1, -3) };
-            for (int i = 0; i < 4; i++)
-            {
-                var p = pillars[i] = Box("Pillar0" + i, at[i], tag: "InteractObject").AddComponent<World01_PillarSwitch>();
-                p.neededActivatedPillar = i;
-                p.aniActuator = i == 0 ? Animated(actuator, use) : pillars[0].aniActuator;
-                p.actuatorClip = use;
-                p.actuatorParticle = particle;
-                p.actuatorAudioSource = i == 0 ? actuator.AddComponent<AudioSource>() : pillars[0].actuatorAudioSource;
-                p.material_On = on; p.material_Off = off;
-                p.thisPillarRnd = p.gameObject.AddComponent<MeshRenderer>();
-                p.thisPillarRnd.sharedMaterial = off;
-                p.thisPillarTrans = p.transform;
-                p.thisPillarAudioSource = p.gameObject.AddComponent<AudioSource>();
-            }
-            foreach (var p in pillars) p.otherPillars = pillars.Where(o => o != p).ToArray();
-            var manager = Scenes.Obj("PillarManager").AddComponent<World01_PillarSwitch_Manager>();
-            manager.cutsceneToPlayOnDone = cutscene = Scenes.Obj("PillarCutscene", active: false);
-        });
+        EngineHost.Build(() => pillars = Pillars(out cam, out cutscene));
         Frames(2);
 
         foreach (int i in new[] { 0, 1, 3 }) Use(cam, pillars[i], 2f);
@@ -226,6 +232,62 @@ public class J10_World1PuzzlesTests : Play
         Assert.Equal(3, Dropped());
         Assert.False(dropper.canDrop);
         Assert.Equal(-2.5f, dropper.transform.localPosition.y, 3);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    /// <summary>The two wire switches, worked by the pillars' actuator, and the manager of their wire and cube.</summary>
+    static World01_TwoSwitch_WireSwitch[] WireSwitches(World01_PillarSwitch actuator, out Animation cube)
+    {
+        var manager = Scenes.Obj("TwoSwitchManager").AddComponent<World01_TwoSwitch_Manager>();
+        manager.unStretch = Take("UnStretch");
+        manager.blockingWire = Animated(Scenes.Obj("BlockingWire"), manager.unStretch);
+        manager.blockingWire_Coll = manager.blockingWire.gameObject.AddComponent<BoxCollider>();
+        manager.blockCubeAni = Take("CubeOpen");
+        manager.blockCube = cube = Animated(Scenes.Obj("BlockingCube"), manager.blockCubeAni);
+        manager.blockCubeColl = cube.gameObject.AddComponent<BoxCollider>();
+        return new[] { 0, 1 }.Select(i =>
+        {
+            var go = Scenes.Obj("WireSwitch0" + i);
+            go.tag = "InteractObject";
+            var w = go.AddComponent<World01_TwoSwitch_WireSwitch>();
+            w.aniActuator = actuator.aniActuator; w.actuatorClip = actuator.actuatorClip;
+            w.actuatorParticle = actuator.actuatorParticle; w.actuatorAudioSource = actuator.actuatorAudioSource;
+            w.switchOn = Take("On"); w.switchOff = Take("Off");
+            w.thisSwitch = Animated(go, w.switchOn, w.switchOff);
+            w.thisSwitch_Rnd = go.AddComponent<MeshRenderer>();
+            w.this_AudioSource = go.AddComponent<AudioSource>();
+            return w;
+        }).ToArray();
+    }
+
+    [Fact]
+    public void EachLoadOfTheLevelStartsThePillarAndTwoSwitchPuzzlesAfresh()
+    {
+        Transform cam = null;
+        World01_PillarSwitch[] pillars = null;
+        World01_TwoSwitch_WireSwitch[] wires = null;
+        GameObject cutscene = null;
+        Animation cube = null;
+        SceneManager.RegisterScene("00_W01_P03", () =>
+        {
+            pillars = Pillars(out cam, out cutscene);
+            wires = WireSwitches(pillars[0], out cube);
+        });
+        // The level, then a restart of it (pause > RESTART): both times the puzzles are solved anew.
+        for (int load = 0; load < 2; load++)
+        {
+            SceneManager.LoadScene("00_W01_P03");
+            Frames(2);
+            Assert.False(cutscene.activeSelf);
+            Assert.True(GameManager.canBeControlled);
+            Assert.All(wires, w => Assert.Equal("InteractObject", w.tag));
+
+            foreach (var w in wires) w.Interact();
+            Seconds(2.5f);
+            Assert.True(cube.IsPlaying("CubeOpen"));
+            foreach (var p in pillars) Use(cam, p, 2f);
+            Assert.True(cutscene.activeSelf);
+        }
         Assert.Empty(EngineHost.Exceptions);
     }
 }

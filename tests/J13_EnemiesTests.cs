@@ -268,6 +268,9 @@ public class J13_EnemiesTests : Play
         Seconds(2f);
         Assert.Null(monster.target);
         Assert.True(monster.lightToEat.activeSelf);
+        // The bulb it ate is the one hidden, not the first dropped.
+        Assert.False(bulbs[1].gameObject.activeSelf);
+        Assert.True(bulbs[0].gameObject.activeSelf);
         Seconds(14f);
         Assert.Same(bulbs[0], monster.target);
         Seconds(17f);

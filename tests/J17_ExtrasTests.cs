@@ -105,4 +105,15 @@ public class J17_ExtrasTests : Play
         Assert.True(dreaMini.musicObj.activeSelf);
         Assert.True(dreaMini.sequence.activeSelf);
     }
+
+    [Fact]
+    public void ExtrasOnAComputerWithNoPadShowTheKeyboardBackIcon()
+    {
+        PlayerPrefs.SetInt("keyLang", 0);
+        StartGame(pad: false);
+        // The mouse clicks EXTRA.
+        Object.FindObjectOfType<MainMenu_Extra>().DoButton();
+        Frames(1);
+        Assert.True(Find("BackIconPC") != null && Find("BackIconXbox") == null);
+    }
 }
