@@ -23,10 +23,10 @@ public class AIEnemyFocus_TriggerPlayer : MonoBehaviour {
         {
             for(int i=0; i< enemies.Length; i++)
             {
-                // A disabled enemy ends the loop, and entries after it are left unchanged.
+                // A disabled enemy is skipped, and the entries after it are still handled.
                 if(!enemies[i].enabled)
                 {
-                    return;
+                    continue;
                 }
 
                 enemies[i].playerReachable = true;
@@ -44,7 +44,7 @@ public class AIEnemyFocus_TriggerPlayer : MonoBehaviour {
             {
                 if(!enemies[i].enabled)
                 {
-                    return;
+                    continue;
                 }
                 enemies[i].playerReachable = false;
                 enemies[i].SetTarget(enemies[i].homeTarget);

@@ -550,7 +550,7 @@ public class FPH_PlayerRay : MonoBehaviour
 
 			
 			
-			if (GameManager.canBeControlled && GameManager.canMouseLook)
+			if (GameManager.canBeControlled && GameManager.canMouseLook && showPointer)
 			{
 				GUI.color = colorUI;
 				// The dot is centred and sized to screen. At 1920x1080 it is 6x6 px

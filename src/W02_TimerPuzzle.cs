@@ -109,7 +109,7 @@ public class W02_TimerPuzzle : MonoBehaviour
 
                         timerAni.wrapMode = WrapMode.Default;
                         timerAni.CrossFade(timerClips[animInt].name);
-                        timerSource.PlayOneShot(timerTick[UnityEngine.Random.Range(0, timerTick.Length - 1)]);
+                        timerSource.PlayOneShot(timerTick[UnityEngine.Random.Range(0, timerTick.Length)]);
 
                     }
                     else

@@ -144,7 +144,7 @@ public class W03P05_BossAI : MonoBehaviour {
 	IEnumerator Hit02_Coroutine(){
 		bodyAnim.wrapMode = WrapMode.Default;
 		bodyAnim.CrossFade(bodyHit02.name);
-		voiceSource.PlayOneShot(pain01Clip);
+		voiceSource.PlayOneShot(pain02Clip);
 		yield return new WaitForSeconds(bodyHit02.length);
 		bodyAnim.wrapMode = WrapMode.Loop;
 		bodyAnim.CrossFade(BodyHit02Idle.name);

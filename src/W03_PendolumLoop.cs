@@ -48,18 +48,18 @@ public class W03_PendolumLoop : MonoBehaviour
                 controlList.Add(3);
             }
 
-            int thisInt01 = UnityEngine.Random.Range(0, controlList.Count - 1);
+            int thisInt01 = UnityEngine.Random.Range(0, controlList.Count);
             _source.PlayOneShot(clips[controlList[thisInt01]]);
             // Waiting for the full clip length keeps one-shots from overlapping.
             yield return new WaitForSeconds(clips[controlList[thisInt01]].length);
             controlList.RemoveAt(thisInt01);
 
-            int thisInt02 = UnityEngine.Random.Range(0, controlList.Count - 1);
+            int thisInt02 = UnityEngine.Random.Range(0, controlList.Count);
             _source.PlayOneShot(clips[controlList[thisInt02]]);
             yield return new WaitForSeconds(clips[controlList[thisInt02]].length);
             controlList.RemoveAt(thisInt02);
 
-            int thisInt03 = UnityEngine.Random.Range(0, controlList.Count - 1);
+            int thisInt03 = UnityEngine.Random.Range(0, controlList.Count);
             _source.PlayOneShot(clips[controlList[thisInt03]]);
             yield return new WaitForSeconds(clips[controlList[thisInt03]].length);
             controlList.RemoveAt(thisInt03);

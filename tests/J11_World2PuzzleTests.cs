@@ -109,28 +109,31 @@ public class J11_World2PuzzleTests : Play
         return (Anim(go, show, hide), show, hide, go.AddComponent<AudioSource>());
     }
 
+    static W02_TimerPuzzle TimerPuzzle(params string[] ticks)
+    {
+        var go = new GameObject("TimerPuzzle");
+        var t = go.AddComponent<W02_TimerPuzzle>();
+        t.timerClips = Enumerable.Range(0, 7).Select(i => Clip("Clock" + i)).ToArray();
+        t.timerRestore = Clip("ClockRestore");
+        t.timerAni = Anim(go, t.timerClips.Append(t.timerRestore).ToArray());
+        t.timerSource = go.AddComponent<AudioSource>();
+        t.timerTick = ticks.Select(Sound).ToArray(); t.timerReset = Sound("Reset");
+        t.platformRise = Sound("Rise"); t.platformFall = Sound("Fall");
+        (t.plat01Ani, t.plat01Show, t.plat01Hide, t.plat01Source) = Platform("Platform01");
+        (t.plat02Ani, t.plat02Show, t.plat02Hide, t.plat02Source) = Platform("Platform02");
+        (t.plat03Ani, t.plat03Show, t.plat03Hide, t.plat03Source) = Platform("Platform03");
+        t.sigillo01 = Sigil("Sigil01", go, "Switch01_Message", false);
+        t.sigillo02 = Sigil("Sigil02", go, "Switch02_Message", true);
+        t.sigillo03 = Sigil("Sigil03", go, "Switch03_Message", true);
+        return t;
+    }
+
     [Fact]
     public void TimerPuzzleRunOutDropsThePlatformsAndRestoresTheSigilsThenSolvedInTimeStays()
     {
         W02_TimerPuzzle t = null;
-        Focus_Sigillo s1 = null, s2 = null, s3 = null;
-        EngineHost.Build(() =>
-        {
-            var go = new GameObject("TimerPuzzle");
-            t = go.AddComponent<W02_TimerPuzzle>();
-            t.timerClips = Enumerable.Range(0, 7).Select(i => Clip("Clock" + i)).ToArray();
-            t.timerRestore = Clip("ClockRestore");
-            t.timerAni = Anim(go, t.timerClips.Append(t.timerRestore).ToArray());
-            t.timerSource = go.AddComponent<AudioSource>();
-            t.timerTick = new[] { Sound("Tick") }; t.timerReset = Sound("Reset");
-            t.platformRise = Sound("Rise"); t.platformFall = Sound("Fall");
-            (t.plat01Ani, t.plat01Show, t.plat01Hide, t.plat01Source) = Platform("Platform01");
-            (t.plat02Ani, t.plat02Show, t.plat02Hide, t.plat02Source) = Platform("Platform02");
-            (t.plat03Ani, t.plat03Show, t.plat03Hide, t.plat03Source) = Platform("Platform03");
-            t.sigillo01 = s1 = Sigil("Sigil01", go, "Switch01_Message", false);
-            t.sigillo02 = s2 = Sigil("Sigil02", go, "Switch02_Message", true);
-            t.sigillo03 = s3 = Sigil("Sigil03", go, "Switch03_Message", true);
-        });
+        EngineHost.Build(() => t = TimerPuzzle("Tick"));
+        Focus_Sigillo s1 = t.sigillo01, s2 = t.sigillo02, s3 = t.sigillo03;
         Frames(2);
         Assert.False(s2.thisSwitch_Rnd.enabled);
         string[] Heard(AudioSource s) => s.oneShots.Select(x => x.name).ToArray();
@@ -163,6 +166,16 @@ public class J11_World2PuzzleTests : Play
         Assert.Equal(new[] { "Rise" }, Heard(t.plat03Source));
         Assert.Single(Heard(t.timerSource), "Reset");
         Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void TimerPuzzleTicksPlayEveryTickClip()
+    {
+        W02_TimerPuzzle t = null;
+        EngineHost.Build(() => t = TimerPuzzle("Tick0", "Tick1"));
+        Frames(2);
+        for (int run = 0; run < 5; run++) { t.sigillo01.SendMessage("OnFocus"); Seconds(14.5f); }
+        Assert.Equal(t.timerTick, t.timerSource.oneShots.Where(t.timerTick.Contains).Distinct().OrderBy(c => c.name));
     }
 
     static W02_DogPuzzlInt01 Pillar01(BaseSwitch s) { var p = s.gameObject.AddComponent<W02_DogPuzzlInt01>(); p.thisSwitch = s; p.pillarRnd = new GameObject("Pillar01").AddComponent<MeshRenderer>(); p.pillarSource = s.this_AudioSource; p.pillarOn = Sound("PillarOn"); return p; }

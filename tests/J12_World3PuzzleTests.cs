@@ -1,4 +1,5 @@
 // J12 World 3 puzzles.
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -162,5 +163,19 @@ public class J12_World3PuzzleTests : Play
         act.SendMessage("Interact");
         Assert.False(act.sequence.activeSelf);
         Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void PendulumPlaysEveryClip()
+    {
+        W03_PendolumLoop pendulum = null;
+        EngineHost.Build(() =>
+        {
+            pendulum = new GameObject("Pendulum").AddComponent<W03_PendolumLoop>();
+            pendulum._source = pendulum.gameObject.AddComponent<AudioSource>();
+            pendulum.clips = new[] { Sound("Swing0"), Sound("Swing1"), Sound("Swing2"), Sound("Swing3") };
+        });
+        Seconds(20f);
+        Assert.Equal(pendulum.clips, pendulum._source.oneShots.Distinct().OrderBy(c => c.name));
     }
 }

@@ -317,6 +317,7 @@ public class J13_EnemiesTests : Play
             }
             boss.voiceSource = boss.gameObject.AddComponent<AudioSource>();
             boss.pain01Clip = Scenes.Clip("Pain01");
+            boss.pain02Clip = Scenes.Clip("Pain02");
             boss.deathClip = Scenes.Clip("BossDeath");
             boss.leftColliderObj = left = Arm("Left", 2, -5);
             boss.rightColliderObj = right = Arm("Right", 1, 5);
@@ -377,6 +378,7 @@ public class J13_EnemiesTests : Play
         Seconds(1.2f);
         Assert.True(boss.bodyAnim.IsPlaying("BodyHit02Idle"));
         Assert.True(boss.deathInt.activeSelf);
+        Assert.Equal(new[] { boss.pain01Clip, boss.pain02Clip }, boss.voiceSource.oneShots);
 
         var eye = boss.deathInt.GetComponent<W03P05_DeathInt>().eyeRnd;
         foreach (float emission in new[] { 0.4f, 0.75f, 1f, 1f })
@@ -419,5 +421,28 @@ public class J13_EnemiesTests : Play
         Assert.True(Vector3.Distance(goal.position, boy.transform.position) < 0.01f);
         Assert.True(Vector3.Distance(goal.position, npc.transform.position) < 0.01f);
         Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void ZoneSkipsADisabledEnemyAndSendsTheOthersAfterThePlayerAndHome()
+    {
+        GameObject player = null;
+        AIEnemyFocus_Base off = null, enemy = null;
+        EngineHost.Build(() =>
+        {
+            player = Player(new Vector3(0, 0, -10), true);
+            off = FocusEnemy(player, new Vector3(-4, 0, 6));
+            enemy = FocusEnemy(player, new Vector3(0, 0, 6));
+            Zone(new Vector3(0, 0, -3), new Vector3(10, 4, 6), off, enemy);
+        });
+        off.enabled = false;
+        GameManager.flashing = false;
+        Seconds(0.5f);
+
+        Walk(player, new Vector3(0, 0, 0.1f), 50);
+        Assert.Equal(player.transform.position, enemy.agent.destination);
+        Walk(player, new Vector3(0, 0, -0.1f), 20);
+        Seconds(3f);
+        Assert.Equal(new Vector3(0, 0, 6), enemy.transform.position);
     }
 }

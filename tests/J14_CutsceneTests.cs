@@ -202,4 +202,23 @@ public class J14_CutsceneTests : Play
         Seconds(0.3f);
         Assert.Equal(0.2f, lamp.GetComponent<Light>().intensity);
     }
+
+    [Fact]
+    public void TogglePointerEventHidesThePlayersPointer()
+    {
+        Scenes.Register();
+        SceneManager.LoadScene("00_W00_LOCKED");
+        Frames(1);
+        USSequencer seq = null;
+        EngineHost.Build(() =>
+        {
+            seq = Sequence("Cutscene", 1f);
+            Event<USTogglePointer>(seq, 0.5f).enable = false;
+        });
+        seq.Play();
+        Seconds(0.4f);
+        Assert.Equal(new[] { Object.FindObjectOfType<FPH_PlayerRay>().pointerText }, GUI.drawn);
+        Seconds(0.2f);
+        Assert.Empty(GUI.drawn);
+    }
 }

@@ -543,6 +543,7 @@ namespace UnityEngine
                 if (c.Ticks && !c.m_Destroyed && (!(c is Behaviour b) || b.enabled)) c.EngineTick(Time.deltaTime);
             OnFrame?.Invoke(Time.deltaTime);
             ForEachEnabledScript("LateUpdate");
+            GUI.drawn.Clear();
             ForEachEnabledScript("OnGUI");
             RunCoroutines(true);
             Screen.EndOfFrame();

@@ -316,13 +316,15 @@ namespace UnityEngine
 
     public partial class GUIStyle { public int fontSize; public Color normalTextColor; }
     public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
-    /// <summary>Immediate-mode GUI: state only; DrawTexture and Label record nothing on screen.</summary>
+    /// <summary>Immediate-mode GUI: state only; nothing is drawn, DrawTexture only notes its texture.</summary>
     public static partial class GUI
     {
         public static Color color { get; set; } = Color.white;
         public static int depth { get; set; }
-        public static void DrawTexture(Rect position, Texture image) { }
-        public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { }
+        /// <summary>Textures drawn in the last frame's OnGUI, in order (for the host to read).</summary>
+        public static List<Texture> drawn { get; } = new List<Texture>();
+        public static void DrawTexture(Rect position, Texture image) { drawn.Add(image); }
+        public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { drawn.Add(image); }
         public static void Label(Rect position, string text) { }
         public static void Label(Rect position, string text, GUIStyle style) { }
         public static void Box(Rect position, string text) { }
