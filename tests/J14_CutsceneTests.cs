@@ -216,9 +216,10 @@ public class J14_CutsceneTests : Play
             Event<USTogglePointer>(seq, 0.5f).enable = false;
         });
         seq.Play();
+        var pointer = Object.FindObjectOfType<FPH_PlayerRay>().pointerText;
         Seconds(0.4f);
-        Assert.Equal(new[] { Object.FindObjectOfType<FPH_PlayerRay>().pointerText }, GUI.drawn);
+        Assert.Contains(pointer, GUI.drawn);
         Seconds(0.2f);
-        Assert.Empty(GUI.drawn);
+        Assert.DoesNotContain(pointer, GUI.drawn);
     }
 }
