@@ -11,12 +11,13 @@ public class AnisotropicManager : MonoBehaviour {
 	public static string anisoModeString = string.Empty;
 
 	void OnEnable () {
-		// Under Enable mode neither case matches, so anisoInt keeps 1 and the label stays empty.
+		// Enable (per texture) counts as enabled.
 		switch(QualitySettings.anisotropicFiltering) {
 		case AnisotropicFiltering.Disable:
 			anisoInt = 0;
 			anisoModeString = "DISABLED";
 			break;
+		case AnisotropicFiltering.Enable:
 		case AnisotropicFiltering.ForceEnable:
 			anisoInt = 1;
 			anisoModeString = "ENABLED";

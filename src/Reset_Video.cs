@@ -82,9 +82,10 @@ public class Reset_Video : MonoBehaviour {
 						settSSR.UpdateText();
 					}
 					
+					// The screen switches when the frame ends, so the label follows the manager.
 					if(settFull != null)
 					{
-						settFull.UpdateText();
+						settFull.fullScreenText.text = settFull.fullScreenMngr.fullscreenModeInt == 1 ? "ENABLED" : "DISABLED";
 					}
 					
 					if(settSync != null)

@@ -4,8 +4,7 @@ using System.Collections.Generic;
 public class ResolutionsManger : MonoBehaviour {
 
 	/// <summary>
-	/// The list is static and filled in Start, so each instance added will append the resolutions
-	/// again.
+	/// The list is static and filled anew in Start, so each load of a menu lists every mode once.
 	/// </summary>
 	public static List<Resolution> resList = new List<Resolution>();
 
@@ -13,6 +12,7 @@ public class ResolutionsManger : MonoBehaviour {
 	public static int setResHeight;
 
 	void Start () {
+		resList.Clear();
 		foreach (Resolution listEntry in Screen.resolutions) {
 			resList.Add(listEntry);
 		}

@@ -430,9 +430,8 @@ public class SaveManager : MonoBehaviour {
         // Anisotropic
         if (PlayerPrefs.HasKey("keyAniso"))
         {
-            anisoMngr.anisoInt = 1;
-            // Anisotropy and blur are set to 1 and then toggled, unlike the other settings, so the
-            // state applied depends on what the toggle does with the value.
+            // Anisotropy and blur only have a toggle, so they are set to 0 and toggled on (1).
+            anisoMngr.anisoInt = 0;
             anisoMngr.ToggleAniso();
             SaveSett_Int("keyAniso", 1);
         }
@@ -473,7 +472,7 @@ public class SaveManager : MonoBehaviour {
         // MBlur
         if (PlayerPrefs.HasKey("keyBlur"))
         {
-            blurMngr.blurInt = 1;
+            blurMngr.blurInt = 0;
             blurMngr.ToggleBlur();
             SaveSett_Int("keyBlur", 1);
         }
@@ -489,11 +488,9 @@ public class SaveManager : MonoBehaviour {
         // FullScreenResolution
         if (PlayerPrefs.HasKey("keyFullScreen"))
         {
-            // The field is set to 1 but 0 is saved, so the value in memory and the value on disk
-            // differ after a reset.
             fullMngr.fullscreenModeInt = 1;
             fullMngr.ToggleFullScreen();
-            SaveSett_Int("keyFullScreen", 0);
+            SaveSett_Int("keyFullScreen", 1);
         }
     }
 }

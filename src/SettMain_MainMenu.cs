@@ -76,11 +76,14 @@ public class SettMain_MainMenu : MonoBehaviour
 
 			enabler.enabled = false;
 
-			// Clears the new-game button's latch so it can be pressed again. newGameButtonConsole
-			// is not reset.
+			// Clears the new-game buttons' latches so they can be pressed again.
 			if (newGameButton != null && newGameButton.buttonDone)
 			{
 				newGameButton.buttonDone = false;
+			}
+			if (newGameButtonConsole != null && newGameButtonConsole.buttonDone)
+			{
+				newGameButtonConsole.buttonDone = false;
 			}
 		}
 	}

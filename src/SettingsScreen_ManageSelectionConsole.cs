@@ -3,8 +3,8 @@ using UnityEngine.UI;
 
 
 /// <summary>
-/// Moves a keyboard or gamepad selection over eight rows, numbered 0 to 7, and marks the current
-/// row with a red outline.
+/// Moves a keyboard or gamepad selection over seven rows, numbered 0 to 4, 6 and 7, and marks the
+/// current row with a red outline.
 /// </summary>
 public class SettingsScreen_ManageSelectionConsole : MonoBehaviour
 {
@@ -85,7 +85,7 @@ public class SettingsScreen_ManageSelectionConsole : MonoBehaviour
                     // Down steps forward and wraps around: from 7 it becomes 8, then resets to 0.
                     if (selectPos <= 7)
                     {
-                        selectPos += 1;
+                        selectPos += selectPos == 4 ? 2 : 1;
                     }
                     if (selectPos > 7)
                     {
@@ -104,7 +104,7 @@ public class SettingsScreen_ManageSelectionConsole : MonoBehaviour
                     // Up steps back and wraps around: from 0 it becomes -1, then goes to 7.
                     if (selectPos >= 0)
                     {
-                        selectPos -= 1;
+                        selectPos -= selectPos == 6 ? 2 : 1;
                     }
                     if (selectPos < 0)
                     {
@@ -141,7 +141,7 @@ public class SettingsScreen_ManageSelectionConsole : MonoBehaviour
     void HandleSelection()
     {
         // Each position outlines one button in red and sets selected only on that row's script.
-        // Position 5 leaves every outline black and every row unselected.
+        // Position 5 is never reached; it leaves every outline black and every row unselected.
         if (selectPos == 0)
         {
             HandleSelection_Internal(Color.red, true, Color.black, false, Color.black, false, Color.black, false, Color.black, false, Color.black, Color.black);

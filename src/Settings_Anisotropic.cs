@@ -39,13 +39,13 @@ public class Settings_Anisotropic : MonoBehaviour {
 
 	public void UpdateText(){
 
-		// Only Disable and ForceEnable get a label; the Enable mode leaves the previous text.
+		// Enable (per texture) and ForceEnable both show as enabled.
 		if(QualitySettings.anisotropicFiltering == AnisotropicFiltering.Disable)
 		{
 			anisoText.text = "DISABLED";
 		}
 		
-		if(QualitySettings.anisotropicFiltering == AnisotropicFiltering.ForceEnable)
+		if(QualitySettings.anisotropicFiltering != AnisotropicFiltering.Disable)
 		{
 			anisoText.text = "ENABLED";
 		}

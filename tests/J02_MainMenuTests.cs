@@ -68,13 +68,21 @@ public class J02_MainMenuTests : Play
         Assert.True(Application.quitRequested);
     }
 
-    [Fact]
-    public void ResetNoKeepsProgressAndYesErasesItAndStartsAnew()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void ResetNoKeepsProgressAndYesErasesItAndStartsAnew(bool consoleNewGame)
     {
         PlayerPrefs.SetInt("keyReachedLevel", 3);
         PlayerPrefs.SetInt("keyLang", 2);
         Menu();
         Press(KeyCode.Return);
+        if (consoleNewGame)
+        {
+            var no = Get<SettMain_MainMenu>("ResetNo");
+            no.newGameButtonConsole = no.newGameButton;
+            no.newGameButton = null;
+        }
         Choose(1);
         Assert.Equal("NEW GAME", Marked());
         Assert.DoesNotContain("START A NEW GAME? PROGRESS WILL BE LOST", ShownTexts());

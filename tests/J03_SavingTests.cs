@@ -1,5 +1,6 @@
 // J03 Saving progress and settings.
 using UnityEngine;
+using UnityEngine.PostProcessing;
 using UnityEngine.UI;
 using Xunit;
 
@@ -105,21 +106,28 @@ public class J03_SavingTests : Play
         Assert.False(GameManager.LoadBool("keyMissing"));
     }
 
+    /// <summary>The fullscreen, anisotropic and motion blur rows' labels, and whether each is applied.</summary>
+    static (string, string, string, bool, bool, bool) Toggles() =>
+        (Get<Text>("FullScreenValue").text, Get<Text>("AnisotropicValue").text, Get<Text>("MotionBlurValue").text, Screen.fullScreen,
+         QualitySettings.anisotropicFiltering == AnisotropicFiltering.ForceEnable, Object.FindObjectOfType<PostProcessingBehaviour>().profile.motionBlur.enabled);
+
     [Fact]
     public void VideoAndControllerResetsPutTheSavedSettingsBackAndRefreshTheLabels()
     {
-        PlayerPrefs.SetInt("keyLang", 0);
-        StartGame();
-        Press(KeyCode.DownArrow);
-        Press(KeyCode.Return);
-        Press(KeyCode.Return);
-        for (int i = 0; i < 4; i++) Press(KeyCode.DownArrow);
-        Press(KeyCode.LeftArrow);
+        J04_VideoTests.OpenVideo();
+        // Fullscreen off, shadows down, anisotropic off, motion blur off.
+        foreach (var (down, key) in new[] { (1, KeyCode.Return), (3, KeyCode.LeftArrow), (1, KeyCode.Return), (4, KeyCode.Return) })
+        {
+            for (int i = 0; i < down; i++) Press(KeyCode.DownArrow);
+            Press(key);
+        }
         Assert.Equal("MEDIUM", Get<Text>("ShadowsValue").text);
-        for (int i = 0; i < 7; i++) Press(KeyCode.DownArrow);
+        Assert.Equal(("DISABLED", "DISABLED", "DISABLED", false, false, false), Toggles());
+        for (int i = 0; i < 2; i++) Press(KeyCode.DownArrow);
         Press(KeyCode.Return);
         Assert.Equal(("HIGH", ShadowResolution.High, 2), (Get<Text>("ShadowsValue").text, QualitySettings.shadowResolution, PlayerPrefs.GetInt("keyShadow")));
         Assert.False(PlayerPrefs.HasKey("keyAA"));
+        Assert.Equal(("ENABLED", "ENABLED", "ENABLED", true, true, true), Toggles());
 
         Press(KeyCode.DownArrow);
         Press(KeyCode.Return);
@@ -131,6 +139,10 @@ public class J03_SavingTests : Play
         Press(KeyCode.Return);
         Assert.Equal(("1", 1f, 1f), (Get<Text>("MouseSensitivityValue").text, GameManager.mouseSensitivity, PlayerPrefs.GetFloat("keyMouseSensitivity")));
         Assert.False(PlayerPrefs.HasKey("keyPadSensitivity"));
+
+        NewStart();
+        J04_VideoTests.OpenVideo();
+        Assert.Equal(("ENABLED", "ENABLED", "ENABLED", true, true, true), Toggles());
         Assert.Empty(EngineHost.Exceptions);
     }
 }

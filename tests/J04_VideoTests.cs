@@ -10,7 +10,7 @@ using Xunit;
 public class J04_VideoTests : Play
 {
     /// <summary>A later start (language chosen) on the menu, then Settings and its first row, Video.</summary>
-    static void OpenVideo()
+    internal static void OpenVideo()
     {
         PlayerPrefs.SetInt("keyLang", 0);
         StartGame();
@@ -28,6 +28,7 @@ public class J04_VideoTests : Play
     {
         OpenVideo();
         Assert.Contains("SHADOWS", ShownTexts());
+        Assert.Equal("ENABLED", Value("Anisotropic"));
         Move(KeyCode.DownArrow, 4);
         Press(KeyCode.LeftArrow);
         Move(KeyCode.DownArrow, 2);
@@ -80,6 +81,10 @@ public class J04_VideoTests : Play
         Press(KeyCode.Return);
         Assert.Equal((1366, 768, true), (Screen.width, Screen.height, Screen.fullScreen));
         Assert.Equal(1366, PlayerPrefs.GetInt("keyResWidth"));
+
+        OpenVideo();
+        Move(KeyCode.RightArrow, 4);
+        Assert.Equal("1920x1080", Value("Resolution"));
         Assert.Empty(EngineHost.Exceptions);
     }
 
@@ -216,6 +221,12 @@ public class J04_VideoTests : Play
         Assert.Equal(("Gamma Correction: 1", "Antialiasing: Disabled"), (gamma.text, aa.text));
 
         Move(KeyCode.DownArrow, 2);
+        var outlines = type.GetFields().Where(f => f.FieldType == typeof(Outline)).Select(f => (Outline)f.GetValue(sel)).ToArray();
+        foreach (var _ in outlines)
+        {
+            Assert.Single(outlines, o => o.effectColor == Color.red);
+            Press(KeyCode.DownArrow);
+        }
         Assert.Equal(Color.red, Field<Outline>(sel, "button01_Outline").effectColor);
         Press(KeyCode.UpArrow);
         Assert.Equal(Color.red, Field<Outline>(sel, "buttonBack_Outline").effectColor);
