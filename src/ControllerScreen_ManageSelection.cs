@@ -20,6 +20,7 @@ public class ControllerScreen_ManageSelection : MonoBehaviour
 
 	[Header("Button Reset")]
 	public Outline buttonReset_Outline;
+	public SaveManager _saveManager;
 
 	[Header("Button Back")]
 	public Outline buttonBack_Outline;
@@ -104,8 +105,12 @@ public class ControllerScreen_ManageSelection : MonoBehaviour
 
 			if (Input.GetKeyUp(KeyCode.Return) || Input.GetKeyUp(GameManager.static_jumpButton_Pad))
 			{
-				// Only Back (3) is handled here. Confirm on the reset entry (2) does nothing in
-				// this class.
+				if (selectPos == 2)
+				{
+					_saveManager.ResetController();
+					button01_Script.UpdateText();
+					button02_Script.UpdateText();
+				}
 				if (selectPos == 3)
 				{
 					buttonBack_Script.SettingsButton_Close();

@@ -15,6 +15,7 @@ public class ControllerScreen_ManageSelectionXboxPs4 : MonoBehaviour {
 
     [Header("Button Reset")]
     public Outline buttonReset_Outline;
+    public SaveManager _saveManager;
 
     [Header("Button Back")]
     public Outline buttonBack_Outline;
@@ -79,7 +80,8 @@ public class ControllerScreen_ManageSelectionXboxPs4 : MonoBehaviour {
             // Confirm fires on key release, not press.
             if( Input.GetKeyUp( KeyCode.Return ) || Input.GetKeyUp( GameManager.static_jumpButton_Pad ) ) {
                 if( selectPos == 1 ) {
-                    
+                    _saveManager.ResetController();
+                    button01_Script.UpdateText();
                 }
 
                 if( selectPos == 2 ) {

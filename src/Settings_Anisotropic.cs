@@ -54,7 +54,7 @@ public class Settings_Anisotropic : MonoBehaviour {
 
 	void Update () {
 		
-		if(enabler.enabled)
+		if(enabler.enabled || selected)
 		{
 
 			if(Input.GetAxisRaw("Horizontal") == 0 && Input.GetAxisRaw("Vertical")== 0)

@@ -69,7 +69,7 @@ public class Settings_Antialiasing : MonoBehaviour {
 
 	void Update () {
 	
-		if(enabler.enabled)
+		if(enabler.enabled || selected)
 		{
 
 			// && binds tighter than ||, so a plain "Horizontal" input steps even when the vertical

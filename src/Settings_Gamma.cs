@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// One settings row that steps global brightness with left/right input while its
-/// SettingButtonEnabler is enabled.
+/// SettingButtonEnabler is enabled or its selection screen marks it selected.
 /// </summary>
 public class Settings_Gamma : MonoBehaviour
 {
@@ -57,7 +57,7 @@ public class Settings_Gamma : MonoBehaviour
 
     void Update()
     {
-        if (enabler.enabled)
+        if (enabler.enabled || selected)
         {
             // Keyboard, DPad and the Shield pad axes are summed, so opposite inputs held together
             // can cancel to zero.

@@ -60,7 +60,7 @@ public class Settings_MotionBlur : MonoBehaviour
 
     void Update()
     {
-        if (enabler.enabled)
+        if (enabler.enabled || selected)
         {
             // Confirm is ignored while a direction is held, so releasing Return mid-navigation
             // does not toggle.

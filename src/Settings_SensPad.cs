@@ -51,7 +51,7 @@ public class Settings_SensPad : MonoBehaviour
 
     void Update()
     {
-        if (enabler.enabled)
+        if (enabler.enabled || selected)
         {
             // Summing lets any input source drive the row, but opposite inputs held together
             // cancel out.

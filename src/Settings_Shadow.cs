@@ -69,7 +69,7 @@ public class Settings_Shadow : MonoBehaviour
 
     void Update()
     {
-        if (enabler.enabled)
+        if (enabler.enabled || selected)
         {
             // Left
             if (Input.GetAxisRaw("Horizontal") < 0 || Input.GetAxisRaw("DPad_X") < 0 && Input.GetAxisRaw("Vertical") == 0 && Input.GetAxisRaw("DPad_Y") == 0)

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Reads and steps the vsync setting through VsyncManager, and only while this row's
-/// SettingButtonEnabler is enabled.
+/// SettingButtonEnabler is enabled or its selection screen marks it selected.
 /// </summary>
 public class Settings_Vsync : MonoBehaviour {
 
@@ -47,7 +47,7 @@ public class Settings_Vsync : MonoBehaviour {
 	}
 
 	void Update () {
-		if(enabler.enabled) {
+		if(enabler.enabled || selected) {
 			// The && binds tighter than ||, so a left stick press counts even when vertical input
 			// is held, while the D-pad press needs both vertical axes at zero.
 			if(Input.GetAxisRaw("Horizontal") < 0  || Input.GetAxisRaw("DPad_X") < 0 && Input.GetAxisRaw("Vertical") == 0 && Input.GetAxisRaw("DPad_Y") == 0) {

@@ -1,5 +1,5 @@
 // The first level scene, 00_W00 and 00_W00_LOCKED, as far as the jobs need it: GameManager with its
-// pause screen (the pause entries, the settings panel with SettingsMenuExplorer and its submenus,
+// pause screen (entries, video and controls panels, SettingsMenuExplorer and its submenus,
 // the restart confirmation) and the player: the UFPS controller, the camera that holds the aiming
 // ray, and the first world's actuator with its tool under the hand camera. Nothing else of the
 // level is built.
@@ -16,7 +16,7 @@ public static partial class Scenes
         var canvas = Obj("Canvas").transform;
         canvas.gameObject.AddComponent<Canvas>();
         gm.GetComponent<FPH_LanguageManager>().observeTextMesh = Label("ObserveText", canvas, "");
-        gm.pauseScreen = PauseScreen(canvas, scene, gm.pauseScreen_AudioSource);
+        gm.pauseScreen = PauseScreen(canvas, scene, gm.pauseScreen_AudioSource, gm.gameObject);
         Player(canvas);
     }
 
@@ -29,16 +29,16 @@ public static partial class Scenes
     }
 
     /// <summary>
-    /// The pause screen, hidden until the pause key: the main panel (resume, restart, two entries
-    /// that open settings), the settings panels, and the restart confirmation whose yes loads the
-    /// level again. SettingsMenuExplorer sits on the screen itself, so GameManager finds it while
-    /// the game is paused; its main rows are the settings panel's.
+    /// The pause screen, hidden until the pause key: the main panel (resume, restart, SETTINGS that
+    /// opens the video panel, CONTROLS the controls panel), and the restart confirmation whose yes
+    /// loads the level again. SettingsMenuExplorer sits on the screen itself, so GameManager finds
+    /// it while the game is paused; its rows and submenus wait on a panel no pause entry opens.
     /// </summary>
-    static GameObject PauseScreen(Transform canvas, string scene, AudioSource source)
+    static GameObject PauseScreen(Transform canvas, string scene, AudioSource source, GameObject managers)
     {
         var pause = Obj("PauseScreen", canvas, false);
         var main = Obj("PauseUI_Main", pause.transform);
-        var settings = Obj("PauseUI_Settings", pause.transform, false);
+        var settings = Obj("PauseUI_SettingsMenu", pause.transform, false);
         var restart = Obj("RestartScreen", pause.transform, false);
         AudioClip move = Clip("PauseMove", 0.2f);
 
@@ -60,7 +60,6 @@ public static partial class Scenes
         {
             open[i] = Outlined<PauseScreen_Settings_Open>(i == 0 ? "Settings" : "Controls", main.transform, i == 0 ? "SETTINGS" : "CONTROLS");
             open[i].PauseUI_Main = main;
-            open[i].PauseUI_Settings = settings;
             open[i].PauseUI_Settings_XboxPS4 = console;
         }
         select.button03_Outline = open[0].GetComponent<Outline>();
@@ -68,7 +67,7 @@ public static partial class Scenes
         select.button04_Outline = open[1].GetComponent<Outline>();
         select.button04_Script = open[1];
 
-        // The settings panel: its rows and submenus, and the pad's back to the main panel.
+        // The explorer's panel: its rows and submenus.
         pause.AddComponent<AudioSource>();
         var explorer = pause.AddComponent<SettingsMenuExplorer>();
         explorer.moveMenu01 = move;
@@ -82,9 +81,9 @@ public static partial class Scenes
         explorer.restartText = Label("RestartText", settings.transform, "RESTART THE LEVEL?", false).gameObject;
         explorer.exitMenuObj = new[] { SettingsRow("ExitBack", settings, "BACK", SettingsMainMenuButtons.ButtonType.Back, explorer, false) };
         explorer.exitText = Label("ExitText", settings.transform, "QUIT TO THE MENU?", false).gameObject;
-        var back = settings.AddComponent<SettingsScreen_Back>();
-        back.PauseUI_Main = main;
-        back.PauseUI_Settings = settings;
+        SettingsManagers(managers);
+        open[0].PauseUI_Settings = VideoPanel(pause, main, managers, explorer, source, move);
+        open[1].PauseUI_Settings = ControlsPanel(pause, main, managers, explorer, source, move);
 
         // The restart confirmation: yes loads the level again, no closes it.
         Label("RestartQuestion", restart.transform, "RESTART?");
@@ -100,6 +99,97 @@ public static partial class Scenes
         confirm.button02_Outline = no.GetComponent<Outline>();
         confirm.button02_Script = no;
         return pause;
+    }
+
+    /// <summary>
+    /// The video panel SETTINGS opens: SettingsScreen_ManageSelection over its 13 rows, each wired
+    /// to its manager on the GameManager object, then RESET and BACK.
+    /// </summary>
+    static GameObject VideoPanel(GameObject pause, GameObject main, GameObject managers, SettingsMenuExplorer explorer, AudioSource source, AudioClip move)
+    {
+        var panel = Obj("PauseUI_Settings", pause.transform, false);
+        managers.AddComponent<BloomManager>();
+        managers.AddComponent<ChromaAberManager>();
+        managers.AddComponent<VignetteManager>();
+        managers.AddComponent<ShadowsCascadeManager>();
+        var aa = PanelRow<Settings_Antialiasing>("Antialiasing", panel, "ANTIALIASING", managers, explorer);
+        var gamma = PanelRow<Settings_Gamma>("Gamma", panel, "GAMMA", managers, explorer);
+        var rows = new Component[]
+        {
+            aa, gamma,
+            PanelRow<Settings_Ssao>("AmbientOcclusion", panel, "AMBIENT OCCLUSION", managers, explorer),
+            PanelRow<SettingsScreen_Bloom>("Bloom", panel, "BLOOM", managers, explorer),
+            PanelRow<Settings_MotionBlur>("MotionBlur", panel, "MOTION BLUR", managers, explorer),
+            PanelRow<SettingsScreen_Chroma>("Chroma", panel, "CHROMATIC ABERRATION", managers, explorer),
+            PanelRow<SettingsScreen_Vignette>("Vignette", panel, "VIGNETTE", managers, explorer),
+            PanelRow<Settings_SSR>("Reflections", panel, "SCREEN SPACE REFLECTIONS", managers, explorer),
+            PanelRow<Settings_Texture>("Textures", panel, "TEXTURE QUALITY", managers, explorer),
+            PanelRow<Settings_Anisotropic>("Anisotropic", panel, "ANISOTROPIC FILTERING", managers, explorer),
+            PanelRow<Settings_Shadow>("Shadows", panel, "SHADOWS", managers, explorer),
+            PanelRow<SettingsScreen_ShadowCascade>("Cascades", panel, "SHADOW CASCADES", managers, explorer),
+            PanelRow<Settings_Vsync>("Vsync", panel, "VSYNC", managers, explorer),
+            Outlined<SettingsScreen_Reset>("VideoReset", panel.transform, "RESET"),
+        };
+        var reset = (SettingsScreen_Reset)rows[13];
+        reset.antiaMngr = aa.antiaMngr; reset.antiaMngrText = aa.antiaMngrText; reset.gammaCorrText = gamma.gammaCorrText;
+        Selection<SettingsScreen_ManageSelection>(panel, main, source, move, rows);
+        return panel;
+    }
+
+    /// <summary>The controls panel CONTROLS opens: ControllerScreen_ManageSelection over the mouse and
+    /// pad sensitivity rows, then RESET (through the SaveManager) and BACK.</summary>
+    static GameObject ControlsPanel(GameObject pause, GameObject main, GameObject managers, SettingsMenuExplorer explorer, AudioSource source, AudioClip move)
+    {
+        var panel = Obj("PauseUI_Controller", pause.transform, false);
+        var reset = Label("ControllerReset", panel.transform, "RESET").gameObject.AddComponent<Outline>();
+        var select = Selection<ControllerScreen_ManageSelection>(panel, main, source, move,
+            PanelRow<Settings_SensMouse>("MouseSensitivity", panel, "MOUSE SENSITIVITY", managers, explorer),
+            PanelRow<Settings_SensPad>("PadSensitivity", panel, "GAMEPAD SENSITIVITY", managers, explorer),
+            reset);
+        select._saveManager = managers.GetComponent<SaveManager>();
+        return panel;
+    }
+
+    /// <summary>
+    /// A row of a pause panel with its value label, its fields wired by their types as the
+    /// Inspector would: the explorer (whose sound the row plays), the label, and the manager on the
+    /// GameManager object.
+    /// </summary>
+    static T PanelRow<T>(string name, GameObject panel, string text, GameObject managers, SettingsMenuExplorer explorer) where T : MonoBehaviour
+    {
+        var row = Entry<T>(name, panel.transform, text);
+        var value = Label(name + "Value", row.transform, "");
+        foreach (var f in typeof(T).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly))
+        {
+            if (f.FieldType == typeof(SettingsMenuExplorer)) f.SetValue(row, explorer);
+            else if (f.FieldType == typeof(Text)) f.SetValue(row, value);
+            else if (f.FieldType.IsSubclassOf(typeof(MonoBehaviour)) && f.FieldType != typeof(MainMenuExplorer)) f.SetValue(row, managers.GetComponent(f.FieldType));
+        }
+        return row;
+    }
+
+    /// <summary>
+    /// A panel's selection screen T: the given entries in the order of its buttonNN and Reset fields,
+    /// then a BACK that returns to the main panel, the move sound, and the panel it reads input on.
+    /// </summary>
+    static T Selection<T>(GameObject panel, GameObject main, AudioSource source, AudioClip move, params Component[] entries) where T : MonoBehaviour
+    {
+        var back = Outlined<SettingsScreen_Back>(panel.name + "Back", panel.transform, "BACK");
+        back.PauseUI_Main = main;
+        back.PauseUI_Settings = panel;
+        var select = panel.AddComponent<T>();
+        Component entry = null;
+        int i = 0;
+        foreach (var f in typeof(T).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly))
+        {
+            if (f.FieldType == typeof(Outline)) entry = i < entries.Length ? entries[i++] : back;
+            if (f.FieldType == typeof(GameObject)) f.SetValue(select, panel);
+            else if (f.FieldType == typeof(AudioSource)) f.SetValue(select, source);
+            else if (f.FieldType == typeof(AudioClip)) f.SetValue(select, move);
+            else if (f.FieldType == typeof(Outline)) f.SetValue(select, entry.GetComponent<Outline>());
+            else if (f.Name.EndsWith("_Script")) f.SetValue(select, entry.GetComponent(f.FieldType));
+        }
+        return select;
     }
 
     static GameObject SettingsRow(string name, GameObject panel, string text, SettingsMainMenuButtons.ButtonType type, SettingsMenuExplorer explorer, bool active)

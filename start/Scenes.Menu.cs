@@ -212,13 +212,14 @@ public static partial class Scenes
         };
     }
 
-    /// <summary>The menu's SaveManager (levelInt -1: the menu never creates the first save) with the
-    /// settings managers on its object; made by the first screen that needs it.</summary>
-    static SaveManager SettingsManagers()
+    /// <summary>The scene's SaveManager (levelInt -1: it never creates the first save) with the
+    /// settings managers on its object (the given one, or in the menu its own); made by the first
+    /// screen that needs it.</summary>
+    static SaveManager SettingsManagers(GameObject go = null)
     {
         var found = Object.FindObjectOfType<SaveManager>();
         if (found != null) return found;
-        var go = Obj("SaveManager");
+        if (go == null) go = Obj("SaveManager");
         go.AddComponent<TextureQualityManager>();
         go.AddComponent<AnisotropicManager>();
         go.AddComponent<ShadowsManager>();

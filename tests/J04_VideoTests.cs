@@ -19,8 +19,8 @@ public class J04_VideoTests : Play
         Press(KeyCode.Return);
     }
 
-    static void Move(KeyCode key, int times) { for (int i = 0; i < times; i++) Press(key); }
-    static string Value(string row) => Get<Text>(row + "Value").text;
+    internal static void Move(KeyCode key, int times) { for (int i = 0; i < times; i++) Press(key); }
+    internal static string Value(string row) => Get<Text>(row + "Value").text;
     static string IconOf(string row) => Find(row + "Value").transform.GetChild(0).GetComponent<Image>().sprite.name;
 
     [Fact]
@@ -233,6 +233,7 @@ public class J04_VideoTests : Play
             if (f.FieldType == typeof(GameObject)) f.SetValue(sel, screen);
             else if (f.FieldType == typeof(AudioSource)) f.SetValue(sel, screen.AddComponent<AudioSource>());
             else if (f.FieldType == typeof(AudioClip)) f.SetValue(sel, Scenes.Clip("Move"));
+            else if (f.FieldType == typeof(SaveManager)) f.SetValue(sel, screen.AddComponent<SaveManager>());
             else if (f.FieldType == typeof(Outline)) f.SetValue(sel, Scenes.Obj(f.Name, null, false).AddComponent<Outline>());
             else f.SetValue(sel, Field<Outline>(sel, f.Name.Replace("_Script", "_Outline")).gameObject.AddComponent(f.FieldType));
         }

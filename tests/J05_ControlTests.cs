@@ -74,8 +74,11 @@ public class J05_ControlTests : Play
         Press(KeyCode.UpArrow);
         Assert.Equal((Color.red, Color.black), (Outline("buttonReset"), Outline("buttonBack")));
         Assert.False(Selected());
+        PlayerPrefs.SetFloat("keyPadSensitivity", 2f);
+        GameManager.gamePadSensitivity = 2f;
         Press(KeyCode.Return);
         Assert.True(screen.activeSelf);
+        Assert.Equal((1f, 1f), (GameManager.gamePadSensitivity, PlayerPrefs.GetFloat("keyPadSensitivity")));
 
         Move(KeyCode.DownArrow, 2);
         Assert.Equal(Color.red, Outline("button01"));

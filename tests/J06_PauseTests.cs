@@ -2,6 +2,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static J04_VideoTests;
 
 public class J06_PauseTests : Play
 {
@@ -49,29 +50,52 @@ public class J06_PauseTests : Play
     }
 
     [Fact]
-    public void PauseKeyIsRefusedWhileASettingsSubmenuIsOpenAndItsBackReturns()
+    public void PauseKeyIsRefusedWhileTheExplorersSubmenuIsOpen()
     {
         var gm = Level();
         Press(KeyCode.Escape);
-        Press(KeyCode.DownArrow);
-        Press(KeyCode.DownArrow);
-        Press(KeyCode.Return);
-        Assert.Equal(new[] { "CONTROLLER" }, ShownTexts());
-        Press(KeyCode.Return);
+        // No pause entry opens the explorer's submenus in this level; its CONTROLLER and BACK rows call these.
         var explorer = Object.FindObjectOfType<SettingsMenuExplorer>();
-        Assert.True(explorer.consoleControllerMenuObj[0].activeSelf);
-
-        // The pause key is refused; the submenu's BACK, which answers to it too, closes the submenu.
+        explorer.SetCurrentMenu(SettingsMenuExplorer.CurrentMenu.Controller);
         Press(KeyCode.Escape);
         Assert.True(GameManager.paused);
-        Assert.False(explorer.consoleControllerMenuObj[0].activeSelf);
         Assert.DoesNotContain(gm.pauseScreen_HideMenu, gm.pauseScreen_AudioSource.oneShots);
 
+        explorer.SetCurrentMenu(SettingsMenuExplorer.CurrentMenu.Main);
         Press(KeyCode.Escape);
         Assert.False(GameManager.paused);
         Assert.True(GameManager.canBeControlled);
         Assert.False(gm.pauseScreen.activeSelf);
         Assert.Contains(gm.pauseScreen_HideMenu, gm.pauseScreen_AudioSource.oneShots);
+    }
+
+    [Fact]
+    public void SettingsAndControlsPanelsStepTheHighlightedRowAndControlsResetTo1()
+    {
+        Level();
+        Press(KeyCode.Escape);
+        Move(KeyCode.DownArrow, 2);
+        Press(KeyCode.Return);
+        Press(KeyCode.DownArrow);
+        Press(KeyCode.RightArrow);
+        Move(KeyCode.UpArrow, 4);
+        Press(KeyCode.LeftArrow);
+        Assert.Equal(("1.05", 1.05f, 1.05f), (Value("Gamma"), GammaCorrection.global_brightnessAmount, PlayerPrefs.GetFloat("keyGammaCorr")));
+        Assert.Equal(("DISABLED", 0, 0), (Value("Vsync"), QualitySettings.vSyncCount, PlayerPrefs.GetInt("keyVsync")));
+        Move(KeyCode.DownArrow, 2);
+        Press(KeyCode.Return);
+
+        Press(KeyCode.DownArrow);
+        Press(KeyCode.Return);
+        Press(KeyCode.RightArrow);
+        Assert.Equal(("1.05", "1"), (Value("MouseSensitivity"), Value("PadSensitivity")));
+        Move(KeyCode.DownArrow, 2);
+        Press(KeyCode.Return);
+        Assert.Equal(("1", 1f, 1f), (Value("MouseSensitivity"), GameManager.mouseSensitivity, PlayerPrefs.GetFloat("keyMouseSensitivity")));
+        Press(KeyCode.DownArrow);
+        Press(KeyCode.Return);
+        Assert.Equal(new[] { "RESUME", "RESTART", "SETTINGS", "CONTROLS" }, ShownTexts());
+        Assert.Empty(EngineHost.Exceptions);
     }
 
     [Fact]
