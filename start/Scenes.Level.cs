@@ -1,8 +1,8 @@
 // The first level scene, 00_W00 and 00_W00_LOCKED, as far as the jobs need it: GameManager with its
-// pause screen (entries, video and controls panels, SettingsMenuExplorer and its submenus,
-// the restart confirmation) and the player: the UFPS controller, the camera that holds the aiming
-// ray, and the first world's actuator with its tool under the hand camera. Nothing else of the
-// level is built.
+// screen fade, the settings managers and its pause screen (entries, video and controls panels,
+// SettingsMenuExplorer and its submenus, the restart confirmation) and the player: the UFPS
+// controller, the camera that holds the aiming ray and the camera's effects, and the first world's
+// actuator with its tool under the hand camera. Nothing else of the level is built.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -202,8 +202,8 @@ public static partial class Scenes
     }
 
     /// <summary>
-    /// The player: the UFPS controller's body, its camera with the aiming ray and the highlight
-    /// renderer, and the hand camera that holds the first world's tool. The actuator manager sits on
+    /// The player: the UFPS controller's body, its camera with the aiming ray, the highlight
+    /// renderer and the effects the video settings drive, and the hand camera that holds the first world's tool. The actuator manager sits on
     /// the body, beside the CharacterController its shots must not hit.
     /// </summary>
     static void Player(Transform canvas)
@@ -231,6 +231,7 @@ public static partial class Scenes
         camObj.AddComponent<AudioListener>();
         camObj.AddComponent<vp_FPCamera>();
         camObj.AddComponent<HighlightingSystem.HighlightingRenderer>();
+        CameraEffects(camObj);
         var ray = camObj.AddComponent<FPH_PlayerRay>();
         ray.playerTrans = player.transform;
         ray.pointerText = new Texture2D(8, 8);
