@@ -203,8 +203,9 @@ public static partial class Scenes
 
     /// <summary>
     /// The player: the UFPS controller's body, its camera with the aiming ray, the highlight
-    /// renderer and the effects the video settings drive, and the hand camera that holds the first world's tool. The actuator manager sits on
-    /// the body, beside the CharacterController its shots must not hit.
+    /// renderer and the effects the video settings drive, and the hand camera that holds the first
+    /// world's tool. The actuator manager sits on the body, beside the CharacterController its shots
+    /// must not hit.
     /// </summary>
     static void Player(Transform canvas)
     {
