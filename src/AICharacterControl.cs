@@ -24,12 +24,12 @@ public class AICharacterControl : MonoBehaviour
 
 	private void Update()
 	{
-		// Without a target, Move(zero) brings the character to a stop instead of leaving the last
-		// motion running.
+		// Without a target, or once within the agent's stopping distance of it, Move(zero) brings
+		// the character to a stop instead of leaving the last motion running.
 		if (target != null)
 		{
 			agent.SetDestination(target.position);
-			character.Move(agent.desiredVelocity);
+			character.Move(agent.remainingDistance > agent.stoppingDistance ? agent.desiredVelocity : Vector3.zero);
 		}
 		else
 			character.Move(Vector3.zero);

@@ -331,7 +331,7 @@ public class AIEnemyFocus_Base : MonoBehaviour
             if(isDebug)
             {
                 // In debug mode, releasing the S key replaces the flash.
-                if(Input.GetKeyUp(KeyCode.S) && distanceFromTarget < (flashDistance + 0.5f))
+                if(Input.GetKeyUp(KeyCode.S) && distanceFromPlayer < (flashDistance + 0.5f))
                 {
                     stunned = true;
                     m_Animator.SetBool("isStunned", stunned);
@@ -343,7 +343,7 @@ public class AIEnemyFocus_Base : MonoBehaviour
                     Invoke("UnStun", stunnedFor);
                 }
             }
-            else if(GameManager.flashing && distanceFromTarget < (flashDistance + 0.5f))
+            else if(GameManager.flashing && distanceFromPlayer < (flashDistance + 0.5f))
             {
                 Debug.Log("Stun");
                 stunned = true;
@@ -493,7 +493,7 @@ public class AIEnemyFocus_Base : MonoBehaviour
         playerDeathSource.PlayOneShot(playerDeathClip);
         // SendMessage expects playerObj to have a HideActuator receiver.
         playerObj.SendMessage("HideActuator");
-        GameManager.canBeControlled = true;
+        GameManager.canBeControlled = false;
         FindObjectOfType<vp_FPCamera>().DoBomb(new Vector3 (0.1f, 0, 0.1f), 1f, 2f);
         takeDamageSprite.SetActive(true);
         fadeComp.FadeOut();

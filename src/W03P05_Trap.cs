@@ -46,8 +46,7 @@ public class W03P05_Trap : MonoBehaviour
                     if (called == false)
                     {
                         // called is shared by both arms. After either arm locks, neither can lock
-                        // again until a lock-position marker of an unfinished arm leaves under the
-                        // guard.
+                        // again until a lock-position marker of an unfinished arm leaves the trap.
                         called = true;
                         // Setting leftDone makes the outer check skip this branch on every later
                         // frame.
@@ -176,9 +175,9 @@ public class W03P05_Trap : MonoBehaviour
 
     void OnTriggerExit(Collider other)
     {
-        // Exits are ignored while this guard is false, so flags set earlier stay set and can still
-        // fire later in Update.
-        if (GameManager.moving == false && bossAi.canKill && bossAi.increasingLock == false)
+        // Exits count even while an arm is being moved or the lock is rising, so an arm that has
+        // left cannot be locked later in Update.
+        if (bossAi.canKill)
         {
             if (bossAi.rightDone == false)
             {

@@ -116,7 +116,7 @@ public class Wordl01_SocketMonster_AI : MonoBehaviour
         if (move.magnitude > 1f)
             move.Normalize();
         move = transform.InverseTransformDirection(move);
-        move = Vector3.ProjectOnPlane(move, Vector3.zero);
+        move = Vector3.ProjectOnPlane(move, Vector3.up);
         // Angle of travel relative to facing, for example a move straight to the right gives about
         // 1.57 radians.
         m_TurnAmount = Mathf.Atan2(move.x, move.z);
@@ -134,9 +134,11 @@ public class Wordl01_SocketMonster_AI : MonoBehaviour
         animatorObj.SetFloat("Forward", m_ForwardAmount, 0.1f, Time.deltaTime);
         animatorObj.SetBool("OnGround", true);
 
-        if (Input.GetKeyUp(KeyCode.O))
+        // O eats the bulb being walked to at once, as reaching it would.
+        if (Input.GetKeyUp(KeyCode.O) && lightBulbsList.Contains(target))
         {
             EatLightbulb();
+            target = null;
         }
 
         // the anim speed multiplier allows the overall speed of walking/running to be tweaked in the inspector,

@@ -262,7 +262,7 @@ public class Yume_BigEnemy_AI : MonoBehaviour
     {
         if (move.magnitude > 1f) move.Normalize();
         move = transform.InverseTransformDirection(move);
-        move = Vector3.ProjectOnPlane(move, Vector3.zero);
+        move = Vector3.ProjectOnPlane(move, Vector3.up);
         m_TurnAmount = Mathf.Atan2(move.x, move.z);
         m_ForwardAmount = move.z;
 
@@ -414,7 +414,7 @@ public class Yume_BigEnemy_AI : MonoBehaviour
     {
         playerDeathSource.PlayOneShot(playerDeathClip);
 
-        GameManager.canBeControlled = true;
+        GameManager.canBeControlled = false;
         FindObjectOfType<vp_FPCamera>().DoBomb(new Vector3(0.1f, 0f, 0.1f), 1f, 2f);
 
         takeDamageSprite.SetActive(true);

@@ -136,6 +136,7 @@ public class J13_EnemiesTests : Play
         Assert.False(enemy.takeDamageSprite.activeSelf);
         Seconds(0.6f);
         Assert.True(enemy.takeDamageSprite.activeSelf);
+        Assert.False(GameManager.canBeControlled);
         Assert.Equal(new[] { enemy.playerDeathClip }, enemy.playerDeathSource.oneShots.Where(c => c == enemy.playerDeathClip));
         Assert.Equal(1, Object.FindObjectOfType<vp_FPCamera>().Bombs);
         Assert.True(fade.alpha > 0f && fade.alpha < 1f);
@@ -143,6 +144,7 @@ public class J13_EnemiesTests : Play
         Seconds(0.6f);
         Assert.Equal(new Vector3(0, 0, -20), player.transform.position);
         Assert.False(enemy.takeDamageSprite.activeSelf);
+        Assert.True(GameManager.canBeControlled);
         Seconds(0.6f);
         Assert.Equal(0f, fade.alpha);
         Seconds(3f);
@@ -158,6 +160,36 @@ public class J13_EnemiesTests : Play
         GameManager.focusing = on;
     }
 
+    static Yume_BigEnemy_AI BigEnemy(GameObject player, Vector3 at)
+    {
+        var go = new GameObject("BigEnemy");
+        go.transform.position = at;
+        go.AddComponent<BoxCollider>().size = new Vector3(2, 3, 2);
+        go.AddComponent<Rigidbody>().isKinematic = true;
+        go.AddComponent<NavMeshAgent>();
+        go.AddComponent<FPH_FadeCamera>();
+        go.AddComponent<InteractObjectHighlighter>().objectToHighlight = go;
+        var enemy = go.AddComponent<Yume_BigEnemy_AI>();
+        enemy.m_Animator = go.AddComponent<Animator>();
+        enemy.m_Animator.AddStateCondition("Attack", "Attack", 2f);
+        enemy.maxDistance = 3f;
+        enemy.attackDistance = 1.5f;
+        enemy.playerObj = player;
+        enemy.takeDamageSprite = Inactive("TakeDamage");
+        enemy.takeDamageParticle = Inactive("TakeDamageParticle");
+        enemy.goDownParticle = Inactive("GoDownParticle");
+        enemy.goDownParticle.AddComponent<ParticleSystem>();
+        enemy.deathParticle = Inactive("DeathParticle");
+        enemy.enemyRnd = go.AddComponent<MeshRenderer>();
+        enemy.enemyRnd_Move = new GameObject("MoveGlow").AddComponent<MeshRenderer>();
+        enemy.playerDeathSource = enemy.enemySource_Foot = enemy.enemySource_Death = enemy.enemySource_Fall = go.AddComponent<AudioSource>();
+        enemy.enemyFootsteps = new[] { Scenes.Clip("Step0"), Scenes.Clip("Step1") };
+        enemy.enemyDeathClip = Scenes.Clip("BigDeath", 6f);
+        enemy.enemyFallClip = Scenes.Clip("Fall");
+        enemy.playerDeathClip = Scenes.Clip("PlayerDeath");
+        return enemy;
+    }
+
     [Fact]
     public void BigEnemyDiesOnlyUnderASteadyFocusWhileDown()
     {
@@ -168,31 +200,7 @@ public class J13_EnemiesTests : Play
             var ray = player.transform.GetChild(0).gameObject.AddComponent<FPH_PlayerRay>();
             ray.playerTrans = player.transform;
             FPH_LanguageManager.static_observeTextMesh = new GameObject("ObserveText").AddComponent<Text>();
-            var go = new GameObject("BigEnemy");
-            go.transform.position = new Vector3(0, 0, 4);
-            go.AddComponent<BoxCollider>().size = new Vector3(2, 3, 2);
-            go.AddComponent<Rigidbody>().isKinematic = true;
-            go.AddComponent<NavMeshAgent>();
-            go.AddComponent<FPH_FadeCamera>();
-            go.AddComponent<InteractObjectHighlighter>().objectToHighlight = go;
-            enemy = go.AddComponent<Yume_BigEnemy_AI>();
-            enemy.m_Animator = go.AddComponent<Animator>();
-            enemy.m_Animator.AddStateCondition("Attack", "Attack", 2f);
-            enemy.maxDistance = 3f;
-            enemy.attackDistance = 1.5f;
-            enemy.playerObj = player;
-            enemy.takeDamageSprite = Inactive("TakeDamage");
-            enemy.takeDamageParticle = Inactive("TakeDamageParticle");
-            enemy.goDownParticle = Inactive("GoDownParticle");
-            enemy.goDownParticle.AddComponent<ParticleSystem>();
-            enemy.deathParticle = Inactive("DeathParticle");
-            enemy.enemyRnd = go.AddComponent<MeshRenderer>();
-            enemy.enemyRnd_Move = new GameObject("MoveGlow").AddComponent<MeshRenderer>();
-            enemy.playerDeathSource = enemy.enemySource_Foot = enemy.enemySource_Death = enemy.enemySource_Fall = go.AddComponent<AudioSource>();
-            enemy.enemyFootsteps = new[] { Scenes.Clip("Step0"), Scenes.Clip("Step1") };
-            enemy.enemyDeathClip = Scenes.Clip("BigDeath", 6f);
-            enemy.enemyFallClip = Scenes.Clip("Fall");
-            enemy.playerDeathClip = Scenes.Clip("PlayerDeath");
+            enemy = BigEnemy(player, new Vector3(0, 0, 4));
         });
         var sounds = enemy.enemySource_Death.oneShots;
         Focus(true);
@@ -221,6 +229,27 @@ public class J13_EnemiesTests : Play
         Assert.False(enemy.GetComponent<Collider>().enabled);
         Seconds(1.5f);
         Assert.False(enemy.gameObject.activeSelf);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void BigEnemysHitTakesControlAwayUntilTheRespawn()
+    {
+        GameObject player = null;
+        Yume_BigEnemy_AI enemy = null;
+        EngineHost.Build(() =>
+        {
+            player = Player(Vector3.zero, false);
+            enemy = BigEnemy(player, new Vector3(0, 0, 1));
+            enemy.playerRespawnPos = new Vector3(0, 0, -20);
+        });
+        GameManager.canBeControlled = true;
+        Seconds(3.7f);
+        Assert.True(enemy.takeDamageSprite.activeSelf);
+        Assert.False(GameManager.canBeControlled);
+        Seconds(0.6f);
+        Assert.Equal(new Vector3(0, 0, -20), player.transform.position);
+        Assert.True(GameManager.canBeControlled);
         Assert.Empty(EngineHost.Exceptions);
     }
 
@@ -259,6 +288,9 @@ public class J13_EnemiesTests : Play
         Frames(1);
         monster.MonsterStandUp();
         Seconds(0.7f);
+        // O with no bulb to walk to eats nothing.
+        Press(KeyCode.O);
+        Assert.False(monster.lightToEat.activeSelf);
         monster.PlaceLightInPool(bulbs[0]);
         monster.PlaceLightInPool(bulbs[1]);
         Frames(1);
@@ -370,9 +402,13 @@ public class J13_EnemiesTests : Play
         Seconds(1.5f);
         Assert.Equal(1, boss.lockedArm);
         Assert.False(boss.increasingLock);
+        // The player drags the arm out and back in with the move tool, then lets go.
+        GameManager.moving = true;
         right.transform.position = new Vector3(5, 0, 10);
         Frames(2);
         right.transform.position = trap.transform.position;
+        Frames(2);
+        GameManager.moving = false;
         Frames(3);
         Assert.Equal(2, boss.lockedArm);
         Assert.True(boss.rightArmAnim.IsPlaying("rightArmLockPos1"));
@@ -447,5 +483,10 @@ public class J13_EnemiesTests : Play
         Walk(player, new Vector3(0, 0, -0.1f), 20);
         Seconds(3f);
         Assert.Equal(new Vector3(0, 0, 6), enemy.transform.position);
+
+        // At home and in view, but 13 from the player: beyond the flash's reach.
+        GameManager.flashing = true;
+        Frames(1);
+        Assert.False(enemy.stunned);
     }
 }
