@@ -14,7 +14,7 @@ public class ChangeMatOnPlatform : MonoBehaviour
         Material[] mats = GetComponent<Renderer>().materials;
 
         //Se giver jystick tiver input
-        if (Input.GetJoystickNames().Length > 0)
+        if (string.Concat(Input.GetJoystickNames()).Length > 0)
         {
             mats[matInt] = mat_Xbox_Pad;
         }

@@ -14,9 +14,9 @@ public class CheckGamepadOnEnable : MonoBehaviour
 
 	void OnEnable()
 	{
-		// Unity can keep empty names for disconnected pads, so the array can be non-empty with no
-		// pad attached.
-		if (Input.GetJoystickNames().Length > 0)
+		// Unity can keep empty names for disconnected pads, so only a non-empty name counts as a
+		// pad.
+		if (string.Concat(Input.GetJoystickNames()).Length > 0)
 		{
 			gamepad.SetActive(true);
 			keyboard.SetActive(false);

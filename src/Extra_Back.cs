@@ -39,7 +39,7 @@ public class Extra_Back : MonoBehaviour {
             backIconXbox.SetActive(false);
             backIconSwitch.SetActive(false);
         }
-        else if(Input.GetJoystickNames().Length > 0)
+        else if(string.Concat(Input.GetJoystickNames()).Length > 0)
         {
             backIconXbox.SetActive(true);
             backIconPC.SetActive(false);

@@ -138,7 +138,7 @@ public class Extra_Selector : MonoBehaviour {
     {
         // Highlighting only happens with a joystick connected or in the editor; otherwise no
         // cell's enabler changes.
-        if (Input.GetJoystickNames().Length > 0 || Application.isEditor)
+        if (string.Concat(Input.GetJoystickNames()).Length > 0 || Application.isEditor)
         {
             for (int i = 0; i < currentArray.Length; i++)
             {
@@ -160,7 +160,7 @@ public class Extra_Selector : MonoBehaviour {
 
     void DeselectHighlight(GameObject[] line)
     {
-        if (Input.GetJoystickNames().Length > 0 || Application.isEditor)
+        if (string.Concat(Input.GetJoystickNames()).Length > 0 || Application.isEditor)
         {
             for (int i = 0; i < line.Length; i++)
             {

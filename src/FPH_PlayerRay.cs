@@ -143,6 +143,9 @@ public class FPH_PlayerRay : MonoBehaviour
 				// Otherwise Interact_StopFocus is sent.
 				if (GameManager.focusing && GameManager.equippedActuator == "focus")
 				{
+					// A focus moving straight from one object to another stops the previous one.
+					if (focusObj != null && focusObj != hit.transform.gameObject)
+						focusObj.SendMessage("Interact_StopFocus", SendMessageOptions.DontRequireReceiver);
 					focusObj = hit.transform.gameObject;
 					hit.transform.gameObject.SendMessage("Interact_Focus", SendMessageOptions.DontRequireReceiver);
 				} else
@@ -207,6 +210,7 @@ public class FPH_PlayerRay : MonoBehaviour
 				go = null;
 				// Made kinematic on release so it stays where it was dropped.
 				rigid.isKinematic = true;
+				rigid.gameObject.GetComponent<MoveObject_Move>().ParticlesHide();
 				rigid = null;
 				holdDistanceMult = 0;
 				moveDist = 0;
@@ -228,7 +232,7 @@ public class FPH_PlayerRay : MonoBehaviour
 				{
 					// On gamepad or Android, putFarNear latches so one press moves one step. With
 					// a mouse, every physics step with the wheel turned adds a step.
-					if (Input.GetJoystickNames().Length > 0 || Application.platform == RuntimePlatform.Android)
+					if (string.Concat(Input.GetJoystickNames()).Length > 0 || Application.platform == RuntimePlatform.Android)
 					{
 						if(putFarNear == false)
 						{
@@ -249,7 +253,7 @@ public class FPH_PlayerRay : MonoBehaviour
 			{
 				if (Input.GetAxis("Mouse ScrollWheel") > 0 || Input.GetAxisRaw("DPad_Y") < 0 || Input.GetAxisRaw("Shield_DPad_Ver") < 0)
 				{
-					if (Input.GetJoystickNames().Length > 0 || Application.platform == RuntimePlatform.Android)
+					if (string.Concat(Input.GetJoystickNames()).Length > 0 || Application.platform == RuntimePlatform.Android)
 					{
 						if (putFarNear == false)
 						{
@@ -265,7 +269,7 @@ public class FPH_PlayerRay : MonoBehaviour
 					}
 				}
 			}
-                if (Input.GetJoystickNames().Length > 0 || Application.platform == RuntimePlatform.Android)
+                if (string.Concat(Input.GetJoystickNames()).Length > 0 || Application.platform == RuntimePlatform.Android)
                 {
 					// Clears the latch once both pad axes are centred, allowing the next step.
 					if (Input.GetAxisRaw("DPad_Y") == 0f && Input.GetAxisRaw("Shield_DPad_Ver") == 0f && putFarNear)
@@ -368,7 +372,7 @@ public class FPH_PlayerRay : MonoBehaviour
 
 			if (goRigid != null)
 			{
-				if (Input.GetJoystickNames().Length > 0 || Application.platform == RuntimePlatform.Android)
+				if (string.Concat(Input.GetJoystickNames()).Length > 0 || Application.platform == RuntimePlatform.Android)
 				{
 					if (_canUp)
 					{

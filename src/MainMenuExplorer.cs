@@ -155,7 +155,7 @@ public class MainMenuExplorer : MonoBehaviour
 	{
 		// Highlighting only happens with a joystick attached or in the editor. Otherwise the
 		// enablers keep their previous state.
-		if (Input.GetJoystickNames().Length > 0 || Application.isEditor)
+		if (string.Concat(Input.GetJoystickNames()).Length > 0 || Application.isEditor)
 		{
 			for (int i = 0; i < currentArray.Length; i++)
 			{

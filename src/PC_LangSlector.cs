@@ -67,7 +67,7 @@ public class PC_LangSlector : MonoBehaviour {
 		else{
 
 			// Gamepad icons appear only when Unity reports at least one joystick name.
-			if(Input.GetJoystickNames().Length > 0)
+			if(string.Concat(Input.GetJoystickNames()).Length > 0)
 			{
 				backIconXbox.SetActive(true);
 				resIconXbox.SetActive(true);

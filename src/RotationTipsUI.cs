@@ -51,7 +51,7 @@ public class RotationTipsUI : MonoBehaviour {
 	void Update () {
 		// Hints show only with a joystick connected, on Android phone or tablet mode, or in the
 		// editor.
-		if (Input.GetJoystickNames().Length > 0 || DetectAndroidTV._androidMode == DetectAndroidTV.AndroidMode.ANDROID_PHONETABLET || Application.isEditor)
+		if (string.Concat(Input.GetJoystickNames()).Length > 0 || DetectAndroidTV._androidMode == DetectAndroidTV.AndroidMode.ANDROID_PHONETABLET || Application.isEditor)
 		{
 			if (GameManager.rotating && GameManager.equippedActuator == "move" && playerRayComp.goRigid != null)
 			{
@@ -59,7 +59,7 @@ public class RotationTipsUI : MonoBehaviour {
 				// tweens start only while the up hint is almost hidden (under 0.01).
 				if (pcUp.localScale.x < 0.01f || xboxUp.localScale.x < 0.01f)
 				{
-					if (Input.GetJoystickNames().Length > 0)
+					if (string.Concat(Input.GetJoystickNames()).Length > 0)
 					{
 						xboxUp.DOScale(showVector, 0.25f);
 						xboxDown.DOScale(showVector, 0.25f);
@@ -102,7 +102,7 @@ public class RotationTipsUI : MonoBehaviour {
 				// rotation hints are shown.
 				if (pcUp.localScale.x < 0.01f || xboxUp.localScale.x < 0.01f)
 				{
-					if (Input.GetJoystickNames().Length > 0)
+					if (string.Concat(Input.GetJoystickNames()).Length > 0)
 					{
 						xboxNear.DOScale(showVector, 0.25f);
 						xboxFar.DOScale(showVector, 0.25f);

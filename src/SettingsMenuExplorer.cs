@@ -75,7 +75,7 @@ public class SettingsMenuExplorer : MonoBehaviour {
 	void HighlightSelection () {
 		// Highlighting only runs with a joystick attached or in the editor, otherwise the rows
 		// stay as they are.
-		if(Input.GetJoystickNames().Length > 0 || Application.isEditor) {
+		if(string.Concat(Input.GetJoystickNames()).Length > 0 || Application.isEditor) {
 			for (int i = 0; i < currentArray.Length; i++) {
 				if(i == menuPosition) {
 					// Every entry must carry an Outline and a SettingButtonEnabler, and exactly

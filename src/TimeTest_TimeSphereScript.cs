@@ -19,7 +19,7 @@ public class TimeTest_TimeSphereScript : MonoBehaviour
     void Update()
     {
         // When any joystick name is reported, only the L2 axis triggers; the mouse is ignored.
-        if (Input.GetJoystickNames().Length > 0)
+        if (string.Concat(Input.GetJoystickNames()).Length > 0)
         {
             if (Input.GetAxisRaw("Shield_L2") > 0f)
             {

@@ -18,7 +18,7 @@ public class ToggleIfGamepad : MonoBehaviour {
 			}
 		} else {
 			// Any reported joystick name picks the gamepad set. This is checked once, in Awake.
-			if (Input.GetJoystickNames().Length > 0) {
+			if (string.Concat(Input.GetJoystickNames()).Length > 0) {
 				for(int i=0; i<gamepad_Array.Length; i++) {
 					gamepad_Array[i].SetActive(true);
 				}

@@ -84,7 +84,7 @@ public class Trigger_WorldUIScaler : MonoBehaviour {
 			if(!DetectAndroidTV.touchPressed)
 			{
 				//If a joystick is connected
-				if (Input.GetJoystickNames().Length > 0 || DetectAndroidTV._androidMode == DetectAndroidTV.AndroidMode.notAndroidTV
+				if (string.Concat(Input.GetJoystickNames()).Length > 0 || DetectAndroidTV._androidMode == DetectAndroidTV.AndroidMode.notAndroidTV
 					|| DetectAndroidTV.buttonPressed) {
 					//scales in the xbox UI zoom rect
 					for (int i = 0; i < toScaleXbox.Length; i++)
@@ -145,7 +145,7 @@ public class Trigger_WorldUIScaler : MonoBehaviour {
 			if(!DetectAndroidTV.touchPressed)
 			{
 				//If a joystick is connected
-				if (Input.GetJoystickNames().Length > 0 || DetectAndroidTV._androidMode == DetectAndroidTV.AndroidMode.notAndroidTV
+				if (string.Concat(Input.GetJoystickNames()).Length > 0 || DetectAndroidTV._androidMode == DetectAndroidTV.AndroidMode.notAndroidTV
 					|| DetectAndroidTV.buttonPressed) {
 					//scales OUT the xbox UI zoom rect
 					for (int i = 0; i < toScaleXbox.Length; i++)

@@ -15,11 +15,11 @@ public class W00_ToggleTips : MonoBehaviour {
     }
 
     /// <summary>
-    /// Any connected joystick name picks the gamepad tip, even an empty entry left by a
-    /// disconnected pad.
+    /// Any connected joystick name picks the gamepad tip; an empty entry left by a disconnected pad
+    /// does not.
     /// </summary>
     public void PlayTip () {
-        if ( Input.GetJoystickNames ().Length > 0 ) {
+        if ( string.Concat(Input.GetJoystickNames ()).Length > 0 ) {
             gamepad_tip.ShowTips ();
         } else {
             keyboard_tip.ShowTips ();

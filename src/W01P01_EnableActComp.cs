@@ -12,7 +12,7 @@ public class W01P01_EnableActComp : MonoBehaviour {
     void Start () {
         // Shows the equip button when no joystick is listed or touch input was detected, and
         // leaves it as it is otherwise.
-        if ( ( Input.GetJoystickNames ().Length <= 0) || ( DetectAndroidTV.touchPressed ) ) {
+        if ( ( string.Concat(Input.GetJoystickNames ()).Length <= 0) || ( DetectAndroidTV.touchPressed ) ) {
             equipObj.GetComponent<Image> ().enabled = true;
             equipObj.GetComponent<Button> ().enabled = true;
         }
@@ -25,7 +25,7 @@ public class W01P01_EnableActComp : MonoBehaviour {
     }
 
     void OnEnable () {
-        if ( ( Input.GetJoystickNames ().Length <= 0) || ( DetectAndroidTV.touchPressed ) ) {
+        if ( ( string.Concat(Input.GetJoystickNames ()).Length <= 0) || ( DetectAndroidTV.touchPressed ) ) {
             equipObj.GetComponent<Image> ().enabled = true;
             equipObj.GetComponent<Button> ().enabled = true;
         }

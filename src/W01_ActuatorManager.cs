@@ -76,7 +76,7 @@ public class W01_ActuatorManager : MonoBehaviour
         if (GameManager.canBeControlled && GameManager.canBeMoved)
         {
             // WITH CONTROLLER
-            if (Input.GetJoystickNames().Length > 0 || Application.platform == RuntimePlatform.Android)
+            if (string.Concat(Input.GetJoystickNames()).Length > 0 || Application.platform == RuntimePlatform.Android)
             {
                 // Equipping is refused while R2 is held, so the device cannot be drawn in the
                 // middle of a trigger pull.
@@ -324,8 +324,9 @@ public class W01_ActuatorManager : MonoBehaviour
         if (!GameManager.moving || !GameManager.focusing)
         {
             // This stows the device from any state, including mid-tween, with no check on
-            // isActuatorUp.
+            // isActuatorUp. A running show tween is killed first, so it cannot finish as shown.
             isActuatorUp = -1;
+            _transform.DOKill();
             _transform.DOLocalMoveY(hidePos, showHideIn).OnComplete(() => OnCompleteShowHide(0));
             actuatorLoopSource.DOFade(0, showHideIn);
         }

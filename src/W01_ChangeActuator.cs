@@ -17,7 +17,7 @@ public class W01_ChangeActuator : MonoBehaviour {
 		GameManager.equippedActuator = "none";  
 		
 		// With no joystick attached, the on-screen equip button is shown for mouse use.
-		if ( Input.GetJoystickNames().Length<= 0 ) {       
+		if ( string.Concat(Input.GetJoystickNames()).Length<= 0 ) {       
 			equipObj.GetComponent<UnityEngine.UI.Image>().enabled = true;
 			equipObj.GetComponent<UnityEngine.UI.Button>().enabled = true;
 		}	

@@ -110,7 +110,7 @@ public class W02_ActuatorManager : UnityEngine.MonoBehaviour
         if (GameManager.canBeControlled && GameManager.canBeMoved && _actuatorMode != ActuatorMode.Transition)
         {
             // Gamepad stuff
-            if (UnityEngine.Input.GetJoystickNames().Length > 0 || UnityEngine.Application.platform == UnityEngine.RuntimePlatform.Android)
+            if (string.Concat(UnityEngine.Input.GetJoystickNames()).Length > 0 || UnityEngine.Application.platform == UnityEngine.RuntimePlatform.Android)
             {
                 // L1 held while R2 is released opens the pad equip wheel; requiring R2 at zero
                 // keeps a mode switch from starting mid-shot.
@@ -412,19 +412,19 @@ public class W02_ActuatorManager : UnityEngine.MonoBehaviour
             }
         }
 
-        // Runs on every path, including a lowering press, so equippedActuator briefly names the
-        // mode until the hide tween finishes and clears it.
-        if (thisActMode == ActuatorMode.Focus)
+        // Runs on every path and names the tool's own mode, so a press ignored during a slide
+        // leaves it, and a lowering press keeps the mode until the hide tween clears it.
+        if (_actuatorMode == ActuatorMode.Focus)
         {
             GameManager.equippedActuator = "focus";
         }
         
-        if (thisActMode == ActuatorMode.Move)
+        if (_actuatorMode == ActuatorMode.Move)
         {
             GameManager.equippedActuator = "move";
         }
         
-        if (thisActMode == ActuatorMode.None)
+        if (_actuatorMode == ActuatorMode.None)
         {
             GameManager.equippedActuator = "none";
         }
@@ -490,8 +490,8 @@ public class W02_ActuatorManager : UnityEngine.MonoBehaviour
         }
         else if (_actuatorMode == ActuatorMode.Move)
         {
-            // Crouch stays disabled here while run and jump are restored.
-            GameManager.canCrouch = false;
+            // Crouch, run and jump are restored.
+            GameManager.canCrouch = true;
             GameManager.canRun = true;
             GameManager.canJump = true;
             
@@ -662,6 +662,7 @@ public class W02_ActuatorManager : UnityEngine.MonoBehaviour
         {
             isActuatorUp = -1;
         
+            _transform.DOKill();
             _transform.DOLocalMoveY(hidePos, showHideIn).OnComplete(() => OnCompleteShowHide(0));
             actuatorLoopSource.DOFade(0f, showHideIn);
         }

@@ -139,7 +139,7 @@ public class W03_ActuatorManager : MonoBehaviour
 		if (GameManager.canBeControlled && GameManager.canBeMoved && _actuatorMode != ActuatorMode.Transition)
 		{
 			// Gamepad input.
-			if (Input.GetJoystickNames().Length > 0 || Application.platform == RuntimePlatform.Android)
+			if (string.Concat(Input.GetJoystickNames()).Length > 0 || Application.platform == RuntimePlatform.Android)
 			{
 				// Holding the left shoulder button opens the equip wheel, but only while R2 is
 				// released. Crouch, run and jump stay locked while the wheel is open.
@@ -345,7 +345,7 @@ public class W03_ActuatorManager : MonoBehaviour
 	{
 		// isActuatorUp works as a state: 0 means hidden, 1 means shown and -1 means a show or hide
 		// tween is still running. A press during -1 matches neither branch, so the mode does not
-		// change, but equippedActuator below is still written.
+		// change, and equippedActuator below keeps naming the tool's own mode.
 		if (isActuatorUp != -1 && isActuatorUp == 0)
 		{
 			// When the tool is hidden, the mode and idle clip are set at once, while the tool is
@@ -426,19 +426,19 @@ public class W03_ActuatorManager : MonoBehaviour
 			}
 		}
 
-		if (thisActMode == ActuatorMode.Focus)
+		if (_actuatorMode == ActuatorMode.Focus)
 		{
 			GameManager.equippedActuator = "focus";
 		}
-		if (thisActMode == ActuatorMode.Move)
+		if (_actuatorMode == ActuatorMode.Move)
 		{
 			GameManager.equippedActuator = "move";
 		}
-		if (thisActMode == ActuatorMode.Time)
+		if (_actuatorMode == ActuatorMode.Time)
 		{
 			GameManager.equippedActuator = "time";
 		}
-		if (thisActMode == ActuatorMode.None)
+		if (_actuatorMode == ActuatorMode.None)
 		{
 			GameManager.equippedActuator = "none";
 		}
@@ -504,9 +504,8 @@ public class W03_ActuatorManager : MonoBehaviour
 
 		if (_actuatorMode == ActuatorMode.Move)
 		{
-			// After the move loop stops, running and jumping are allowed again but crouching stays
-			// blocked.
-			GameManager.canCrouch = false;
+			// After the move loop stops, crouching, running and jumping are allowed again.
+			GameManager.canCrouch = true;
 			GameManager.canRun = true;
 			GameManager.canJump = true;
 
@@ -683,6 +682,7 @@ public class W03_ActuatorManager : MonoBehaviour
 		if (!GameManager.moving || !GameManager.focusing)
 		{
 			isActuatorUp = -1;
+			_transform.DOKill();
 			_transform.DOLocalMoveY(hidePos, showHideIn).OnComplete(() => OnCompleteShowHide(0));
 			actuatorLoopSource.DOFade(0, showHideIn);
 		}

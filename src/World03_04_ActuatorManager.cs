@@ -105,8 +105,8 @@ public class World03_04_ActuatorManager : MonoBehaviour
     private void Update()
     {
         // A connected gamepad switches the whole scheme to pad input; the keyboard branch below
-        // only runs when no joystick names are reported.
-        if (Input.GetJoystickNames().Length > 0)
+        // only runs when no joystick name is reported (a disconnected pad leaves an empty one).
+        if (string.Concat(Input.GetJoystickNames()).Length > 0)
         {
             // The equip menu opens only while the menu button is held and the right trigger is
             // fully released, so firing and choosing a mode never overlap.
@@ -299,27 +299,27 @@ public class World03_04_ActuatorManager : MonoBehaviour
             }
         }
 
-        // equippedActuator is set from the requested mode even when the tool is mid-slide and the
-        // request was ignored above.
-        if (thisActMode == ActuatorMode.Focus)
+        // equippedActuator follows the tool's own mode, so a request ignored above during the slide
+        // does not change it.
+        if (_actuatorMode == ActuatorMode.Focus)
         {
             GameManager.equippedActuator = "focus";
         }
-        if (thisActMode == ActuatorMode.Move)
+        if (_actuatorMode == ActuatorMode.Move)
         {
             GameManager.equippedActuator = "move";
         }
-        if (thisActMode == ActuatorMode.Time)
+        if (_actuatorMode == ActuatorMode.Time)
         {
             GameManager.equippedActuator = "time";
         }
-        if (thisActMode == ActuatorMode.None)
+        if (_actuatorMode == ActuatorMode.None)
         {
             GameManager.equippedActuator = "none";
         }
 
         //UI MOVES DEPENDING ON ACTUATOR EQUIPPED
-        if (Input.GetJoystickNames().Length > 0)
+        if (string.Concat(Input.GetJoystickNames()).Length > 0)
         {
             if (_actuatorMode == ActuatorMode.Focus)
             {
@@ -476,6 +476,8 @@ public class World03_04_ActuatorManager : MonoBehaviour
 
     void UseActuatorLogic_StopLoop()
     {
+        // A release before the activation clip ends cancels it, so it cannot set isActive later.
+        StopCoroutine("ActivateMoveFocus");
         GameManager.moving = false;
         GameManager.focusing = false;
 
@@ -501,8 +503,8 @@ public class World03_04_ActuatorManager : MonoBehaviour
 
             blurParticle.SetActive(false);
 
-            // After a move ends, running and jumping return but crouching stays locked.
-            GameManager.canCrouch = false;
+            // After a move ends, crouching, running and jumping return.
+            GameManager.canCrouch = true;
             GameManager.canRun = true;
             GameManager.canJump = true;
 
@@ -569,6 +571,7 @@ public class World03_04_ActuatorManager : MonoBehaviour
         if (!GameManager.moving || !GameManager.focusing)
         {
             isActuatorUp = -1;
+            _transform.DOKill();
             _transform.DOLocalMove(hidePos, showHideIn).OnComplete(() => OnCompleteShowHide(0));
         }
     }

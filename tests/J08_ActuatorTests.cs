@@ -131,6 +131,8 @@ public class J08_ActuatorTests : Play
         act.focus_Idle = Clip(act._animation, "Focus_Idle", 2f);
         act.move_Idle = Clip(act._animation, "Move_Idle", 2f);
         act.move_Active = Clip(act._animation, "Move_Active", 0.5f);
+        act.move_Active_Loop = Clip(act._animation, "Move_Active_Loop", 1f);
+        act.actuatorSource = go.AddComponent<AudioSource>();
         act.time_Active = Clip(act._animation, "Time_Active", 1f);
         act.move_Particle = new GameObject("MoveParticle");
         act.blurParticle = new GameObject("Blur");
@@ -206,33 +208,63 @@ public class J08_ActuatorTests : Play
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    /// <summary>The second world's manager with its tool under the hand camera, as its scene wires it.</summary>
-    static W02_ActuatorManager World02()
+    [Fact]
+    public void World03ToolTakesKeysWithAnUnpluggedPadAndAnEarlyReleaseCancelsTheActivation()
+    {
+        World03_04_ActuatorManager act = null;
+        EngineHost.Build(() => act = World03());
+        // A pad was unplugged: Unity keeps an empty name for it.
+        Input.SetJoystickNames("");
+        Frames(1);
+        Press(KeyCode.Alpha2);
+        Seconds(0.6f);
+        Assert.Equal("move", GameManager.equippedActuator);
+
+        // E let go before the 0.5 s activation clip ends: the next press activates again.
+        Press(KeyCode.E);
+        Seconds(1f);
+        Input.SetKey(KeyCode.E, true);
+        Frames(1);
+        Assert.True(act._animation.IsPlaying("Move_Active"));
+        Seconds(1f);
+        Assert.True(act.move_Particle.activeSelf);
+        Assert.False(GameManager.canCrouch);
+        Input.SetKey(KeyCode.E, false);
+        Frames(1);
+        Assert.False(GameManager.moving);
+        Assert.True(GameManager.canCrouch);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    /// <summary>The second or third world's manager with its tool under the hand camera, as its scene wires it.</summary>
+    static MonoBehaviour HandTool(System.Type type, string toolName)
     {
         Scenes.GameManagerObject(false);
-        var tool = new GameObject("W02_Actuator_WeaponTransform");
+        var tool = new GameObject(toolName);
         tool.transform.SetParent(new GameObject("HandCamera").transform, false);
-        var act = new GameObject("Player").AddComponent<W02_ActuatorManager>();
-        act._animation = tool.AddComponent<Animation>();
-        act.focus_Idle = Clip(act._animation, "Focus_Idle", 2f);
-        act.focus_Shoot = Clip(act._animation, "Focus_Shoot", 0.5f);
-        act.focus_Flash = Clip(act._animation, "Focus_Flash", 1f);
-        act.move_Idle = Clip(act._animation, "Move_Idle", 2f);
-        act.move_Activate = Clip(act._animation, "Move_Activate", 0.3f);
-        act.move_Moving = Clip(act._animation, "Move_Moving", 2f);
-        act.moveParticle = new GameObject("MoveParticle");
-        act.actuatorLoopSource = tool.AddComponent<AudioSource>();
-        act.actuatorLoopMove = tool.AddComponent<AudioSource>();
-        act.actuatorSource = tool.AddComponent<AudioSource>();
-        act.moveStart = new[] { Scenes.Clip("MoveStart") };
+        var act = (MonoBehaviour)new GameObject("Player").AddComponent(type);
+        void Set(string field, object value) => type.GetField(field).SetValue(act, value);
+        var animation = tool.AddComponent<Animation>();
+        Set("_animation", animation);
+        foreach (var (field, length) in new[] { ("focus_Idle", 2f), ("focus_Shoot", 0.5f), ("focus_Flash", 1f), ("move_Idle", 2f),
+            ("move_Activate", 0.3f), ("move_Moving", 2f), ("time_Active", 1f) })
+            if (type.GetField(field) != null) Set(field, Clip(animation, char.ToUpper(field[0]) + field.Substring(1), length));
+        Set("moveParticle", new GameObject("MoveParticle"));
+        Set("actuatorLoopSource", tool.AddComponent<AudioSource>());
+        Set("actuatorLoopMove", tool.AddComponent<AudioSource>());
+        Set("actuatorSource", tool.AddComponent<AudioSource>());
+        Set("moveStart", new[] { Scenes.Clip("MoveStart") });
         return act;
     }
 
-    [Fact]
-    public void World02MoveToolLetsGoWhenTheLeftMouseIsReleased()
+    [Theory]
+    [InlineData(typeof(W02_ActuatorManager), "W02_Actuator_WeaponTransform")]
+    [InlineData(typeof(W03_ActuatorManager), "W03_Actuator_WeaponTransform")]
+    public void MoveToolLetsGoWhenTheLeftMouseIsReleasedAndGivesCrouchBack(System.Type type, string toolName)
     {
-        W02_ActuatorManager act = null;
-        EngineHost.Build(() => act = World02());
+        MonoBehaviour act = null;
+        EngineHost.Build(() => act = HandTool(type, toolName));
+        T Get<T>(string field) => (T)type.GetField(field).GetValue(act);
         Frames(1);
         Press(KeyCode.Alpha2);
         Seconds(0.6f);
@@ -240,11 +272,13 @@ public class J08_ActuatorTests : Play
         Input.SetKey(KeyCode.Mouse0, true);
         Seconds(0.5f);
         Assert.True(GameManager.moving);
-        Assert.True(act.moveParticle.activeSelf);
+        Assert.True(Get<GameObject>("moveParticle").activeSelf);
+        Assert.False(GameManager.canCrouch);
         Input.SetKey(KeyCode.Mouse0, false);
         Frames(1);
         Assert.False(GameManager.moving);
-        Assert.False(act.moveParticle.activeSelf);
-        Assert.True(act._animation.IsPlaying("Move_Idle"));
+        Assert.False(Get<GameObject>("moveParticle").activeSelf);
+        Assert.True(Get<Animation>("_animation").IsPlaying("Move_Idle"));
+        Assert.True(GameManager.canCrouch);
     }
 }
