@@ -42,10 +42,12 @@ public class ParticleFade : MonoBehaviour
 	public void ParticleColorFade(float startColor, float endColor = 0f)
 	{
 		fade = true;
+		// A fade still running is killed, so only the new one writes the alpha.
+		DOTween.Kill(this);
 		DOTween.To(delegate(float x)
 		{
 			col.a = x;
-		}, startColor, endColor, 0.15f).OnComplete(delegate
+		}, startColor, endColor, 0.15f).SetTarget(this).OnComplete(delegate
 		{
 			fade = false;
 		});

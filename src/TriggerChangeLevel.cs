@@ -31,6 +31,8 @@ public class TriggerChangeLevel : MonoBehaviour
                 // Optional, and nothing here gives control back.
                 GameManager.canBeControlled = false;
             }
+            // The trigger turns off, so a second entry cannot load the level again.
+            GetComponent<Collider>().enabled = false;
             StartCoroutine("StartLoadingLevel");
 		}
 	}

@@ -42,8 +42,8 @@ public class W01P01_Dream_TargInt : MonoBehaviour {
 
     void Update () {
         // remainingDistance can read zero in the same frame the destination is set, before a path
-        // is computed, so this may fire early.
-        if ( ( !playSequenceOnly ) && ( intDone ) && ( dreamBoy.GetComponent<NavMeshAgent> ().remainingDistance < 0.1f) ) {
+        // is computed, so it is read only once no path is pending.
+        if ( ( !playSequenceOnly ) && ( intDone ) && ( !dreamBoy.GetComponent<NavMeshAgent> ().pathPending ) && ( dreamBoy.GetComponent<NavMeshAgent> ().remainingDistance < 0.1f) ) {
             if ( restoreGameplay ) {
                 // intDone is cleared inside the coroutine, on its first step, which keeps later
                 // frames from starting it again.

@@ -53,6 +53,7 @@ public class W01P01_Playg_FocusSwitch : MonoBehaviour {
     public AudioClip bullseye_appear;
 
     float chargingSwitch;
+    float sourceVolume;
     bool lockedSwitch;
     bool done;
     [HideInInspector] public int numAct;
@@ -60,6 +61,7 @@ public class W01P01_Playg_FocusSwitch : MonoBehaviour {
     void Start () {
         numAct = 0;
         done = false;
+        sourceVolume = focusSwitch_Source.volume;
     }
 
     void Update () {
@@ -104,6 +106,9 @@ public class W01P01_Playg_FocusSwitch : MonoBehaviour {
             switchAni.CrossFade ( switch_Done.name );
             focusSwitch_Source.Stop ();
             focusSwitch_Source.loop = false;
+            // A fade-out from an earlier stop is undone, so the activation is heard.
+            focusSwitch_Source.DOKill ();
+            focusSwitch_Source.volume = sourceVolume;
             focusSwitch_Source.PlayOneShot ( focusSwitch_activate );
             switchRnd.material.EnableKeyword ( "_EMISSION" );
             switchRnd.material.SetColor ( "_EmissionColor", Color.white * 1.7f );

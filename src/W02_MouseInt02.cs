@@ -36,6 +36,8 @@ public class W02_MouseInt02 : MonoBehaviour {
 			// Switching off resets done, so the switch can turn the bridge on again.
 			if ( !thisSwitch.isOnOff ) {
 				done = false;
+				// A switch turned off within the second cancels the pending activation.
+				StopCoroutine( "Activation" );
 				// Removing the tag makes the bridge not movable while the switch is off.
 				ponteObj.tag = "Untagged";
 				finalSequenceTrigger.SetActive( false );

@@ -41,7 +41,7 @@ public class W03_FocPlatSw : MonoBehaviour
     public void Interact_StopFocus()
     {
         switch_Ani.Stop();
-        platform_Trans.DOPause();
+        platform_Trans.DOKill();
         // A zero initial distance is skipped to avoid dividing by zero.
         if (initDist > 0)
         {

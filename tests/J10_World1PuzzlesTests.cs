@@ -106,7 +106,11 @@ public class J10_World1PuzzlesTests : Play
             root.platformObjParticle = Scenes.Obj("PlatformParticle", active: false);
         });
         Frames(1);
+        // Looked at without focusing, the charge sound fades out; the activation is still heard.
+        switches[1].SendMessage("Interact_StopFocus");
+        Seconds(1.1f);
         switches[1].SendMessage("OnFocus");
+        Assert.Equal(1f, switches[1].focusSwitch_Source.volume);
         switches[1].SendMessage("OnFocus");
         switches[0].SendMessage("OnFocus");
         Seconds(3f);

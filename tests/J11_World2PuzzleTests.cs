@@ -213,4 +213,32 @@ public class J11_World2PuzzleTests : Play
         Assert.False(m.coll03.activeSelf);
         Assert.Empty(EngineHost.Exceptions);
     }
+
+    [Fact]
+    public void BridgeSwitchMakesTheBridgeMovableAfterASecondUnlessTurnedOffMeanwhile()
+    {
+        BaseSwitch s = null;
+        W02_MouseInt02 bridge = null;
+        EngineHost.Build(() =>
+        {
+            s = Switch("BridgeSwitch");
+            bridge = s.gameObject.AddComponent<W02_MouseInt02>();
+            bridge.thisSwitch = s;
+            bridge.ponteObj = new GameObject("Bridge");
+            bridge.ponte = bridge.ponteObj.AddComponent<MeshRenderer>();
+            bridge.finalSequenceTrigger = Inactive("FinalTrigger");
+        });
+        Frames(1);
+        Use(s);
+        Seconds(0.5f);
+        s.SwitchOff();
+        Seconds(1f);
+        Assert.Equal("Untagged", bridge.ponteObj.tag);
+        Assert.False(bridge.finalSequenceTrigger.activeSelf);
+
+        Use(s);
+        Seconds(1.1f);
+        Assert.Equal("InteractObject_Move", bridge.ponteObj.tag);
+        Assert.True(bridge.finalSequenceTrigger.activeSelf);
+    }
 }

@@ -96,12 +96,14 @@ public class J14_CutsceneTests : Play
             look._lookAt = target.transform;
             look.lookSpeed = 1f;
             Event<USToggleOtherObjectEvent>(seq, 3f).receiver = new[] { late };
+            Event<USFakeMovement>(seq, 0.5f, 3f).movVec_y = 1f;
             late.SetActive(false);
         });
         AllActions(true);
         seq.Play();
         Seconds(1f);
         Assert.Equal(new[] { false, false, false, false }, Actions());
+        Assert.Equal((true, 1f), (GameManager.canBeFakeMoved, GameManager.fake_ver));
         Vector3 turning = camera.transform.forward;
         Assert.True(turning.x > 0.05f);
 
@@ -110,6 +112,7 @@ public class J14_CutsceneTests : Play
         Assert.False(look.doLook);
         Seconds(3f);
         Assert.Equal(turning, camera.transform.forward);
+        Assert.Equal((false, 0f), (GameManager.canBeFakeMoved, GameManager.fake_ver));
         Assert.False(late.activeSelf);
         Assert.False(seq.IsPlaying);
         Assert.Equal(0f, seq.RunningTime);

@@ -45,5 +45,15 @@ namespace WellFired
             GameManager.fake_ver = 0f;
             GameManager.fake_hor = 0f;
         }
+
+        public override void StopEvent()
+        {
+            UndoEvent();
+        }
+
+        public override void UndoEvent()
+        {
+            EndEvent();
+        }
     }
 }
