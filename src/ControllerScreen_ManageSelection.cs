@@ -42,9 +42,9 @@ public class ControllerScreen_ManageSelection : MonoBehaviour
 	}
 
 	/// <summary>
-	/// This is not a Unity message name, so it is never called automatically.
+	/// Unity calls this each time the screen is enabled again.
 	/// </summary>
-	private void OnEnabled()
+	private void OnEnable()
 	{
 		moved = false;
 

@@ -35,7 +35,7 @@ public class ControllerScreen_ManageSelectionXboxPs4 : MonoBehaviour {
         HandleSelection();
     }
 
-    void OnEnabled() {
+    void OnEnable() {
         moved = false;
         HandleSelection();
     }

@@ -76,6 +76,8 @@ public class MainMenu_Continue : MonoBehaviour {
                     else
                     {
                         // The scene load starts only after the half-second fade to black finishes.
+                        // A fade from an earlier press is killed, so the level loads once.
+                        fadeBlack.DOKill();
                         fadeBlack.DOFade(1.0f, 0.5f).OnComplete(delegate {
                             StartCoroutine(StartLoadingLevel(savedLevelInt));
                         });
@@ -84,6 +86,7 @@ public class MainMenu_Continue : MonoBehaviour {
                 else
                 {
                     // A saved value of zero or below loads the first scene.
+                    fadeBlack.DOKill();
                     fadeBlack.DOFade(1.0f, 0.5f).OnComplete(delegate {
                         StartCoroutine(StartLoadingLevel(0));
                     });

@@ -44,7 +44,7 @@ public class PauseScreen_Demo_ConfirmRestart_ManageSelection : MonoBehaviour {
         }
     }
 
-    void OnEnabled() {
+    void OnEnable() {
         moved = false;
 
         if( selectPos == 0 ) {

@@ -86,7 +86,7 @@ public class PauseScreen_ManageSelection : MonoBehaviour {
         }
     }
 
-    void OnEnabled() {
+    void OnEnable() {
         moved = false;
 
         if( selectPos == 0 ) {

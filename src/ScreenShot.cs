@@ -10,12 +10,13 @@ public class ScreenShot : MonoBehaviour {
 
 	void Update() {
 		if(Input.GetKeyUp(screenButton)) {
-			// Each time part is read from a separate DateTime.Now call and is not zero-padded. For
-			// example, 9:05:03.007 gives "screen_9-5-3-7.png".
-			string now_hour = System.DateTime.Now.Hour.ToString();
-			string now_minute = System.DateTime.Now.Minute.ToString();
-			string now_second = System.DateTime.Now.Second.ToString();
-			string now_milli = System.DateTime.Now.Millisecond.ToString();
+			// The time parts come from one clock reading and are not zero-padded. For example,
+			// 9:05:03.007 gives "screen_9-5-3-7.png".
+			System.DateTime now = System.DateTime.Now;
+			string now_hour = now.Hour.ToString();
+			string now_minute = now.Minute.ToString();
+			string now_second = now.Second.ToString();
+			string now_milli = now.Millisecond.ToString();
 
 			string fileName = now_hour + "-" + now_minute + "-" + now_second + "-" + now_milli;
 

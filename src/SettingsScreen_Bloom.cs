@@ -28,9 +28,8 @@ public class SettingsScreen_Bloom : MonoBehaviour
 	{
 		if (selected)
 		{
-			// && binds tighter than ||, so the vertical and D-pad Y checks apply only to the D-pad
-			// term, not to the Horizontal axis.
-			if (Input.GetAxisRaw("Horizontal") < 0 || Input.GetAxisRaw("DPad_X") < 0 && Input.GetAxisRaw("Vertical") == 0 && Input.GetAxisRaw("DPad_Y") == 0)
+			// The vertical and D-pad Y checks apply to both the D-pad term and the Horizontal axis.
+			if ((Input.GetAxisRaw("Horizontal") < 0 || Input.GetAxisRaw("DPad_X") < 0) && Input.GetAxisRaw("Vertical") == 0 && Input.GetAxisRaw("DPad_Y") == 0)
 			{
 				// moved makes one step per press; it resets only once both horizontal inputs
 				// return to zero.
@@ -45,7 +44,7 @@ public class SettingsScreen_Bloom : MonoBehaviour
 					bloomSettText.text = "Bloom: " + BloomManager.bloomModeString;
 				}
 			}
-			else if (Input.GetAxisRaw("Horizontal") > 0 || Input.GetAxisRaw("DPad_X") > 0 && Input.GetAxisRaw("Vertical") == 0 && Input.GetAxisRaw("DPad_Y") == 0)
+			else if ((Input.GetAxisRaw("Horizontal") > 0 || Input.GetAxisRaw("DPad_X") > 0) && Input.GetAxisRaw("Vertical") == 0 && Input.GetAxisRaw("DPad_Y") == 0)
 			{
 				if (!moved)
 				{

@@ -27,9 +27,8 @@ public class SettingsScreen_Chroma : MonoBehaviour
 	{
 		if (selected)
 		{
-			// Because && binds before ||, a Horizontal stick input steps the value even while a
-			// vertical input is held.
-			if (Input.GetAxisRaw("Horizontal") < 0 || Input.GetAxisRaw("DPad_X") < 0 && Input.GetAxisRaw("Vertical") == 0 && Input.GetAxisRaw("DPad_Y") == 0)
+			// A Horizontal stick or D-pad input steps the value only while no vertical input is held.
+			if ((Input.GetAxisRaw("Horizontal") < 0 || Input.GetAxisRaw("DPad_X") < 0) && Input.GetAxisRaw("Vertical") == 0 && Input.GetAxisRaw("DPad_Y") == 0)
 			{
 				if (!moved)
 				{
@@ -42,7 +41,7 @@ public class SettingsScreen_Chroma : MonoBehaviour
 					chromaSettText.text = "Chromatic Aberration: " + ChromaAberManager.chromaModeString;
 				}
 			}
-			else if (Input.GetAxisRaw("Horizontal") > 0 || Input.GetAxisRaw("DPad_X") > 0 && Input.GetAxisRaw("Vertical") == 0 && Input.GetAxisRaw("DPad_Y") == 0)
+			else if ((Input.GetAxisRaw("Horizontal") > 0 || Input.GetAxisRaw("DPad_X") > 0) && Input.GetAxisRaw("Vertical") == 0 && Input.GetAxisRaw("DPad_Y") == 0)
 			{
 				if (!moved)
 				{

@@ -105,9 +105,9 @@ public class SettingsScreen_ManageSelection : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Unity calls OnEnable, not OnEnabled, so this method is never invoked by the engine.
+	/// Unity calls this each time the screen is enabled again.
 	/// </summary>
-	void OnEnabled()
+	void OnEnable()
 	{
 		moved = false;
 		HandleSelection();

@@ -63,7 +63,7 @@ public class SettingsScreen_ManageSelectionConsole : MonoBehaviour
         HandleSelection();
     }
 
-    void OnEnabled()
+    void OnEnable()
     {
         moved = false;
         HandleSelection();

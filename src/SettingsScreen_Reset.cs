@@ -20,12 +20,14 @@ public class SettingsScreen_Reset : MonoBehaviour
 
 
     /// <summary>
-    /// Sets antialiasing back to index 0 and brightness to 1.0, and writes both labels directly.
+    /// Sets antialiasing back to index 0, applied and saved, and brightness to 1.0, and writes both
+    /// labels directly.
     /// </summary>
     public void Settings_Reset()
     {
         //Reset para o antialiasing
         antiaMngr.aliasingInt = 0;
+        antiaMngr.SetAntialiasing();
 
         //Reset a Gamma Correction
         GammaCorrection.global_brightnessAmount = 1.0f;

@@ -39,9 +39,9 @@ public class SettingsScreen_ShadowCascade : MonoBehaviour
     {
         if (selected)
         {
-            // && binds tighter than ||, so a Horizontal push counts even with vertical input held.
-            // The zero checks on Vertical and DPad_Y apply only to the DPad_X test.
-            if ((Input.GetAxisRaw("Horizontal") < 0) || (Input.GetAxisRaw("DPad_X") < 0) && (Input.GetAxisRaw("Vertical") == 0) && (Input.GetAxisRaw("DPad_Y") == 0))
+            // The zero checks on Vertical and DPad_Y apply to both the Horizontal and the DPad_X
+            // test, so a push held with vertical input does not count.
+            if (((Input.GetAxisRaw("Horizontal") < 0) || (Input.GetAxisRaw("DPad_X") < 0)) && (Input.GetAxisRaw("Vertical") == 0) && (Input.GetAxisRaw("DPad_Y") == 0))
             {
                 if (!moved)
                 {
@@ -59,7 +59,7 @@ public class SettingsScreen_ShadowCascade : MonoBehaviour
                     antiaMngrText.text = "Shadows Cascades: " + ShadowsCascadeManager.shadCascString;
                 }
             }
-            else if ((Input.GetAxisRaw("Horizontal") > 0) || (Input.GetAxisRaw("DPad_X") > 0) && (Input.GetAxisRaw("Vertical") == 0) && (Input.GetAxisRaw("DPad_Y") == 0))
+            else if (((Input.GetAxisRaw("Horizontal") > 0) || (Input.GetAxisRaw("DPad_X") > 0)) && (Input.GetAxisRaw("Vertical") == 0) && (Input.GetAxisRaw("DPad_Y") == 0))
             {
                 if (!moved)
                 {

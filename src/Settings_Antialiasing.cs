@@ -72,9 +72,8 @@ public class Settings_Antialiasing : MonoBehaviour {
 		if(enabler.enabled || selected)
 		{
 
-			// && binds tighter than ||, so a plain "Horizontal" input steps even when the vertical
-			// axes are moved; only DPad_X is tied to them being centred.
-			if(Input.GetAxisRaw("Horizontal") < 0 || Input.GetAxisRaw("DPad_X")<0 && Input.GetAxisRaw("Vertical") == 0 && Input.GetAxisRaw("DPad_Y") == 0)
+			// Both "Horizontal" and DPad_X step only while the vertical axes are centred.
+			if((Input.GetAxisRaw("Horizontal") < 0 || Input.GetAxisRaw("DPad_X")<0) && Input.GetAxisRaw("Vertical") == 0 && Input.GetAxisRaw("DPad_Y") == 0)
 			{
 				// moved allows one step per push; it resets only when both horizontal axes return
 				// to 0.
@@ -104,7 +103,7 @@ public class Settings_Antialiasing : MonoBehaviour {
 					
 				}
 				
-			} else if (Input.GetAxisRaw("Horizontal") > 0 || Input.GetAxisRaw("DPad_X")>0 && Input.GetAxisRaw("Vertical") == 0 && Input.GetAxisRaw("DPad_Y") == 0)
+			} else if ((Input.GetAxisRaw("Horizontal") > 0 || Input.GetAxisRaw("DPad_X")>0) && Input.GetAxisRaw("Vertical") == 0 && Input.GetAxisRaw("DPad_Y") == 0)
 			{
 				if (moved == false)
 				{

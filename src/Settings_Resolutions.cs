@@ -69,7 +69,7 @@ public class Settings_Resolutions : MonoBehaviour
         if (enabler.enabled)
         {
             // Left
-            if (Input.GetAxisRaw("Horizontal") < 0 || Input.GetAxisRaw("DPad_X") < 0 && Input.GetAxisRaw("Vertical") == 0 && Input.GetAxisRaw("DPad_Y") == 0)
+            if ((Input.GetAxisRaw("Horizontal") < 0 || Input.GetAxisRaw("DPad_X") < 0) && Input.GetAxisRaw("Vertical") == 0 && Input.GetAxisRaw("DPad_Y") == 0)
             {
                 if (!moved)
                 {
@@ -95,7 +95,7 @@ public class Settings_Resolutions : MonoBehaviour
             }
 
             // Right
-            else if (Input.GetAxisRaw("Horizontal") > 0 || Input.GetAxisRaw("DPad_X") > 0 && Input.GetAxisRaw("Vertical") == 0 && Input.GetAxisRaw("DPad_Y") == 0)
+            else if ((Input.GetAxisRaw("Horizontal") > 0 || Input.GetAxisRaw("DPad_X") > 0) && Input.GetAxisRaw("Vertical") == 0 && Input.GetAxisRaw("DPad_Y") == 0)
             {
                 if (!moved)
                 {

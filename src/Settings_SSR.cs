@@ -68,7 +68,7 @@ public class Settings_SSR : MonoBehaviour
         if (enabler.enabled || selected)
         {
             // Left
-            if (Input.GetAxisRaw("Horizontal") < 0 || Input.GetAxisRaw("DPad_X") < 0 && Input.GetAxisRaw("Vertical") == 0 && Input.GetAxisRaw("DPad_Y") == 0)
+            if ((Input.GetAxisRaw("Horizontal") < 0 || Input.GetAxisRaw("DPad_X") < 0) && Input.GetAxisRaw("Vertical") == 0 && Input.GetAxisRaw("DPad_Y") == 0)
             {
                 // A held direction changes the level once until released.
                 if (!moved)
@@ -96,7 +96,7 @@ public class Settings_SSR : MonoBehaviour
                 }
             }
 
-            else if (Input.GetAxisRaw("Horizontal") > 0 || Input.GetAxisRaw("DPad_X") > 0 && Input.GetAxisRaw("Vertical") == 0 && Input.GetAxisRaw("DPad_Y") == 0)
+            else if ((Input.GetAxisRaw("Horizontal") > 0 || Input.GetAxisRaw("DPad_X") > 0) && Input.GetAxisRaw("Vertical") == 0 && Input.GetAxisRaw("DPad_Y") == 0)
             {
                 if (!moved)
                 {

@@ -54,7 +54,7 @@ public class Settings_SensMouse : MonoBehaviour
         if (enabler.enabled || selected)
         {
             // Left
-            if (Input.GetAxisRaw("Horizontal") < 0 || Input.GetAxisRaw("DPad_X") < 0 && Input.GetAxisRaw("Vertical") == 0 && Input.GetAxisRaw("DPad_Y") == 0)
+            if ((Input.GetAxisRaw("Horizontal") < 0 || Input.GetAxisRaw("DPad_X") < 0) && Input.GetAxisRaw("Vertical") == 0 && Input.GetAxisRaw("DPad_Y") == 0)
             {
                 // One step per press; moved is cleared only once both horizontal axes return to
                 // zero.
@@ -80,7 +80,7 @@ public class Settings_SensMouse : MonoBehaviour
 
             // Right
 
-            else if (Input.GetAxisRaw("Horizontal") > 0 || Input.GetAxisRaw("DPad_X") > 0 && Input.GetAxisRaw("Vertical") == 0 && Input.GetAxisRaw("DPad_Y") == 0)
+            else if ((Input.GetAxisRaw("Horizontal") > 0 || Input.GetAxisRaw("DPad_X") > 0) && Input.GetAxisRaw("Vertical") == 0 && Input.GetAxisRaw("DPad_Y") == 0)
             {
                 if (!moved)
                 {

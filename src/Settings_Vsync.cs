@@ -48,9 +48,8 @@ public class Settings_Vsync : MonoBehaviour {
 
 	void Update () {
 		if(enabler.enabled || selected) {
-			// The && binds tighter than ||, so a left stick press counts even when vertical input
-			// is held, while the D-pad press needs both vertical axes at zero.
-			if(Input.GetAxisRaw("Horizontal") < 0  || Input.GetAxisRaw("DPad_X") < 0 && Input.GetAxisRaw("Vertical") == 0 && Input.GetAxisRaw("DPad_Y") == 0) {
+			// A left stick or D-pad press counts only while both vertical axes are at zero.
+			if((Input.GetAxisRaw("Horizontal") < 0  || Input.GetAxisRaw("DPad_X") < 0) && Input.GetAxisRaw("Vertical") == 0 && Input.GetAxisRaw("DPad_Y") == 0) {
 				if(!moved) {
 					moved = true;
 					if(menuExplorer != null) { menuExplorer.PlayMoveTwo (); }
@@ -62,7 +61,7 @@ public class Settings_Vsync : MonoBehaviour {
 					vsyncMngr.SetVsync();
 					UpdateText();
 				}
-			} else if(Input.GetAxisRaw("Horizontal") > 0  || Input.GetAxisRaw("DPad_X") > 0 && Input.GetAxisRaw("Vertical") == 0 && Input.GetAxisRaw("DPad_Y") == 0) {
+			} else if((Input.GetAxisRaw("Horizontal") > 0  || Input.GetAxisRaw("DPad_X") > 0) && Input.GetAxisRaw("Vertical") == 0 && Input.GetAxisRaw("DPad_Y") == 0) {
 				if(!moved) {
 					moved = true;
 					if(menuExplorer != null) { menuExplorer.PlayMoveTwo (); }

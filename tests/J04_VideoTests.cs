@@ -218,6 +218,7 @@ public class J04_VideoTests : Play
         Assert.Equal((Color.red, Color.black), (Field<Outline>(sel, "buttonReset_Outline").effectColor, Field<Outline>(sel, "button01_Outline").effectColor));
         Press(KeyCode.Return);
         Assert.Equal((0, 1f), (Field<SettingsScreen_Reset>(sel, "buttonReset_Script").antiaMngr.aliasingInt, GammaCorrection.global_brightnessAmount));
+        Assert.Equal((0, "DISABLED"), (PlayerPrefs.GetInt("keyAA", 3), AntialiasingManager.aaModeString));
         Assert.Equal(("Gamma Correction: 1", "Antialiasing: Disabled"), (gamma.text, aa.text));
 
         Move(KeyCode.DownArrow, 2);
