@@ -9,7 +9,7 @@ public class W03P05_DeathInt : MonoBehaviour {
 	public GameObject hitParticle02;
 	public GameObject hitParticle03;
 	bool done;
-	int doneInt;
+	int hitCount;
 
 	/// <summary>
 	/// Three focus hits raise the eye emission (0.4, 0.75, 1) and show one particle each. The third
@@ -17,16 +17,16 @@ public class W03P05_DeathInt : MonoBehaviour {
 	/// </summary>
 	public void OnFocus(){
 		if(done == false){
-			if(doneInt == 0){
-				doneInt = 1;
+			if(hitCount == 0){
+				hitCount = 1;
 				SetEmission(0.4f);
 				hitParticle01.SetActive(true);
-			} else if (doneInt == 1){
-				doneInt = 2;
+			} else if (hitCount == 1){
+				hitCount = 2;
 				SetEmission(0.75f);
 				hitParticle02.SetActive(true);
-			} else if (doneInt == 2){
-				doneInt = 3;
+			} else if (hitCount == 2){
+				hitCount = 3;
 				SetEmission(1f);
 				hitParticle03.SetActive(true);
 				done = true;
