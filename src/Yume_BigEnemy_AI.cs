@@ -228,11 +228,10 @@ public class Yume_BigEnemy_AI : MonoBehaviour
     {
         if (isMoving)
         {
-            Vector3 speed = new Vector3(agent.velocity.x, 0, agent.velocity.z);
             // This is plain speed, not squared. At speed 3 the divisor is 1 + 3 * 0.3 = 1.9, so
             // the cycle grows by 3 / 1.9 * dt / 2 ≈ 0.79 * dt. With 0.5 per step, that is a
             // footstep about every 0.63 s.
-            float speedSqr = speed.magnitude;
+            float speedSqr = new Vector3(agent.velocity.x, 0, agent.velocity.z).magnitude;
             float headSpeedWithLengthen = 1f + speedSqr * bobStrideSpeedLengthen;
             footstepCycle += (speedSqr / headSpeedWithLengthen) * (Time.deltaTime / headBobFrequency);
 
