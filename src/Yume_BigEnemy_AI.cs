@@ -231,9 +231,9 @@ public class Yume_BigEnemy_AI : MonoBehaviour
             // This is plain speed, not squared. At speed 3 the divisor is 1 + 3 * 0.3 = 1.9, so
             // the cycle grows by 3 / 1.9 * dt / 2 ≈ 0.79 * dt. With 0.5 per step, that is a
             // footstep about every 0.63 s.
-            float speedSqr = new Vector3(agent.velocity.x, 0, agent.velocity.z).magnitude;
-            float headSpeedWithLengthen = 1f + speedSqr * bobStrideSpeedLengthen;
-            footstepCycle += (speedSqr / headSpeedWithLengthen) * (Time.deltaTime / headBobFrequency);
+            float speed = new Vector3(agent.velocity.x, 0, agent.velocity.z).magnitude;
+            float headSpeedWithLengthen = 1f + speed * bobStrideSpeedLengthen;
+            footstepCycle += (speed / headSpeedWithLengthen) * (Time.deltaTime / headBobFrequency);
 
             if (footstepCycle > nextStepTime)
             {
@@ -241,12 +241,12 @@ public class Yume_BigEnemy_AI : MonoBehaviour
 
                 // Index 0 is skipped because the last played clip is swapped into slot 0, so no
                 // clip plays twice in a row.
-                int n = Random.Range(1, enemyFootsteps.Length);
-                enemySource_Foot.clip = enemyFootsteps[n];
+                int clipIndex = Random.Range(1, enemyFootsteps.Length);
+                enemySource_Foot.clip = enemyFootsteps[clipIndex];
                 enemySource_Foot.Play();
 
                 // MOVE THE PLAYED CLIP TOFIRST POSITION IN ARRAY
-                enemyFootsteps[n] = enemyFootsteps[0];
+                enemyFootsteps[clipIndex] = enemyFootsteps[0];
                 enemyFootsteps[0] = enemySource_Foot.clip;
             }
         }
