@@ -18,12 +18,12 @@ public class InteractModMat : MonoBehaviour
 	/// </summary>
 	public void Interact()
 	{
-		Renderer component = GetComponent<Renderer>();
-		component.material.EnableKeyword("_EMISSION");
-		component.material.SetColor("_EmissionColor", Color.red * 0.3f);
+		Renderer rend = GetComponent<Renderer>();
+		rend.material.EnableKeyword("_EMISSION");
+		rend.material.SetColor("_EmissionColor", Color.red * 0.3f);
 		if (newText != null)
 		{
-			component.material.SetTexture("_MainTex", newText);
+			rend.material.SetTexture("_MainTex", newText);
 		}
 	}
 }
