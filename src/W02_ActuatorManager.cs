@@ -94,11 +94,11 @@ public class W02_ActuatorManager : UnityEngine.MonoBehaviour
         _actuatorMode = ActuatorMode.None;
         // Only direct children of the HandCamera object are searched; if several share the name,
         // the last one found is kept.
-        foreach (UnityEngine.Transform x in UnityEngine.GameObject.Find("HandCamera").GetComponent<UnityEngine.Transform>())
+        foreach (UnityEngine.Transform trans in UnityEngine.GameObject.Find("HandCamera").GetComponent<UnityEngine.Transform>())
         {
-            if (x.name == "W02_Actuator_WeaponTransform")
+            if (trans.name == "W02_Actuator_WeaponTransform")
             {
-                _transform = x;
+                _transform = trans;
             }
         }
     }

@@ -124,11 +124,11 @@ public class W03_ActuatorManager : MonoBehaviour
 		_actuatorMode = ActuatorMode.None;
 		// Looks up the tool's transform by child name under HandCamera. If no child has this name,
 		// _transform is left unchanged.
-		foreach (Transform i in GameObject.Find("HandCamera").GetComponent<Transform>())
+		foreach (Transform trans in GameObject.Find("HandCamera").GetComponent<Transform>())
 		{
-			if (i.name == "W03_Actuator_WeaponTransform")
+			if (trans.name == "W03_Actuator_WeaponTransform")
 			{
-				_transform = i;
+				_transform = trans;
 			}
 		}
 	}
