@@ -562,9 +562,9 @@ public class W03_ActuatorManager : MonoBehaviour
 			var hitDis = Vector3.Distance(hitPos, transform.position);
 			// This delay stands in for projectile travel time at 60 units per second. For example,
 			// a hit 30 units away spawns the hit effect 0.5 seconds later.
-			var proDis = hitDis / 60;
+			var travelDelay = hitDis / 60;
 			// Note: The "GameObject fHit" needs to be created AFTER hit connects. If you do it right away, the Spawn Hit Effect does not appear right.
-			Invoke("ShowProjectileCollision", proDis);
+			Invoke("ShowProjectileCollision", travelDelay);
 		}
 	}
 
