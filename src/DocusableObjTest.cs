@@ -47,9 +47,9 @@ public class DocusableObjTest : MonoBehaviour
                 switchAni.CrossFade(switch_Done.name);
                 // Renderer materials are copied out, changed and reassigned, because editing the
                 // returned array alone does not update the renderer.
-                Material[] temp = switchRnd.materials;
-                temp[0] = switchOnMat;
-                switchRnd.materials = temp;
+                Material[] mats = switchRnd.materials;
+                mats[0] = switchOnMat;
+                switchRnd.materials = mats;
             }
         }
     }
