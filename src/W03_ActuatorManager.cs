@@ -533,7 +533,7 @@ public class W03_ActuatorManager : MonoBehaviour
 
 	private void ShowProjectileCollision()
 	{
-		GameObject fHit = (GameObject)Instantiate(focusHit, hitPos, Quaternion.identity);
+		GameObject fHit = Instantiate(focusHit, hitPos, Quaternion.identity);
 		hitObj.SendMessage("OnFocus", SendMessageOptions.DontRequireReceiver);
 	}
 
@@ -631,7 +631,7 @@ public class W03_ActuatorManager : MonoBehaviour
 			actuatorSource.PlayOneShot(shootTime[Random.Range(0, shootTime.Length)]);
 			yield return new WaitForSeconds(0.2f);
 			StartCoroutine("ShowTimeParticle");
-			timeSphere_currentSphere = (GameObject)Instantiate(timeSphere, timeSphere_LaunchPoint.position, timeSphere_LaunchPoint.rotation);
+			timeSphere_currentSphere = Instantiate(timeSphere, timeSphere_LaunchPoint.position, timeSphere_LaunchPoint.rotation);
 			timeSphere_currentSphere.AddComponent<TimeTest_TimeSphereScript>();
 			timeSphere_currentSphere.GetComponent<TimeTest_TimeSphereScript>().epandGranade = timeSphere_Expanding;
 			// Keeps the new sphere from colliding with the player's own CharacterController at the
