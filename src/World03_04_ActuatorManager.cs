@@ -173,7 +173,7 @@ public class World03_04_ActuatorManager : MonoBehaviour
 
                         // Time_Active is playing while a sphere launch animates, so a new pull
                         // during it does nothing.
-                        if (!_animation.IsPlaying($"{time_Active.name}"))
+                        if (!_animation.IsPlaying(time_Active.name))
                         {
                             UseActuatorLogic();
                         }
@@ -245,7 +245,7 @@ public class World03_04_ActuatorManager : MonoBehaviour
                 // press.
                 if (Input.GetKeyDown(KeyCode.E))
                 {
-                    if (!_animation.IsPlaying($"{time_Active.name}"))
+                    if (!_animation.IsPlaying(time_Active.name))
                     {
                         UseActuatorLogic();
                     }
@@ -282,7 +282,7 @@ public class World03_04_ActuatorManager : MonoBehaviour
                 _animation.wrapMode = WrapMode.Once;
                 // Clips are played by name, so each clip must also be added to the Animation
                 // component under that same name.
-                _animation.CrossFade($"{aniToPlay.name}");
+                _animation.CrossFade(aniToPlay.name);
             }
             else if (isActuatorUp == 1)
             {
@@ -290,7 +290,7 @@ public class World03_04_ActuatorManager : MonoBehaviour
                 {
                     _actuatorMode = thisActMode;
                     _animation.wrapMode = WrapMode.Once;
-                    _animation.CrossFade($"{aniToPlay.name}");
+                    _animation.CrossFade(aniToPlay.name);
                 }
                 else if (_actuatorMode == thisActMode)
                 {
@@ -422,7 +422,7 @@ public class World03_04_ActuatorManager : MonoBehaviour
                 _animation.wrapMode = WrapMode.Once;
                 // The loop clip is queued behind the active clip with a 0.3 s fade, so it starts
                 // once the current clip ends.
-                _animation.CrossFadeQueued($"{focus_Active_Loop.name}", 0.3f);
+                _animation.CrossFadeQueued(focus_Active_Loop.name, 0.3f);
 
                 if (!actuatorLoopFocus.isPlaying)
                 {
@@ -460,7 +460,7 @@ public class World03_04_ActuatorManager : MonoBehaviour
                 blurParticle.SetActive(true);
 
                 _animation.wrapMode = WrapMode.Once;
-                _animation.CrossFadeQueued($"{move_Active_Loop.name}",0.3f);
+                _animation.CrossFadeQueued(move_Active_Loop.name,0.3f);
             }
 
             GameManager.moving = true;
@@ -484,7 +484,7 @@ public class World03_04_ActuatorManager : MonoBehaviour
         if (_actuatorMode == ActuatorMode.Focus)
         {
             _animation.wrapMode = WrapMode.Once;
-            _animation.CrossFade($"{focus_Idle.name}");
+            _animation.CrossFade(focus_Idle.name);
 
             focus_lightbeam.SetActive(false);
             blurParticle.SetActive(false);
@@ -509,7 +509,7 @@ public class World03_04_ActuatorManager : MonoBehaviour
             GameManager.canJump = true;
 
             _animation.wrapMode = WrapMode.Once;
-            _animation.CrossFade($"{move_Idle.name}");
+            _animation.CrossFade(move_Idle.name);
         }
     }
 
@@ -520,7 +520,7 @@ public class World03_04_ActuatorManager : MonoBehaviour
         yield return new WaitForSeconds(time_Active.length);
 
         _animation.wrapMode = WrapMode.Once;
-        _animation.CrossFade($"{time_Idle.name}");
+        _animation.CrossFade(time_Idle.name);
     }
 
     IEnumerator ActivateMoveFocus()
@@ -530,7 +530,7 @@ public class World03_04_ActuatorManager : MonoBehaviour
             // ClampForever holds the last frame of the activation clip until the loop or idle clip
             // takes over.
             _animation.wrapMode = WrapMode.ClampForever;
-            _animation.CrossFade($"{focus_Active.name}");
+            _animation.CrossFade(focus_Active.name);
 
             yield return new WaitForSeconds(focus_Active.length);
 
@@ -539,7 +539,7 @@ public class World03_04_ActuatorManager : MonoBehaviour
         else if (_actuatorMode == ActuatorMode.Move)
         {
             _animation.wrapMode = WrapMode.ClampForever;
-            _animation.CrossFade($"{move_Active.name}");
+            _animation.CrossFade(move_Active.name);
 
             yield return new WaitForSeconds(move_Active.length);
 
@@ -610,7 +610,7 @@ public class World03_04_ActuatorManager : MonoBehaviour
             StartCoroutine("ShowTimeParticle");
 
             _animation.wrapMode = WrapMode.ClampForever;
-            _animation.CrossFade($"{time_Active.name}");
+            _animation.CrossFade(time_Active.name);
 
             timeSphere_currentSphere = Instantiate(timeSphere, timeSphere_LaunchPoint.position, timeSphere_LaunchPoint.rotation);
 
