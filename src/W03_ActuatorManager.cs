@@ -124,11 +124,11 @@ public class W03_ActuatorManager : MonoBehaviour
 		_actuatorMode = ActuatorMode.None;
 		// Looks up the tool's transform by child name under HandCamera. If no child has this name,
 		// _transform is left unchanged.
-		foreach (Transform i in GameObject.Find("HandCamera").GetComponent<Transform>())
+		foreach (Transform trans in GameObject.Find("HandCamera").GetComponent<Transform>())
 		{
-			if (i.name == "W03_Actuator_WeaponTransform")
+			if (trans.name == "W03_Actuator_WeaponTransform")
 			{
-				_transform = i;
+				_transform = trans;
 			}
 		}
 	}
@@ -533,7 +533,7 @@ public class W03_ActuatorManager : MonoBehaviour
 
 	private void ShowProjectileCollision()
 	{
-		GameObject fHit = (GameObject)Instantiate(focusHit, hitPos, Quaternion.identity);
+		GameObject fHit = Instantiate(focusHit, hitPos, Quaternion.identity);
 		hitObj.SendMessage("OnFocus", SendMessageOptions.DontRequireReceiver);
 	}
 
@@ -562,9 +562,9 @@ public class W03_ActuatorManager : MonoBehaviour
 			var hitDis = Vector3.Distance(hitPos, transform.position);
 			// This delay stands in for projectile travel time at 60 units per second. For example,
 			// a hit 30 units away spawns the hit effect 0.5 seconds later.
-			var proDis = hitDis / 60;
+			var travelDelay = hitDis / 60;
 			// Note: The "GameObject fHit" needs to be created AFTER hit connects. If you do it right away, the Spawn Hit Effect does not appear right.
-			Invoke("ShowProjectileCollision", proDis);
+			Invoke("ShowProjectileCollision", travelDelay);
 		}
 	}
 
@@ -631,7 +631,7 @@ public class W03_ActuatorManager : MonoBehaviour
 			actuatorSource.PlayOneShot(shootTime[Random.Range(0, shootTime.Length)]);
 			yield return new WaitForSeconds(0.2f);
 			StartCoroutine("ShowTimeParticle");
-			timeSphere_currentSphere = (GameObject)Instantiate(timeSphere, timeSphere_LaunchPoint.position, timeSphere_LaunchPoint.rotation);
+			timeSphere_currentSphere = Instantiate(timeSphere, timeSphere_LaunchPoint.position, timeSphere_LaunchPoint.rotation);
 			timeSphere_currentSphere.AddComponent<TimeTest_TimeSphereScript>();
 			timeSphere_currentSphere.GetComponent<TimeTest_TimeSphereScript>().epandGranade = timeSphere_Expanding;
 			// Keeps the new sphere from colliding with the player's own CharacterController at the
