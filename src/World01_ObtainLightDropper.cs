@@ -9,7 +9,7 @@ public class World01_ObtainLightDropper : MonoBehaviour
     public TipsShowScript tipsShowObj;
     [HideInInspector]
     public bool canGetDropper;
-    bool firstTime;
+    bool tipsShown;
 
     private void Start()
     {
@@ -31,9 +31,9 @@ public class World01_ObtainLightDropper : MonoBehaviour
     public void Interact()
     {
         // The tip is shown on the first pickup only, not after a reset.
-        if (!firstTime)
+        if (!tipsShown)
         {
-            firstTime = true;
+            tipsShown = true;
             tipsShowObj.ShowTips();
         }
 
