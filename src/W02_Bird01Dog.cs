@@ -16,7 +16,7 @@ public class W02_Bird01Dog : MonoBehaviour {
 	void Update () {
 		if ( this.gameObject.activeSelf ) {
 			if ( !seenOnce ) {
-				if ( CanBeeSeen( this.gameObject ) ) {
+				if ( CanBeSeen( this.gameObject ) ) {
 					seenOnce = true;
 					StartCoroutine( "StartAni" );
 				}
@@ -29,7 +29,7 @@ public class W02_Bird01Dog : MonoBehaviour {
 		sequence.SetActive( true );
 	}
     
-    private bool CanBeeSeen( GameObject obj ) {
+    private bool CanBeSeen( GameObject obj ) {
         Plane[] planes = GeometryUtility.CalculateFrustumPlanes( Camera.main );
         if ( GeometryUtility.TestPlanesAABB( planes, obj.GetComponent<Collider>().bounds ) ) {
             return true;
