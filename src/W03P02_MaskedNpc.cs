@@ -16,9 +16,9 @@ public class W03P02_MaskedNpc : MonoBehaviour
 
         // The upper bound is exclusive, so this gives 0 or 1, and exactly one of the two branches
         // below runs.
-        int thisInt = UnityEngine.Random.Range(0, 2);
+        int pick = UnityEngine.Random.Range(0, 2);
 
-        if (thisInt < 1)
+        if (pick < 1)
         {
 
             source.loop = true;
@@ -27,7 +27,7 @@ public class W03P02_MaskedNpc : MonoBehaviour
 
         }
 
-        if (thisInt > 0)
+        if (pick > 0)
         {
 
             source.loop = true;

@@ -48,21 +48,21 @@ public class W03_PendolumLoop : MonoBehaviour
                 controlList.Add(3);
             }
 
-            int thisInt01 = UnityEngine.Random.Range(0, controlList.Count);
-            _source.PlayOneShot(clips[controlList[thisInt01]]);
+            int pick01 = UnityEngine.Random.Range(0, controlList.Count);
+            _source.PlayOneShot(clips[controlList[pick01]]);
             // Waiting for the full clip length keeps one-shots from overlapping.
-            yield return new WaitForSeconds(clips[controlList[thisInt01]].length);
-            controlList.RemoveAt(thisInt01);
+            yield return new WaitForSeconds(clips[controlList[pick01]].length);
+            controlList.RemoveAt(pick01);
 
-            int thisInt02 = UnityEngine.Random.Range(0, controlList.Count);
-            _source.PlayOneShot(clips[controlList[thisInt02]]);
-            yield return new WaitForSeconds(clips[controlList[thisInt02]].length);
-            controlList.RemoveAt(thisInt02);
+            int pick02 = UnityEngine.Random.Range(0, controlList.Count);
+            _source.PlayOneShot(clips[controlList[pick02]]);
+            yield return new WaitForSeconds(clips[controlList[pick02]].length);
+            controlList.RemoveAt(pick02);
 
-            int thisInt03 = UnityEngine.Random.Range(0, controlList.Count);
-            _source.PlayOneShot(clips[controlList[thisInt03]]);
-            yield return new WaitForSeconds(clips[controlList[thisInt03]].length);
-            controlList.RemoveAt(thisInt03);
+            int pick03 = UnityEngine.Random.Range(0, controlList.Count);
+            _source.PlayOneShot(clips[controlList[pick03]]);
+            yield return new WaitForSeconds(clips[controlList[pick03]].length);
+            controlList.RemoveAt(pick03);
 
             // clips needs at least 4 entries. Every round ends on clip 0, whatever was picked
             // before.
