@@ -13,9 +13,9 @@ public class W03P02_FreeDeerMngr : MonoBehaviour
     public GameObject sequenceFree02;
 
     bool done01;
-    bool isDone01;
+    bool played01;
     bool done02;
-    bool isDone02;
+    bool played02;
 
     Camera thisCam;
     Collider thisColl;
@@ -29,13 +29,13 @@ public class W03P02_FreeDeerMngr : MonoBehaviour
     {
 
         // Sequence 1 waits until the object has been seen at least once after the first call.
-        if ((done01 == true) && (isDone01 == false))
+        if ((done01 == true) && (played01 == false))
         {
 
             if (CanBeSeen() == true)
             {
 
-                isDone01 = true;
+                played01 = true;
                 sequenceFree01.SetActive(true);
 
             }
@@ -44,13 +44,13 @@ public class W03P02_FreeDeerMngr : MonoBehaviour
 
         // Sequence 2 also needs the first call, so it can never play before sequence 1 has been
         // armed.
-        if ((done01 == true) && (done02 == true) && (isDone02 == false))
+        if ((done01 == true) && (done02 == true) && (played02 == false))
         {
 
             if (CanBeSeen() == true)
             {
 
-                isDone02 = true;
+                played02 = true;
                 sequenceFree02.SetActive(true);
 
             }
