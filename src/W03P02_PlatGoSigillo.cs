@@ -15,7 +15,7 @@ public class W03P02_PlatGoSigillo : MonoBehaviour
     /// Blocks new tweens until the current half-second fade finishes. A state change is therefore
     /// picked up at most 0.5 s late.
     /// </summary>
-    bool doFade;
+    bool fading;
 
     void Start()
     {
@@ -28,23 +28,23 @@ public class W03P02_PlatGoSigillo : MonoBehaviour
     void Update()
     {
 
-        if (doFade == false)
+        if (fading == false)
         {
 
             if (sigillo.done == true)
             {
 
-                doFade = true;
+                fading = true;
 
-                platGoSource.DOFade(1f, 0.5f).OnComplete(delegate { doFade = false; });
+                platGoSource.DOFade(1f, 0.5f).OnComplete(delegate { fading = false; });
 
             }
             else
             {
 
-                doFade = true;
+                fading = true;
 
-                platGoSource.DOFade(0f, 0.5f).OnComplete(delegate { doFade = false; });
+                platGoSource.DOFade(0f, 0.5f).OnComplete(delegate { fading = false; });
 
             }
 
