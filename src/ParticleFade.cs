@@ -39,7 +39,7 @@ public class ParticleFade : MonoBehaviour
 		}
 	}
 
-	public void ParticleColorFade(float startColor, float endColor = 0f)
+	public void ParticleColorFade(float fromAlpha, float toAlpha = 0f)
 	{
 		fade = true;
 		// A fade still running is killed, so only the new one writes the alpha.
@@ -47,7 +47,7 @@ public class ParticleFade : MonoBehaviour
 		DOTween.To(delegate(float x)
 		{
 			col.a = x;
-		}, startColor, endColor, 0.15f).SetTarget(this).OnComplete(delegate
+		}, fromAlpha, toAlpha, 0.15f).SetTarget(this).OnComplete(delegate
 		{
 			fade = false;
 		});
