@@ -93,7 +93,7 @@ public class SetResOnAwake : MonoBehaviour
 		if (screenRatio >= 1.9f)
 		{
 		
-			if ((int)_resMode == (int)ResMode.High)
+			if (_resMode == ResMode.High)
 			{	Screen.SetResolution(1440, 720, false, 30);	}
 			if (_resMode == ResMode.Mid)
 			{	Screen.SetResolution(1200, 600, false, 30);	}
@@ -107,7 +107,7 @@ public class SetResOnAwake : MonoBehaviour
 		if (screenRatio >= 1.3f && screenRatio <= 1.4f)
 		{
 			 
-				 if ((int)_resMode == (int)ResMode.High)
+				 if (_resMode == ResMode.High)
 				{	Screen.SetResolution(960, 720, false, 30);	}
 			 
 				if (_resMode == ResMode.Mid)
@@ -123,7 +123,7 @@ public class SetResOnAwake : MonoBehaviour
 		if (screenRatio >= 1.7f && screenRatio <= 1.8f)
 		{
 		
-				 if ((int)_resMode == (int)ResMode.High)
+				 if (_resMode == ResMode.High)
 				{	Screen.SetResolution(1280, 720, false, 30);	}
 				 
 				
@@ -145,7 +145,7 @@ public class SetResOnAwake : MonoBehaviour
 		if (screenRatio >= 1.6f && screenRatio < 1.69f)
 		{
 		
-				 if ((int)_resMode == (int)ResMode.High)
+				 if (_resMode == ResMode.High)
 				{	Screen.SetResolution(1152, 720, false, 30);	}
 				 
 				
@@ -166,7 +166,7 @@ public class SetResOnAwake : MonoBehaviour
 		
 		}else{
 		
-				 if ((int)_resMode == (int)ResMode.High)
+				 if (_resMode == ResMode.High)
 				{	Screen.SetResolution(1280, 720, false, 30);	}
 				 
 				
@@ -196,7 +196,7 @@ public class SetResOnAwake : MonoBehaviour
 		if (Application.isEditor)
 		{return;}
 		
-		if ((int)_quality == (int)Quality.High)
+		if (_quality == Quality.High)
 		{	QualitySettings.SetQualityLevel(5, true);	}
 		if (_quality == Quality.Mid)
 		{	QualitySettings.SetQualityLevel(4, true);	}
