@@ -39,11 +39,9 @@ public class Settings_FullScreen : MonoBehaviour {
 
 	public void UpdateText(){
 
-		var off = false;
-
 		var thisScr = Screen.fullScreen;
 		
-		if(thisScr == off)
+		if(thisScr == false)
 		{
 			fullScreenText.text = "DISABLED";
 		}
@@ -61,11 +59,9 @@ public class Settings_FullScreen : MonoBehaviour {
 	/// </summary>
 	public void UpdateTextToggle(){
 		
-		var off = false;
-		
 		var thisScr = Screen.fullScreen;
 		
-		if(thisScr == off)
+		if(thisScr == false)
 		{
 			fullScreenText.text = "ENABLED";
 		}
