@@ -39,14 +39,14 @@ public class Settings_FullScreen : MonoBehaviour {
 
 	public void UpdateText(){
 
-		var thisScr = Screen.fullScreen;
+		var isFullScreen = Screen.fullScreen;
 		
-		if(thisScr == false)
+		if(isFullScreen == false)
 		{
 			fullScreenText.text = "DISABLED";
 		}
 		
-		if(thisScr == true)
+		if(isFullScreen == true)
 		{
 			fullScreenText.text = "ENABLED";
 		}
@@ -59,14 +59,14 @@ public class Settings_FullScreen : MonoBehaviour {
 	/// </summary>
 	public void UpdateTextToggle(){
 		
-		var thisScr = Screen.fullScreen;
+		var isFullScreen = Screen.fullScreen;
 		
-		if(thisScr == false)
+		if(isFullScreen == false)
 		{
 			fullScreenText.text = "ENABLED";
 		}
 		
-		if(thisScr == true)
+		if(isFullScreen == true)
 		{
 			fullScreenText.text = "DISABLED";
 		}
