@@ -39,16 +39,14 @@ public class Settings_FullScreen : MonoBehaviour {
 
 	public void UpdateText(){
 
-		var off = false;
-
-		var thisScr = Screen.fullScreen;
+		var isFullScreen = Screen.fullScreen;
 		
-		if(thisScr == off)
+		if(isFullScreen == false)
 		{
 			fullScreenText.text = "DISABLED";
 		}
 		
-		if(thisScr == true)
+		if(isFullScreen == true)
 		{
 			fullScreenText.text = "ENABLED";
 		}
@@ -61,16 +59,14 @@ public class Settings_FullScreen : MonoBehaviour {
 	/// </summary>
 	public void UpdateTextToggle(){
 		
-		var off = false;
+		var isFullScreen = Screen.fullScreen;
 		
-		var thisScr = Screen.fullScreen;
-		
-		if(thisScr == off)
+		if(isFullScreen == false)
 		{
 			fullScreenText.text = "ENABLED";
 		}
 		
-		if(thisScr == true)
+		if(isFullScreen == true)
 		{
 			fullScreenText.text = "DISABLED";
 		}
