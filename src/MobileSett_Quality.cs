@@ -8,7 +8,7 @@ public class MobileSett_Quality : MonoBehaviour
     public UnityEngine.UI.Text resText;
     [Space]
     public bool doWithButton = false;
-    int thisInt;
+    int qualityIndex;
 
     private void Start()
     {
@@ -23,11 +23,11 @@ public class MobileSett_Quality : MonoBehaviour
             resManager = FindObjectOfType<SetResOnAwake>();
         }
 
-        // In the editor the saved value is skipped, so thisInt keeps its in-memory value, which is
+        // In the editor the saved value is skipped, so qualityIndex keeps its in-memory value, which is
         // 0 on first load.
         if (PlayerPrefs.HasKey("keyQuality") && Application.isEditor == false)
         {
-            thisInt = PlayerPrefs.GetInt("keyQuality");
+            qualityIndex = PlayerPrefs.GetInt("keyQuality");
         }
 
         UpdateText();
@@ -50,7 +50,7 @@ public class MobileSett_Quality : MonoBehaviour
 
         if (PlayerPrefs.HasKey("keyQuality") && Application.isEditor == false)
         {
-            thisInt = PlayerPrefs.GetInt("keyQuality");
+            qualityIndex = PlayerPrefs.GetInt("keyQuality");
         }
 
         UpdateText();
@@ -85,30 +85,30 @@ public class MobileSett_Quality : MonoBehaviour
     {
         // Steps through 0 (High), 1 (Mid), 2 (Low) and wraps. From 2 the increment gives 3, which
         // the next check turns into 0.
-        if (thisInt <= 3)
-        { thisInt++; } // ADD TO THE INT (0 is High. 2 is Low)
+        if (qualityIndex <= 3)
+        { qualityIndex++; } // ADD TO THE INT (0 is High. 2 is Low)
 
-        if (thisInt == 3) // If its past 2 then go to 0
+        if (qualityIndex == 3) // If its past 2 then go to 0
         {
-            thisInt = 0;
+            qualityIndex = 0;
         }
 
         if (!Application.isEditor)
-        { PlayerPrefs.SetInt("keyQuality", thisInt); }
+        { PlayerPrefs.SetInt("keyQuality", qualityIndex); }
 
 
 
-        if (thisInt == 0)
+        if (qualityIndex == 0)
         {
             resManager._quality = SetResOnAwake.Quality.High;
         }
 
-        if (thisInt == 1)
+        if (qualityIndex == 1)
         {
             resManager._quality = SetResOnAwake.Quality.Mid;
         }
 
-        if (thisInt == 2)
+        if (qualityIndex == 2)
         {
             resManager._quality = SetResOnAwake.Quality.Low;
         }
@@ -122,23 +122,23 @@ public class MobileSett_Quality : MonoBehaviour
         // For any other language the label is left unchanged.
         if (FPH_LanguageManager.gameLanguage == FPH_LanguageManager.LanguagesEnum.English)
         {
-            if (thisInt == 0)
+            if (qualityIndex == 0)
             { resText.text = "High"; }
 
-            if (thisInt == 1)
+            if (qualityIndex == 1)
             { resText.text = "Medium"; }
 
-            if (thisInt == 2)
+            if (qualityIndex == 2)
             { resText.text = "Low"; }
         }
 
         if (FPH_LanguageManager.gameLanguage == FPH_LanguageManager.LanguagesEnum.Italian)
         {
-            if (thisInt == 0)
+            if (qualityIndex == 0)
             { resText.text = "Alta"; }
-            if (thisInt == 1)
+            if (qualityIndex == 1)
             { resText.text = "Media"; }
-            if (thisInt == 2)
+            if (qualityIndex == 2)
             { resText.text = "Bassa"; }
         }
     }

@@ -13,7 +13,7 @@ public class MobileSett_Res : MonoBehaviour
 	
 	SetResOnAwake resManager;
 	
-	int thisInt;
+	int resIndex;
 	
 	void Start()
 	{
@@ -22,7 +22,7 @@ public class MobileSett_Res : MonoBehaviour
 			{enabler = GetComponent<SettingButtonEnabler>();}
 			if (resManager == null){ resManager = FindObjectOfType<SetResOnAwake>(); }
 			if (PlayerPrefs.HasKey("keyResolution") && ! Application.isEditor)
-			{ thisInt = PlayerPrefs.GetInt("keyResolution"); }
+			{ resIndex = PlayerPrefs.GetInt("keyResolution"); }
 			UpdateText();
 	
 	}
@@ -35,7 +35,7 @@ public class MobileSett_Res : MonoBehaviour
 			{enabler = GetComponent<SettingButtonEnabler>();}
 			if (resManager == null){ resManager = FindObjectOfType<SetResOnAwake>(); }
 			if (PlayerPrefs.HasKey("keyResolution") && ! Application.isEditor)
-			{ thisInt = PlayerPrefs.GetInt("keyResolution"); }
+			{ resIndex = PlayerPrefs.GetInt("keyResolution"); }
 			UpdateText();
 		
 	}
@@ -67,22 +67,22 @@ public class MobileSett_Res : MonoBehaviour
 	public void DoButton ()
 	{
 	
-			if (thisInt <= 4)
-			{ thisInt += 1; }
+			if (resIndex <= 4)
+			{ resIndex += 1; }
 			
-			if (thisInt == 4)
-			{ thisInt = 0; }
+			if (resIndex == 4)
+			{ resIndex = 0; }
 			
 			if (!Application.isEditor)
-			{ PlayerPrefs.SetInt("keyResolution", thisInt); }
+			{ PlayerPrefs.SetInt("keyResolution", resIndex); }
 			
-			if (thisInt == 0)
+			if (resIndex == 0)
 			{ resManager._resMode = SetResOnAwake.ResMode.High; }
-			if (thisInt == 1)
+			if (resIndex == 1)
 			{ resManager._resMode = SetResOnAwake.ResMode.Mid; }
-			if (thisInt == 2)
+			if (resIndex == 2)
 			{ resManager._resMode = SetResOnAwake.ResMode.Low; }
-			if (thisInt == 3)
+			if (resIndex == 3)
 			{ resManager._resMode = SetResOnAwake.ResMode.VeryLow; }
 			
 			UpdateText();
@@ -98,13 +98,13 @@ public class MobileSett_Res : MonoBehaviour
 	
 		if (FPH_LanguageManager.gameLanguage == FPH_LanguageManager.LanguagesEnum.English)
 		{
-			if (thisInt == 0)
+			if (resIndex == 0)
 			{ resText.text = "High"; }
-			if (thisInt == 1)
+			if (resIndex == 1)
 			{ resText.text = "Medium"; }
-			if (thisInt == 2)
+			if (resIndex == 2)
 			{ resText.text = "Low"; }
-			if (thisInt == 3)
+			if (resIndex == 3)
 			{ resText.text = "Very Low";}
 		}
 		if (FPH_LanguageManager.gameLanguage == FPH_LanguageManager.LanguagesEnum.Spanish)
@@ -113,13 +113,13 @@ public class MobileSett_Res : MonoBehaviour
 		}
 		if (FPH_LanguageManager.gameLanguage == FPH_LanguageManager.LanguagesEnum.Italian)
 		{
-			if (thisInt == 0)
+			if (resIndex == 0)
 			{ resText.text = "Alta"; }
-			if (thisInt == 1)
+			if (resIndex == 1)
 			{ resText.text = "Media"; }
-			if (thisInt == 2)
+			if (resIndex == 2)
 			{ resText.text = "Bassa"; }
-			if (thisInt == 3)
+			if (resIndex == 3)
 			{ resText.text = "Molto Bassa";}
 		}
 		if (FPH_LanguageManager.gameLanguage == FPH_LanguageManager.LanguagesEnum.German)

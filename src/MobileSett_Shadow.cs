@@ -15,7 +15,7 @@ public class MobileSett_Shadow : MonoBehaviour
 	
 	SetResOnAwake resManager;
 	
-	int thisInt;
+	int shadowIndex;
 	
 	void Start()
 	{
@@ -24,7 +24,7 @@ public class MobileSett_Shadow : MonoBehaviour
 			{enabler = GetComponent<SettingButtonEnabler>();}
 			if (resManager == null){ resManager = FindObjectOfType<SetResOnAwake>(); }
 			if (PlayerPrefs.HasKey("keyShadow") && ! Application.isEditor)
-			{ thisInt = PlayerPrefs.GetInt("keyShadow"); }
+			{ shadowIndex = PlayerPrefs.GetInt("keyShadow"); }
 			UpdateText();
 	
 	}
@@ -37,7 +37,7 @@ public class MobileSett_Shadow : MonoBehaviour
 			{enabler = GetComponent<SettingButtonEnabler>();}
 			if (resManager == null){ resManager = FindObjectOfType<SetResOnAwake>(); }
 			if (PlayerPrefs.HasKey("keyShadow") && ! Application.isEditor)
-			{ thisInt = PlayerPrefs.GetInt("keyShadow"); }
+			{ shadowIndex = PlayerPrefs.GetInt("keyShadow"); }
 			UpdateText();
 		
 	}
@@ -69,18 +69,18 @@ public class MobileSett_Shadow : MonoBehaviour
 	public void DoButton ()
 	{
 	
-			if (thisInt <= 2)
-			{ thisInt += 1; }
+			if (shadowIndex <= 2)
+			{ shadowIndex += 1; }
 			
-			if (thisInt == 2)
-			{ thisInt = 0; }
+			if (shadowIndex == 2)
+			{ shadowIndex = 0; }
 			
 			if (! Application.isEditor)
-			{ PlayerPrefs.SetInt("keyShadow", thisInt); }
+			{ PlayerPrefs.SetInt("keyShadow", shadowIndex); }
 			
-			if (thisInt == 0)
+			if (shadowIndex == 0)
 			{ resManager.shadowEnabled = true; }
-			if (thisInt == 1)
+			if (shadowIndex == 1)
 			{ resManager.shadowEnabled = false; }
 			
 			UpdateText();
@@ -94,9 +94,9 @@ public class MobileSett_Shadow : MonoBehaviour
 	void UpdateText()
 	{
 	
-		if (thisInt == 0)
+		if (shadowIndex == 0)
 		{ checkRnd.sprite = checkYes; }
-		if (thisInt == 1)
+		if (shadowIndex == 1)
 		{ checkRnd.sprite = checkNo; }
 	
 	}
