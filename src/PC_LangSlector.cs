@@ -32,7 +32,7 @@ public class PC_LangSlector : MonoBehaviour {
 	public GameObject rightArrow;
 	public GameObject leftArrow;
 
-	int currInt;
+	int langIndex;
 	bool moved;
 
 	bool done;
@@ -94,17 +94,17 @@ public class PC_LangSlector : MonoBehaviour {
 
 		// Arrows show which directions are left: index 0 has only a right arrow and index 5 only a
 		// left one.
-		if(currInt == 0)
+		if(langIndex == 0)
 		{
 			rightArrow.SetActive(true);
 			leftArrow.SetActive(false);
 
-		} else if(currInt > 0 && currInt < 5){
+		} else if(langIndex > 0 && langIndex < 5){
 
 			rightArrow.SetActive(true);
 			leftArrow.SetActive(true);
 
-		} else if(currInt == 5){
+		} else if(langIndex == 5){
 
 			rightArrow.SetActive(false);
 			leftArrow.SetActive(true);
@@ -119,15 +119,15 @@ public class PC_LangSlector : MonoBehaviour {
 			{
 
 				moved = true;
-				currInt++;
+				langIndex++;
 				// Clamped to 0..5, the six entries in SetTextLang, e.g. stepping right at 5 stays
 				// at 5.
-				currInt = Mathf.Clamp(currInt, 0,5);
+				langIndex = Mathf.Clamp(langIndex, 0,5);
 
 				//Updates the string on player prefs
 				if(!Application.isEditor)
 				{
-					PlayerPrefs.SetInt("keyLang", currInt);
+					PlayerPrefs.SetInt("keyLang", langIndex);
 				}
 				SetTextLang();
 
@@ -141,13 +141,13 @@ public class PC_LangSlector : MonoBehaviour {
 			{
 				
 				moved = true;
-				currInt--;
-				currInt = Mathf.Clamp(currInt, 0,5);
+				langIndex--;
+				langIndex = Mathf.Clamp(langIndex, 0,5);
 
 				//Updates the string on player prefs
 				if(!Application.isEditor)
 				{
-					PlayerPrefs.SetInt("keyLang", currInt);
+					PlayerPrefs.SetInt("keyLang", langIndex);
 				}
 				SetTextLang();
 				
@@ -167,7 +167,7 @@ public class PC_LangSlector : MonoBehaviour {
 			//Updates the string on player prefs
 			if(!Application.isEditor)
 			{
-				PlayerPrefs.SetInt("keyLang", currInt);
+				PlayerPrefs.SetInt("keyLang", langIndex);
 			}
 			
 			//Set Done
@@ -245,7 +245,7 @@ public class PC_LangSlector : MonoBehaviour {
 	/// </summary>
 	void SetTextLang(){
 
-		switch(currInt)
+		switch(langIndex)
 		{
 
 		case 0:
