@@ -8,7 +8,7 @@ public class SaveManager : MonoBehaviour {
 
     public int levelInt;
     public GameObject saveUi;
-    TextureQualityManager txtMngr;
+    TextureQualityManager textureMngr;
     AnisotropicManager anisoMngr;
     ShadowsManager shadowMngr;
     VsyncManager vsyncMngr;
@@ -33,7 +33,7 @@ public class SaveManager : MonoBehaviour {
             if (GetComponent<TextureQualityManager>() && GetComponent<AnisotropicManager>() && GetComponent<ShadowsManager>() && GetComponent<VsyncManager>()
             && GetComponent<AntialiasingManager>() && GetComponent<AmbientOcclusionManger>() && GetComponent<MotionBloorManager>() && GetComponent<SsrManager>() && GetComponent<FullScreenManger>())
             {
-                txtMngr = GetComponent<TextureQualityManager>();
+                textureMngr = GetComponent<TextureQualityManager>();
                 anisoMngr = GetComponent<AnisotropicManager>();
                 shadowMngr = GetComponent<ShadowsManager>();
                 vsyncMngr = GetComponent<VsyncManager>();
@@ -186,8 +186,8 @@ public class SaveManager : MonoBehaviour {
         // TextureQuality
         if (PlayerPrefs.HasKey("keyTextQuality"))
         {
-            txtMngr.textureQualityInt = PlayerPrefs.GetInt("keyTextQuality");
-            txtMngr.SetTextureQuality();
+            textureMngr.textureQualityInt = PlayerPrefs.GetInt("keyTextQuality");
+            textureMngr.SetTextureQuality();
 
         }
 
@@ -422,8 +422,8 @@ public class SaveManager : MonoBehaviour {
         // TextureQuality
         if (PlayerPrefs.HasKey("keyTextQuality"))
         {
-            txtMngr.textureQualityInt = 3;
-            txtMngr.SetTextureQuality();
+            textureMngr.textureQualityInt = 3;
+            textureMngr.SetTextureQuality();
             SaveSett_Int("keyTextQuality", 3);
         }
 
