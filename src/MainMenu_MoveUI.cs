@@ -69,8 +69,8 @@ public class MainMenu_MoveUI : MonoBehaviour
         // Continue is fully opaque only if keyReachedLevel exists and is above 0; a missing key or
         // a value of 0 or less dims it to 0.3.
         if( PlayerPrefs.HasKey( "keyReachedLevel" ) ) {
-            int thisLevel = PlayerPrefs.GetInt( "keyReachedLevel" );
-            if( thisLevel > 0 ) {
+            int savedLevel = PlayerPrefs.GetInt( "keyReachedLevel" );
+            if( savedLevel > 0 ) {
                 consoleContinueGame.DOFade( 1, .5f ).SetDelay( .6f );
             } else {
                 consoleContinueGame.DOFade( .3f, .5f ).SetDelay( .6f );

@@ -77,8 +77,8 @@ public class SaveManager : MonoBehaviour {
             // unchanged, while levelInt 7 overwrites it and shows saveUi.
             if (PlayerPrefs.HasKey("keyReachedLevel"))
             {
-                int itWas = PlayerPrefs.GetInt("keyReachedLevel");
-                if (itWas < levelInt)
+                int savedLevel = PlayerPrefs.GetInt("keyReachedLevel");
+                if (savedLevel < levelInt)
                 {
                     PlayerPrefs.SetInt("keyReachedLevel", levelInt);
                     if (saveUi != null && saveUi.activeSelf == false)
