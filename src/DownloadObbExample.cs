@@ -12,8 +12,8 @@ public class DownloadObbExample : MonoBehaviour {
 	void Update ()
 	{
 	
-		var xPath = GooglePlayDownloader.GetExpansionFilePath();
-    	if (xPath == null)
+		var expansionPath = GooglePlayDownloader.GetExpansionFilePath();
+    	if (expansionPath == null)
     	{
     		downloadCanvas.SetActive(true);
     		startCanvas.SetActive(false);
@@ -22,7 +22,7 @@ public class DownloadObbExample : MonoBehaviour {
 		else
 		{
 		
-       	 var mainPath = GooglePlayDownloader.GetMainOBBPath(xPath);
+       	 var mainPath = GooglePlayDownloader.GetMainOBBPath(expansionPath);
        	 	if (mainPath == null)
        	 	{
        	 	 downloadCanvas.SetActive(true);

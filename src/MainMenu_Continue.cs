@@ -95,13 +95,13 @@ public class MainMenu_Continue : MonoBehaviour {
         }
     }
 
-    IEnumerator StartLoadingLevel(int savedInt)
+    IEnumerator StartLoadingLevel(int levelIndex)
     {
         loadingSprite.gameObject.SetActive(true);
         loadingText.text = string.Empty;
         // SetLoops(-1) with Yoyo pulses the loading icon until the scene changes.
         loadingSprite.DOFade(0, 1.0f).SetLoops(-1, LoopType.Yoyo);
-        AsyncOperation async = SceneManager.LoadSceneAsync(levels[savedInt]);
+        AsyncOperation async = SceneManager.LoadSceneAsync(levels[levelIndex]);
         yield return async;
         Debug.Log("Loading complete");
     }

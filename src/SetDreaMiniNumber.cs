@@ -11,15 +11,15 @@ public class SetDreaMiniNumber : MonoBehaviour {
 	void Start () {
 	
 		//Get number from text in editor
-		int grabNum = int.Parse(counterText.text);
+		int count = int.Parse(counterText.text);
 
-		if(grabNum > 0)
+		if(count > 0)
 		{
 
-			grabNum--;
+			count--;
 
 			//Set new number to player text
-			counterText.text = grabNum.ToString();
+			counterText.text = count.ToString();
 
 		}
 
