@@ -101,7 +101,7 @@ public class Dreamzone_ShowWords : MonoBehaviour
 			{
 				// Only the last word's fade turns the parent off, so if an earlier word has a
 				// longer fadeTime it is cut off.
-				wordsObj[i].DOFade(0f, fadeTime[i]).OnComplete(() => Destroy());
+				wordsObj[i].DOFade(0f, fadeTime[i]).OnComplete(() => HideParent());
 			}
 
 			else
@@ -109,7 +109,7 @@ public class Dreamzone_ShowWords : MonoBehaviour
 		}
 	}
 
-	void Destroy()
+	void HideParent()
 	{
 		parentObj.SetActive(false);
 	}
