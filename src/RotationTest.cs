@@ -17,24 +17,24 @@ public class RotationTest : MonoBehaviour
 		{
 			// rotSpeed is in degrees per second about the world axes: 60 gives 1 degree per frame
 			// at 60 fps.
-			base.transform.Rotate(Vector3.right * rotSpeed * Time.deltaTime, Space.World);
+			transform.Rotate(Vector3.right * rotSpeed * Time.deltaTime, Space.World);
 		}
 		if (!Input.GetKey(KeyCode.UpArrow) && Input.GetKey(KeyCode.DownArrow) && !Input.GetKey(KeyCode.LeftArrow) && !Input.GetKey(KeyCode.RightArrow))
 		{
-			base.transform.Rotate(Vector3.left * rotSpeed * Time.deltaTime, Space.World);
+			transform.Rotate(Vector3.left * rotSpeed * Time.deltaTime, Space.World);
 		}
 		if (!Input.GetKey(KeyCode.UpArrow) && !Input.GetKey(KeyCode.DownArrow) && Input.GetKey(KeyCode.LeftArrow) && !Input.GetKey(KeyCode.RightArrow))
 		{
-			base.transform.Rotate(Vector3.up * rotSpeed * Time.deltaTime, Space.World);
+			transform.Rotate(Vector3.up * rotSpeed * Time.deltaTime, Space.World);
 		}
 		if (!Input.GetKey(KeyCode.UpArrow) && !Input.GetKey(KeyCode.DownArrow) && !Input.GetKey(KeyCode.LeftArrow) && Input.GetKey(KeyCode.RightArrow))
 		{
-			base.transform.Rotate(Vector3.down * rotSpeed * Time.deltaTime, Space.World);
+			transform.Rotate(Vector3.down * rotSpeed * Time.deltaTime, Space.World);
 		}
 		// Holding Space starts a new 1 s DORotate toward zero on every frame.
 		if (Input.GetKey(KeyCode.Space))
 		{
-			base.transform.DORotate(Vector3.zero, 1f);
+			transform.DORotate(Vector3.zero, 1f);
 		}
 	}
 }

@@ -27,6 +27,6 @@ public class TestStandUp : MonoBehaviour
 			Debug.Log("TRUE");
 		}
 		// The Animator needs a float parameter named StandUp.
-		base.gameObject.GetComponent<Animator>().SetFloat("StandUp", _StandUpAmount);
+		gameObject.GetComponent<Animator>().SetFloat("StandUp", _StandUpAmount);
 	}
 }
