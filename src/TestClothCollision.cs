@@ -14,7 +14,7 @@ public class TestClothCollision : MonoBehaviour
 
 	private void OnTriggerEnter(Collider col)
 	{
-		if ((bool)col.gameObject.GetComponent<Cloth>() && (bool)col.gameObject.GetComponent<AudioSource>())
+		if (col.gameObject.GetComponent<Cloth>() && col.gameObject.GetComponent<AudioSource>())
 		{
 			AudioSource component = col.gameObject.GetComponent<AudioSource>();
 			// Random.Range with ints excludes the upper bound, so every clip can play. An empty
