@@ -16,10 +16,10 @@ public class TestClothCollision : MonoBehaviour
 	{
 		if (col.gameObject.GetComponent<Cloth>() && col.gameObject.GetComponent<AudioSource>())
 		{
-			AudioSource component = col.gameObject.GetComponent<AudioSource>();
+			AudioSource audioSource = col.gameObject.GetComponent<AudioSource>();
 			// Random.Range with ints excludes the upper bound, so every clip can play. An empty
 			// array throws here.
-			component.PlayOneShot(clothCollClip[Random.Range(0, clothCollClip.Length)]);
+			audioSource.PlayOneShot(clothCollClip[Random.Range(0, clothCollClip.Length)]);
 		}
 	}
 }
