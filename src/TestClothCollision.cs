@@ -14,12 +14,12 @@ public class TestClothCollision : MonoBehaviour
 
 	private void OnTriggerEnter(Collider col)
 	{
-		if ((bool)col.gameObject.GetComponent<Cloth>() && (bool)col.gameObject.GetComponent<AudioSource>())
+		if (col.gameObject.GetComponent<Cloth>() && col.gameObject.GetComponent<AudioSource>())
 		{
-			AudioSource component = col.gameObject.GetComponent<AudioSource>();
+			AudioSource audioSource = col.gameObject.GetComponent<AudioSource>();
 			// Random.Range with ints excludes the upper bound, so every clip can play. An empty
 			// array throws here.
-			component.PlayOneShot(clothCollClip[Random.Range(0, clothCollClip.Length)]);
+			audioSource.PlayOneShot(clothCollClip[Random.Range(0, clothCollClip.Length)]);
 		}
 	}
 }
