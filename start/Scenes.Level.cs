@@ -1,4 +1,4 @@
-// The first level scene, 00_W00 and 00_W00_LOCKED, as far as the jobs need it: GameManager with its
+// The first level scene, 00_W00 and 00_W00_LOCKED, as far as the tests need it: GameManager with its
 // screen fade, the settings managers and its pause screen (entries, video and controls panels,
 // SettingsMenuExplorer and its submenus, the restart confirmation) and the player: the UFPS
 // controller, the camera that holds the aiming ray and the camera's effects, and the first world's

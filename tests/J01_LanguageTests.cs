@@ -1,4 +1,4 @@
-// J01 Language choice and localised text.
+// Language choice and localised text.
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;

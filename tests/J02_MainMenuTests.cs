@@ -1,4 +1,4 @@
-// J02 Main menus and their buttons.
+// Main menus and their buttons.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -1,4 +1,4 @@
-// J03 Saving progress and settings.
+// Saving progress and settings.
 using UnityEngine;
 using UnityEngine.PostProcessing;
 using UnityEngine.UI;

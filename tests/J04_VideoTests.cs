@@ -1,4 +1,4 @@
-// J04 Video settings.
+// Video settings.
 using System.Linq;
 using System.Reflection;
 using UnityEngine;

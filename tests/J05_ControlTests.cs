@@ -1,4 +1,4 @@
-// J05 Control settings.
+// Control settings.
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;

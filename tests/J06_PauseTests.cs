@@ -1,4 +1,4 @@
-// J06 Pause menu, reached from a new game.
+// Pause menu, reached from a new game.
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;

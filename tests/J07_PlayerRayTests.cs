@@ -1,4 +1,4 @@
-// J07 Player ray: highlight, use, observe, grab and hotspots, in the first level.
+// Player ray: highlight, use, observe, grab and hotspots, in the first level.
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;

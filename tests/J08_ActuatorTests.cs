@@ -1,4 +1,4 @@
-// J08 Actuators: the player's tools, in the first level and on World 3's manager.
+// Actuators: the player's tools, in the first level and on World 3's manager.
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-// J09 Switches, light targets, seals and time objects.
+// Switches, light targets, seals and time objects.
 using System;
 using UnityEngine;
 using UnityEngine.UI;

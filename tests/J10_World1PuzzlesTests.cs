@@ -1,4 +1,4 @@
-// J10 World 1 puzzles.
+// World 1 puzzles.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -1,4 +1,4 @@
-// J11 World 2 puzzles.
+// World 2 puzzles.
 using System.Linq;
 using UnityEngine;
 using Xunit;

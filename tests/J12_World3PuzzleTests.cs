@@ -1,4 +1,4 @@
-// J12 World 3 puzzles.
+// World 3 puzzles.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-// J13 Enemies and the boss.
+// Enemies and the boss.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.AI;

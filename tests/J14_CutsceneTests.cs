@@ -1,4 +1,4 @@
-// J14 Cutscenes: a sequence plays its events in time order.
+// Cutscenes: a sequence plays its events in time order.
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-// J15 Death, respawn and level change.
+// Death, respawn and level change.
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-// J16 Ambient triggers and effects: sound, light, tips, movement.
+// Ambient triggers and effects: sound, light, tips, movement.
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;

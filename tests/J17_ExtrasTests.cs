@@ -1,4 +1,4 @@
-// J17 Extras gallery and DreaMini collectibles.
+// Extras gallery and DreaMini collectibles.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;

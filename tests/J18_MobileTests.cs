@@ -1,4 +1,4 @@
-// J18 Mobile settings, touch and Android TV.
+// Mobile settings, touch and Android TV.
 using System;
 using System.IO;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// J19 Unlocking the full game: the purchase path, with the check in force.
+// Unlocking the full game: the purchase path, with the check in force.
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;

@@ -1,4 +1,4 @@
-// J20 Debug and test tools.
+// Debug and test tools.
 using System;
 using System.IO;
 using System.Linq;
