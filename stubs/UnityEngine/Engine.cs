@@ -72,15 +72,15 @@ namespace UnityEngine
     }
     public sealed class WaitUntil : CustomYieldInstruction
     {
-        Func<bool> m_P;
-        public WaitUntil(Func<bool> predicate) { m_P = predicate; }
-        public override bool keepWaiting => !m_P();
+        Func<bool> m_Predicate;
+        public WaitUntil(Func<bool> predicate) { m_Predicate = predicate; }
+        public override bool keepWaiting => !m_Predicate();
     }
     public sealed class WaitWhile : CustomYieldInstruction
     {
-        Func<bool> m_P;
-        public WaitWhile(Func<bool> predicate) { m_P = predicate; }
-        public override bool keepWaiting => m_P();
+        Func<bool> m_Predicate;
+        public WaitWhile(Func<bool> predicate) { m_Predicate = predicate; }
+        public override bool keepWaiting => m_Predicate();
     }
     public sealed class Coroutine : YieldInstruction
     {

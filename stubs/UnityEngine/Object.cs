@@ -184,11 +184,11 @@ namespace UnityEngine
             bool any = Broadcast(this, methodName, parameter);
             if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver");
         }
-        static bool Broadcast(GameObject go, string m, object p)
+        static bool Broadcast(GameObject go, string methodName, object parameter)
         {
             if (!go.activeInHierarchy) return false;
-            bool any = Engine.SendMessage(go, m, p);
-            foreach (var c in go.m_Transform.m_Children.ToArray()) any |= Broadcast(c.m_GameObject, m, p);
+            bool any = Engine.SendMessage(go, methodName, parameter);
+            foreach (var c in go.m_Transform.m_Children.ToArray()) any |= Broadcast(c.m_GameObject, methodName, parameter);
             return any;
         }
 

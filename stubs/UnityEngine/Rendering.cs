@@ -281,19 +281,19 @@ namespace UnityEngine
             var ms = new MemoryStream();
             ms.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
             var ihdr = new byte[13];
-            BE(ihdr, 0, (uint)w); BE(ihdr, 4, (uint)h); ihdr[8] = 8; ihdr[9] = 2;
+            PutBigEndian(ihdr, 0, (uint)w); PutBigEndian(ihdr, 4, (uint)h); ihdr[8] = 8; ihdr[9] = 2;
             Chunk(ms, "IHDR", ihdr);
             Chunk(ms, "IDAT", raw.ToArray());
             Chunk(ms, "IEND", new byte[0]);
             return ms.ToArray();
         }
-        static void BE(byte[] b, int o, uint v) { b[o] = (byte)(v >> 24); b[o + 1] = (byte)(v >> 16); b[o + 2] = (byte)(v >> 8); b[o + 3] = (byte)v; }
+        static void PutBigEndian(byte[] b, int o, uint v) { b[o] = (byte)(v >> 24); b[o + 1] = (byte)(v >> 16); b[o + 2] = (byte)(v >> 8); b[o + 3] = (byte)v; }
         static void Chunk(Stream s, string type, byte[] data)
         {
-            var len = new byte[4]; BE(len, 0, (uint)data.Length); s.Write(len);
-            var td = System.Text.Encoding.ASCII.GetBytes(type).Concat(data).ToArray();
-            s.Write(td);
-            var crc = new byte[4]; BE(crc, 0, Crc(td)); s.Write(crc);
+            var len = new byte[4]; PutBigEndian(len, 0, (uint)data.Length); s.Write(len);
+            var typeAndData = System.Text.Encoding.ASCII.GetBytes(type).Concat(data).ToArray();
+            s.Write(typeAndData);
+            var crc = new byte[4]; PutBigEndian(crc, 0, Crc(typeAndData)); s.Write(crc);
         }
         static uint Crc(byte[] d)
         {
