@@ -270,13 +270,13 @@ namespace UnityEngine
         static bool s_FullScreen = true;
         static (int w, int h, bool full) s_Next = (1920, 1080, true);
         public static FullScreenMode fullScreenMode { get => fullScreen ? FullScreenMode.FullScreenWindow : FullScreenMode.Windowed; set => fullScreen = value != FullScreenMode.Windowed; }
-        public static int sleepTimeout { get; set; } = -2;
+        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
         public static float dpi => 96f;
         public static void SetResolution(int w, int h, bool full) { s_Next = (w, h, full); }
         public static void SetResolution(int w, int h, bool full, int preferredRefreshRate) => SetResolution(w, h, full);
         public static void SetResolution(int w, int h, FullScreenMode mode) => SetResolution(w, h, mode != FullScreenMode.Windowed);
         internal static void EndOfFrame() { width = s_Next.w; height = s_Next.h; s_FullScreen = s_Next.full; }
-        internal static void ResetAll() { s_Next = (1920, 1080, true); EndOfFrame(); sleepTimeout = -2; }
+        internal static void ResetAll() { s_Next = (1920, 1080, true); EndOfFrame(); sleepTimeout = SleepTimeout.SystemSetting; }
     }
 
     public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
