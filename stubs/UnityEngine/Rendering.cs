@@ -314,7 +314,7 @@ namespace UnityEngine
         public static void DrawRay(Vector3 from, Vector3 direction) { }
     }
 
-    public partial class GUIStyle { public int fontSize; public Color normalTextColor; }
+    public partial class GUIStyle { public int fontSize; }
     public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
     /// <summary>Immediate-mode GUI: state only; nothing is drawn, DrawTexture only notes its texture.</summary>
     public static partial class GUI
