@@ -1,6 +1,7 @@
 using DG.Tweening;
+using UnityEngine;
 
-public class W02_ActuatorManager : UnityEngine.MonoBehaviour
+public class W02_ActuatorManager : MonoBehaviour
 {
     private enum ActuatorMode : int
     {
@@ -10,53 +11,53 @@ public class W02_ActuatorManager : UnityEngine.MonoBehaviour
         None = 3,
     }
     
-    public UnityEngine.Camera thisCam;
-    public UnityEngine.GameObject focusHit;
-    [UnityEngine.Header("Weapon Actuator")]
+    public Camera thisCam;
+    public GameObject focusHit;
+    [Header("Weapon Actuator")]
     public vp_FPWeapon actWeapon;
-    [UnityEngine.Header("Position Info")]
-    [UnityEngine.HideInInspector]
-    public UnityEngine.Transform _transform;
+    [Header("Position Info")]
+    [HideInInspector]
+    public Transform _transform;
     public float hidePos;
-    [UnityEngine.Header("Generic Animation Stuff")]
-    public UnityEngine.Animation _animation;
-    public UnityEngine.AnimationClip generic_Interaction;
-    [UnityEngine.Header("Transition Animation Stuff")]
-    public UnityEngine.AnimationClip focusToMove;
-    public UnityEngine.AnimationClip moveToFocus;
-    [UnityEngine.Header("Focus Animation Stuff")]
-    public UnityEngine.AnimationClip focus_Idle;
-    public UnityEngine.AnimationClip focus_Shoot;
-    public UnityEngine.AnimationClip focus_Flash;
-    [UnityEngine.Header("Move Animation Stuff")]
-    public UnityEngine.AnimationClip move_Idle;
-    public UnityEngine.AnimationClip move_Activate;
-    public UnityEngine.AnimationClip move_Moving;
-    [UnityEngine.Header("Actuator Focus Particles")]
-    public UnityEngine.GameObject focus_flash;
-    [UnityEngine.Header("Actuator Move Particles")]
-    public UnityEngine.GameObject moveParticle;
-    [UnityEngine.Header("Projectile Stuff")]
-    public UnityEngine.GameObject focusProjectileObj;
-    public UnityEngine.GameObject focusProjectileParticle;
-    public UnityEngine.Transform focusProjectileTrans;
-    [UnityEngine.Header("Actuator AudioSources")]
-    public UnityEngine.AudioSource actuatorLoopSource;
-    public UnityEngine.AudioSource actuatorLoopMove;
-    public UnityEngine.AudioSource actuatorSource;
-    public UnityEngine.AudioSource actuatorSourceTransition;
-    [UnityEngine.Header("Actuator AudioClips")]
-    public UnityEngine.AudioClip baseInteractionClip;
-    public UnityEngine.AudioClip[] shootFocus;
-    public UnityEngine.AudioClip[] shootFlash;
-    public UnityEngine.AudioClip[] moveStart;
-    public UnityEngine.AudioClip[] moveEnd;
-    public UnityEngine.AudioClip toMove;
-    public UnityEngine.AudioClip toFocus;
-    [UnityEngine.Header("Equip UI")]
-    public UnityEngine.RectTransform equipFocus;
-    public UnityEngine.RectTransform equipMove;
-    public UnityEngine.RectTransform equipedUI;
+    [Header("Generic Animation Stuff")]
+    public Animation _animation;
+    public AnimationClip generic_Interaction;
+    [Header("Transition Animation Stuff")]
+    public AnimationClip focusToMove;
+    public AnimationClip moveToFocus;
+    [Header("Focus Animation Stuff")]
+    public AnimationClip focus_Idle;
+    public AnimationClip focus_Shoot;
+    public AnimationClip focus_Flash;
+    [Header("Move Animation Stuff")]
+    public AnimationClip move_Idle;
+    public AnimationClip move_Activate;
+    public AnimationClip move_Moving;
+    [Header("Actuator Focus Particles")]
+    public GameObject focus_flash;
+    [Header("Actuator Move Particles")]
+    public GameObject moveParticle;
+    [Header("Projectile Stuff")]
+    public GameObject focusProjectileObj;
+    public GameObject focusProjectileParticle;
+    public Transform focusProjectileTrans;
+    [Header("Actuator AudioSources")]
+    public AudioSource actuatorLoopSource;
+    public AudioSource actuatorLoopMove;
+    public AudioSource actuatorSource;
+    public AudioSource actuatorSourceTransition;
+    [Header("Actuator AudioClips")]
+    public AudioClip baseInteractionClip;
+    public AudioClip[] shootFocus;
+    public AudioClip[] shootFlash;
+    public AudioClip[] moveStart;
+    public AudioClip[] moveEnd;
+    public AudioClip toMove;
+    public AudioClip toFocus;
+    [Header("Equip UI")]
+    public RectTransform equipFocus;
+    public RectTransform equipMove;
+    public RectTransform equipedUI;
     
     /// <summary>
     /// State of the raise/lower cycle: 0 is lowered, 1 is raised, -1 is a tween in flight. Every
@@ -72,7 +73,7 @@ public class W02_ActuatorManager : UnityEngine.MonoBehaviour
     public float showPos = 0.38f;
     public float showHideIn = 0.5f;
     private float defPos;
-    [UnityEngine.Header("Actuator Volumes")]
+    [Header("Actuator Volumes")]
     public float baseVolume = 1f;
     public float shootVolume = 1f;
     public float flashVolume = 1f;
@@ -80,12 +81,12 @@ public class W02_ActuatorManager : UnityEngine.MonoBehaviour
     public float moveLoopVolume = 1f;
     public float toFocusVolume = 1f;
     public float toMoveVolume = 1f;
-    private UnityEngine.Color halfColor = new UnityEngine.Color(1f, 1f, 1f, 0.5f);
-    private UnityEngine.Color fulLColor = new UnityEngine.Color(1f, 1f, 1f, 1f);
+    private Color halfColor = new Color(1f, 1f, 1f, 0.5f);
+    private Color fulLColor = new Color(1f, 1f, 1f, 1f);
     private bool canActiveMove = true;
     private bool canFlash = true;
-    private UnityEngine.Vector3 hitPos = UnityEngine.Vector3.zero;
-    private UnityEngine.GameObject hitObj;
+    private Vector3 hitPos = Vector3.zero;
+    private GameObject hitObj;
     
     private void Start()
     {
@@ -94,7 +95,7 @@ public class W02_ActuatorManager : UnityEngine.MonoBehaviour
         _actuatorMode = ActuatorMode.None;
         // Only direct children of the HandCamera object are searched; if several share the name,
         // the last one found is kept.
-        foreach (UnityEngine.Transform trans in UnityEngine.GameObject.Find("HandCamera").GetComponent<UnityEngine.Transform>())
+        foreach (Transform trans in GameObject.Find("HandCamera").GetComponent<Transform>())
         {
             if (trans.name == "W02_Actuator_WeaponTransform")
             {
@@ -110,11 +111,11 @@ public class W02_ActuatorManager : UnityEngine.MonoBehaviour
         if (GameManager.canBeControlled && GameManager.canBeMoved && _actuatorMode != ActuatorMode.Transition)
         {
             // Gamepad stuff
-            if (string.Concat(UnityEngine.Input.GetJoystickNames()).Length > 0 || UnityEngine.Application.platform == UnityEngine.RuntimePlatform.Android)
+            if (string.Concat(Input.GetJoystickNames()).Length > 0 || Application.platform == RuntimePlatform.Android)
             {
                 // L1 held while R2 is released opens the pad equip wheel; requiring R2 at zero
                 // keeps a mode switch from starting mid-shot.
-                if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.JoystickButton4) && UnityEngine.Input.GetAxis("Shield_R2") == 0f)
+                if (Input.GetKey(KeyCode.JoystickButton4) && Input.GetAxis("Shield_R2") == 0f)
                 {
                     padEquipShown = true;
                     
@@ -125,12 +126,12 @@ public class W02_ActuatorManager : UnityEngine.MonoBehaviour
                     GameManager.canRun = false;
                     GameManager.canJump = false;
                     
-                    if (UnityEngine.Input.GetKeyUp(GameManager.static_equipFocus_Pad))
+                    if (Input.GetKeyUp(GameManager.static_equipFocus_Pad))
                     {
                         StartCoroutine(EquipButtonsLogic(ActuatorMode.Focus, focus_Idle));
                     }
                     
-                    if (UnityEngine.Input.GetKeyUp(GameManager.static_equipMove_Pad))
+                    if (Input.GetKeyUp(GameManager.static_equipMove_Pad))
                     {
                         StartCoroutine(EquipButtonsLogic(ActuatorMode.Move, move_Idle));
                     }
@@ -138,7 +139,7 @@ public class W02_ActuatorManager : UnityEngine.MonoBehaviour
                 
                 // padEquipShown makes the close tween and the crouch/run/jump unlock happen once
                 // on release instead of every frame.
-                if (!UnityEngine.Input.GetKey(UnityEngine.KeyCode.JoystickButton4) && padEquipShown)
+                if (!Input.GetKey(KeyCode.JoystickButton4) && padEquipShown)
                 {
                     padEquipShown = false;
                     
@@ -155,15 +156,15 @@ public class W02_ActuatorManager : UnityEngine.MonoBehaviour
                     GameManager.canJump = true;
                 }
                 
-                if (UnityEngine.Input.GetAxis("Shield_R2") == 0)
+                if (Input.GetAxis("Shield_R2") == 0)
                 {
                     // Keyboard equip
-                    if (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.Alpha1))
+                    if (Input.GetKeyUp(KeyCode.Alpha1))
                     {
                         StartCoroutine(EquipButtonsLogic(ActuatorMode.Focus, focus_Idle));
                     }
                 
-                    if (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.Alpha2))
+                    if (Input.GetKeyUp(KeyCode.Alpha2))
                     {
                         StartCoroutine(EquipButtonsLogic(ActuatorMode.Move, move_Idle));
                     }
@@ -174,7 +175,7 @@ public class W02_ActuatorManager : UnityEngine.MonoBehaviour
                 if (isActuatorUp != 0 && isActuatorUp != -1)
                 {
                     // use actuators
-                    if (UnityEngine.Input.GetAxis("Shield_R2") > 0f)
+                    if (Input.GetAxis("Shield_R2") > 0f)
                     {
                         if (_actuatorMode == ActuatorMode.Focus &&
                             !_animation.IsPlaying(focus_Flash.name) &&
@@ -190,7 +191,7 @@ public class W02_ActuatorManager : UnityEngine.MonoBehaviour
                     }
                 
                     // gamepad flash and movement
-                    if (UnityEngine.Input.GetAxis("Shield_L2") > 0f)
+                    if (Input.GetAxis("Shield_L2") > 0f)
                     {
                         if (_actuatorMode == ActuatorMode.Focus)
                         {
@@ -209,8 +210,8 @@ public class W02_ActuatorManager : UnityEngine.MonoBehaviour
                     }
 
                     // stop shooting or moving
-                    if (UnityEngine.Input.GetAxis("Shield_L2") == 0f &&
-                        UnityEngine.Input.GetAxis("Shield_R2") == 0f)
+                    if (Input.GetAxis("Shield_L2") == 0f &&
+                        Input.GetAxis("Shield_R2") == 0f)
                     {
                         if (_actuatorMode == ActuatorMode.Focus)
                         {
@@ -230,7 +231,7 @@ public class W02_ActuatorManager : UnityEngine.MonoBehaviour
                             if (_animation.IsPlaying(focus_Flash.name) &&
                                 _animation[focus_Flash.name].time >= 0.75f)
                             {
-                                _animation.wrapMode = UnityEngine.WrapMode.Loop;
+                                _animation.wrapMode = WrapMode.Loop;
                                 _animation.CrossFade(focus_Idle.name);
                             }
                         
@@ -238,7 +239,7 @@ public class W02_ActuatorManager : UnityEngine.MonoBehaviour
                             if (_animation.IsPlaying(focus_Shoot.name) &&
                                 _animation[focus_Shoot.name].time >= 0.4f)
                             {
-                                _animation.wrapMode = UnityEngine.WrapMode.Loop;
+                                _animation.wrapMode = WrapMode.Loop;
                                 _animation.CrossFade(focus_Idle.name);
                             }
                         }
@@ -254,16 +255,16 @@ public class W02_ActuatorManager : UnityEngine.MonoBehaviour
             else
             {
                 // Keyboard equip
-                if (!UnityEngine.Input.GetKey(UnityEngine.KeyCode.Mouse0) &&
+                if (!Input.GetKey(KeyCode.Mouse0) &&
                     !_animation.IsPlaying(focus_Flash.name) &&
                     !_animation.IsPlaying(focus_Shoot.name))
                 {
-                    if (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.Alpha1))
+                    if (Input.GetKeyUp(KeyCode.Alpha1))
                     {
                         StartCoroutine(EquipButtonsLogic(ActuatorMode.Focus, focus_Idle));
                     }
                 
-                    if (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.Alpha2))
+                    if (Input.GetKeyUp(KeyCode.Alpha2))
                     {
                         StartCoroutine(EquipButtonsLogic(ActuatorMode.Move, move_Idle));
                     }
@@ -273,7 +274,7 @@ public class W02_ActuatorManager : UnityEngine.MonoBehaviour
                 {
                     // use actuators
                     // left mouse
-                    if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.Mouse0))
+                    if (Input.GetKey(KeyCode.Mouse0))
                     {
                         if (_actuatorMode == ActuatorMode.Focus &&
                             !_animation.IsPlaying(focus_Flash.name) &&
@@ -288,12 +289,12 @@ public class W02_ActuatorManager : UnityEngine.MonoBehaviour
                         }
                     }
                     // right mouse - rotation on the move actuator
-                    else if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.Mouse1) && _actuatorMode == ActuatorMode.Move)
+                    else if (Input.GetKey(KeyCode.Mouse1) && _actuatorMode == ActuatorMode.Move)
                     {
                         Move_UseRotation();
                     }
                     // release right mouse - flash or stop using
-                    else if (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.Mouse1))
+                    else if (Input.GetKeyUp(KeyCode.Mouse1))
                     {
                         if (_actuatorMode == ActuatorMode.Focus)
                         {
@@ -313,7 +314,7 @@ public class W02_ActuatorManager : UnityEngine.MonoBehaviour
                         if (_animation.IsPlaying(focus_Flash.name) &&
                             _animation[focus_Flash.name].time >= 0.75f)
                         {
-                            _animation.wrapMode = UnityEngine.WrapMode.Loop;
+                            _animation.wrapMode = WrapMode.Loop;
                             _animation.CrossFade(focus_Idle.name);
                         }
                         
@@ -321,14 +322,14 @@ public class W02_ActuatorManager : UnityEngine.MonoBehaviour
                         if (_animation.IsPlaying(focus_Shoot.name) &&
                             _animation[focus_Shoot.name].time >= 0.4f)
                         {
-                            _animation.wrapMode = UnityEngine.WrapMode.Loop;
+                            _animation.wrapMode = WrapMode.Loop;
                             _animation.CrossFade(focus_Idle.name);
                         }
                     }
                     
                     
                     
-                    if (UnityEngine.Input.GetKeyUp(UnityEngine.KeyCode.Mouse0))
+                    if (Input.GetKeyUp(KeyCode.Mouse0))
                     {
                         if (_actuatorMode == ActuatorMode.Focus)
                         {
@@ -350,7 +351,7 @@ public class W02_ActuatorManager : UnityEngine.MonoBehaviour
         }
     }
     
-    private System.Collections.IEnumerator EquipButtonsLogic(ActuatorMode thisActMode, UnityEngine.AnimationClip aniToPlay)
+    private System.Collections.IEnumerator EquipButtonsLogic(ActuatorMode thisActMode, AnimationClip aniToPlay)
     {
         // actuator goes up
         if (isActuatorUp != -1 && isActuatorUp == 0)
@@ -358,7 +359,7 @@ public class W02_ActuatorManager : UnityEngine.MonoBehaviour
             // goes UP
             ShowHideActuator();
             _actuatorMode = thisActMode;
-            _animation.wrapMode = UnityEngine.WrapMode.Loop;
+            _animation.wrapMode = WrapMode.Loop;
             _animation.CrossFade(aniToPlay.name);
         }
         // actuator already up
@@ -374,14 +375,14 @@ public class W02_ActuatorManager : UnityEngine.MonoBehaviour
                     // the clip finishes, then it is overwritten with the requested mode below.
                     _actuatorMode = ActuatorMode.Transition;
                     
-                    _animation.wrapMode = UnityEngine.WrapMode.Default;
+                    _animation.wrapMode = WrapMode.Default;
                     _animation.CrossFade(focusToMove.name);
                     
                     // AUDIO Variation on focus to move transition
                     actuatorSourceTransition.volume = toMoveVolume;
                     actuatorSourceTransition.PlayOneShot(toMove);
                     
-                    yield return new UnityEngine.WaitForSeconds(focusToMove.length);
+                    yield return new WaitForSeconds(focusToMove.length);
                 }
                 
                 // was move, now changes to focus
@@ -389,19 +390,19 @@ public class W02_ActuatorManager : UnityEngine.MonoBehaviour
                 {
                     _actuatorMode = ActuatorMode.Transition;
                     
-                    _animation.wrapMode = UnityEngine.WrapMode.Default;
+                    _animation.wrapMode = WrapMode.Default;
                     _animation.CrossFade(moveToFocus.name);
                     
                     // AUDIO Variation on move to focus transition
                     actuatorSourceTransition.volume = toFocusVolume;
                     actuatorSourceTransition.PlayOneShot(toFocus);
                     
-                    yield return new UnityEngine.WaitForSeconds(moveToFocus.length);
+                    yield return new WaitForSeconds(moveToFocus.length);
                 }
                 
                 // plays the new mode's "idle" animation
                 _actuatorMode = thisActMode;
-                _animation.wrapMode = UnityEngine.WrapMode.Loop;
+                _animation.wrapMode = WrapMode.Loop;
                 _animation.CrossFade(aniToPlay.name);
             }
             else if (_actuatorMode == thisActMode)
@@ -469,7 +470,7 @@ public class W02_ActuatorManager : UnityEngine.MonoBehaviour
                 moveParticle.SetActive(true);
                 actuatorLoopMove.DOFade(moveLoopVolume, 0.30f);
                 
-                _animation.wrapMode = UnityEngine.WrapMode.Loop;
+                _animation.wrapMode = WrapMode.Loop;
                 _animation.CrossFade(move_Moving.name);
             }
         }
@@ -499,7 +500,7 @@ public class W02_ActuatorManager : UnityEngine.MonoBehaviour
             actuatorLoopMove.DOFade(0f, 0.30f);
             actuatorSource.volume = moveStartVolume;
             
-            _animation.wrapMode = UnityEngine.WrapMode.Loop;
+            _animation.wrapMode = WrapMode.Loop;
             _animation.CrossFade(move_Idle.name);
         }
     }
@@ -512,11 +513,11 @@ public class W02_ActuatorManager : UnityEngine.MonoBehaviour
         {
             canFlash = false;
             
-            _animation.wrapMode = UnityEngine.WrapMode.Default;
+            _animation.wrapMode = WrapMode.Default;
             _animation.CrossFade(focus_Flash.name);
             
             actuatorSource.volume = flashVolume;
-            actuatorSource.PlayOneShot(shootFlash[UnityEngine.Random.Range(0, shootFlash.Length)]);
+            actuatorSource.PlayOneShot(shootFlash[Random.Range(0, shootFlash.Length)]);
             // Started by name so the coroutine can be addressed by the same string in
             // StopCoroutine.
             StartCoroutine("Focus_FlashParticleDeactivate");
@@ -525,35 +526,35 @@ public class W02_ActuatorManager : UnityEngine.MonoBehaviour
     
     private System.Collections.IEnumerator Focus_ShootProjectile()
     {
-        _animation.wrapMode = UnityEngine.WrapMode.Default;
+        _animation.wrapMode = WrapMode.Default;
         _animation.CrossFade(focus_Shoot.name);
         
         actuatorSource.volume = shootVolume;
-        actuatorSource.PlayOneShot(shootFocus[UnityEngine.Random.Range(0, shootFocus.Length)]);
+        actuatorSource.PlayOneShot(shootFocus[Random.Range(0, shootFocus.Length)]);
         
         // Short delay so the projectile particle appears slightly after the shoot clip and sound
         // begin.
-        yield return new UnityEngine.WaitForSeconds(0.04f);
+        yield return new WaitForSeconds(0.04f);
 
         focusProjectileParticle.SetActive(true);
         
         // Ray starts at the viewport centre on the near plane and follows the camera forward, so
         // it hits whatever sits under the screen centre.
-        UnityEngine.Vector3 rayOrigin = thisCam.ViewportToWorldPoint(new UnityEngine.Vector3(0.5f, 0.5f, 0f));
+        Vector3 rayOrigin = thisCam.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, 0f));
 
         hitObj = null;
-        hitPos = UnityEngine.Vector3.zero;
+        hitPos = Vector3.zero;
 
-        UnityEngine.RaycastHit hit;
+        RaycastHit hit;
 
         // With no hit, nothing is scheduled, so ShowProjectileCollision never sees a null hitObj
         // from this call.
-        if (UnityEngine.Physics.Raycast(rayOrigin, thisCam.transform.forward, out hit, UnityEngine.Mathf.Infinity))
+        if (Physics.Raycast(rayOrigin, thisCam.transform.forward, out hit, Mathf.Infinity))
         {
             hitObj = hit.collider.gameObject;
             hitPos = hit.point;
         
-            float thisDist = UnityEngine.Vector3.Distance(hitPos, transform.position);
+            float thisDist = Vector3.Distance(hitPos, transform.position);
             // Delay simulates travel at 60 units per second, measured from this object rather than
             // the ray origin: a hit 30 units away shows its impact after 0.5 s.
             float speedTimeDelay = thisDist/60f;
@@ -564,22 +565,22 @@ public class W02_ActuatorManager : UnityEngine.MonoBehaviour
     
     private void ShowProjectileCollision()
     {
-        var explosion = UnityEngine.Object.Instantiate(focusHit, hitPos, UnityEngine.Quaternion.identity);
+        var explosion = Object.Instantiate(focusHit, hitPos, Quaternion.identity);
         // Receivers need a method named OnFocus; DontRequireReceiver keeps objects without one
         // from logging an error.
-        hitObj.SendMessage("OnFocus", UnityEngine.SendMessageOptions.DontRequireReceiver);
+        hitObj.SendMessage("OnFocus", SendMessageOptions.DontRequireReceiver);
     }
     
     private System.Collections.IEnumerator Focus_FlashParticleDeactivate()
     {
         // The flash effect starts 0.45 s into the flash clip and stays on for 1 s, during which
         // GameManager.flashing is true.
-        yield return new UnityEngine.WaitForSeconds(0.45f);
+        yield return new WaitForSeconds(0.45f);
         
         focus_flash.SetActive(true);
         GameManager.flashing = true;
         
-        yield return new UnityEngine.WaitForSeconds(1f);
+        yield return new WaitForSeconds(1f);
         
         focus_flash.SetActive(false);
         GameManager.flashing = false;
@@ -608,22 +609,22 @@ public class W02_ActuatorManager : UnityEngine.MonoBehaviour
         {
             moveParticle.SetActive(true);
             actuatorLoopMove.DOFade(moveLoopVolume, 0.30f);
-            _animation.wrapMode = UnityEngine.WrapMode.Loop;
+            _animation.wrapMode = WrapMode.Loop;
             _animation.CrossFade(move_Moving.name);
         }
     }
     
     private System.Collections.IEnumerator Move_Activate()
     {
-        _animation.wrapMode = UnityEngine.WrapMode.Default;
+        _animation.wrapMode = WrapMode.Default;
         _animation.CrossFade(move_Activate.name);
         
         actuatorSource.volume = moveStartVolume;
-        actuatorSource.PlayOneShot(moveStart[UnityEngine.Random.Range(0, moveStart.Length)]);
+        actuatorSource.PlayOneShot(moveStart[Random.Range(0, moveStart.Length)]);
         
         // moveActive becomes true only after the whole activate clip, which is what lets
         // UseActuatorLogic and Move_UseRotation start the looping move effects.
-        yield return new UnityEngine.WaitForSeconds(move_Activate.length);
+        yield return new WaitForSeconds(move_Activate.length);
         
         moveActive = true;
     }
