@@ -174,7 +174,7 @@ public class Focus_SigilloMulti : MonoBehaviour
 	{
 		if (thisColl == null)
 		{
-			thisColl = base.gameObject.GetComponent<Collider>();
+			thisColl = gameObject.GetComponent<Collider>();
 		}
 		if (thisCam == null)
 		{

@@ -16,7 +16,7 @@ public class ParticleColl : MonoBehaviour
 		// are logged.
 		if (obj.tag == "FocusShoot")
 		{
-			Debug.Log("DONE " + base.gameObject.name);
+			Debug.Log("DONE " + gameObject.name);
 		}
 	}
 }
