@@ -13,10 +13,10 @@ public class CanBeSeenCode : MonoBehaviour
 	void Update ()
     {
         // Logs visibility every frame.
-        Debug.Log(CanBeeSeen(this.gameObject));
+        Debug.Log(CanBeSeen(this.gameObject));
 	}
 
-    bool CanBeeSeen(GameObject obj)
+    bool CanBeSeen(GameObject obj)
     {
         Plane[] planes = GeometryUtility.CalculateFrustumPlanes(Camera.main);
 

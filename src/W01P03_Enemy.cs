@@ -16,14 +16,14 @@ public class W01P03_Enemy : MonoBehaviour {
 	}
 	
 	void Update () {
-		if( !seen && CanBeeSeen( gameObject ) ){
+		if( !seen && CanBeSeen( gameObject ) ){
             seen = true;
             sequenceFrom.Pause();
             sequenceTo.Play();
         }
 	}
 
-    bool CanBeeSeen(GameObject obj){
+    bool CanBeSeen(GameObject obj){
         // Needs a camera tagged MainCamera and a Collider on this object; visibility is tested on
         // bounds only, so objects in between are not considered.
         Plane[] planes = GeometryUtility.CalculateFrustumPlanes(Camera.main);

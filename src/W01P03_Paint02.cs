@@ -26,8 +26,8 @@ public class W01P03_Paint02 : MonoBehaviour {
 	void Update () {
 		// done makes the swap happen a single time even if all conditions stay true.
 		if ( moved && !done ) {
-			if ( CanBeeSeen( paintObj ) ) {
-				if ( !CanBeeSeen( wallObj01 ) ) {
+			if ( CanBeSeen( paintObj ) ) {
+				if ( !CanBeSeen( wallObj01 ) ) {
 					if ( insideTrigger ) {
 						done = true;
 						wallObj01.SetActive( false );
@@ -47,7 +47,7 @@ public class W01P03_Paint02 : MonoBehaviour {
     /// Frustum test on the collider bounds only; an object behind a wall still counts as seen.
     /// Needs a Collider on obj and a camera tagged MainCamera.
     /// </summary>
-    private bool CanBeeSeen( GameObject obj ) {
+    private bool CanBeSeen( GameObject obj ) {
         Plane[] planes = GeometryUtility.CalculateFrustumPlanes( Camera.main );
         if ( GeometryUtility.TestPlanesAABB( planes, obj.GetComponent<Collider>().bounds ) ) {
             return true;
